@@ -1,0 +1,13 @@
+namespace Common.Mobile.Exceptions
+{
+    /// <summary>
+    /// Signals a server-failure response, carrying only the message passed in.
+    /// </summary>
+    public class InternalServerErrorException : CustomException
+    {
+        public InternalServerErrorException(string message)
+            : base(message)
+        {
+        }
+    }
+}

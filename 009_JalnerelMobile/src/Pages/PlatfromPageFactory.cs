@@ -1,0 +1,429 @@
+using System;
+using Jalnerel.Mobile.Enums;
+using Jalnerel.Mobile.Pages.New;
+using Xamarin.Forms;
+using Jalnerel.Mobile.ViewModels;
+using Jalnerel.Mobile.Pages.Account;
+using Contracts.Shared.Parameters;
+
+namespace Jalnerel.Mobile.Pages
+{
+	/// <summary>
+	/// Each method builds the page for the current platform through Device.OnPlatform. A platform
+	/// with a null or omitted action leaves page null, and that null is returned to the caller.
+	/// </summary>
+	public static class PlatfromPageFactory
+	{
+		public static Page GetNewPurchasePage (NewPurchaseViewModel arg)
+		{
+			Page page = null;
+
+			// Only iOS and Android produce a page here, so Windows and WinPhone get null.
+			Device.OnPlatform(
+				iOS: () => page = new NewPurchasePage(arg),
+				Android: () => page = new NewPurchasePage (arg),
+				WinPhone: null,
+				Windows: null
+			);
+
+			return page;
+		}
+
+		public static Page GetNewPurchasePage(Guid purchaseId)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new NewPurchasePage(purchaseId),
+				Android: () => page = new NewPurchasePage(purchaseId),
+				WinPhone: null,
+				Windows: null
+			);
+
+			return page;
+		}
+
+		public static Page GetRecommendationPage (SharedServices.Models.RecommendationDetailModel model)
+		{
+			Page page = null;
+
+			// iOS and Android use different page types for the same recommendation model.
+			Device.OnPlatform
+			(
+				iOS: () => page = new RecommendationPage_iOS (model),
+				Android: () => page = new RecommendationDetailPage (model)
+			);
+
+			return page;
+		}
+
+
+		public static Page GetMyProfilePage (string title)
+		{
+			Page page = null;
+
+			Device.OnPlatform
+			(
+				iOS: () => page = new MyProfilePage (),
+				Android: () => page = new MyProfilePage ()
+			);
+
+			// Dereferenced without a null check, so this throws on any platform other than iOS or
+			// Android.
+			page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetNewFeedbackPage()
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+					iOS: () => page = new FeedBacks.NewFeedbackPage (),
+					Android: () => page = new FeedBacks.NewFeedbackPage (),
+					WinPhone: null,
+					Windows: null
+				);
+
+			return page;
+		}
+
+		public static Page GetChangeCardPage (bool isChangeCard, bool answer, string title)
+		{
+			Page page = null;
+
+			Device.OnPlatform
+			(
+				iOS: () => page = new ChangeCardPage(isChangeCard, answer, title),
+				Android: () => page = new ChangeCardPage(isChangeCard, answer, title)
+			);
+
+			// The title is already passed to the constructor and is set again here, so this
+			// assignment wins over whatever the constructor did. It throws on platforms other than
+			// iOS or Android.
+			page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetPurchasesPage (int item)
+		{
+			Page page = null;
+
+			Device.OnPlatform
+			(
+				iOS: () => page = new PurchasesPage (item),
+				Android: () => page = new PurchasesPage (item)
+			);
+
+			// Title and icon are fixed regardless of item. This throws on platforms other than iOS
+			// or Android.
+			page.Title = Localize.AppResources.TextPurchasesNCheques;
+			page.Icon = new FileImageSource { File = "purchases.png" };
+
+			return page;
+		}
+
+		public static Page GetPurchaseDetailPage (SharedServices.Models.PurchaseDetailModel item)
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new PurchaseDetailPage (item),
+				Android: () => page = new PurchaseDetailPage (item)
+			);
+
+			// Reuses the binding converter to build the title from the model outside a binding, so
+			// the parameter, culture and target type are all passed as null.
+			page.Title = new ValueConverters.PurchaseTitleValueConverter ().Convert (item, null, null, null) as string;
+			page.Icon = new FileImageSource { File = "purchases.png" };
+
+			return page;
+		}
+
+
+
+		public static Page GetChequeDetailPage(ViewModels.ExChequeModel item)
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new ChequeDetailPage(item),
+				Android: () => page = new ChequeDetailPage(item)
+			);
+
+			// With format arguments "12" and "01.02", the title reads "<TextChequeNo> 12
+			// <TextFrom> 01.02". item must be non-null.
+			page.Title = string.Format (Localize.AppResources.TextChequeNo + " {0} " + Localize.AppResources.TextFrom + " {1}", item.Number, item.DateString);
+
+			return page;	
+		}
+
+
+
+		public static Page GetLoginPage (bool isReg = false)
+		{
+			Page page = null;
+
+			// Always builds the iOS login page on every platform, with no OnPlatform switch.
+			page = new LoginPage_IOS(isReg) { Title = string.Empty };
+			page.Icon = new FileImageSource { File = "shops.png" };
+
+			return page;
+		}
+
+		public static Page GetRecipesPage (string title, string iconFile)
+		{
+			// No platform switch, so every platform gets the same recipes page.
+			Page page = new Pages.New.RecipesGroupPage ();
+			page.Title = title;
+			page.Icon = new FileImageSource { File = iconFile };
+			return page;
+		}
+
+		public static Page GetRecipeDetailPage (RecipeSimple recipe)
+		{
+			Page page = null;
+
+			// Windows is handled while WinPhone gets null.
+			Device.OnPlatform (
+				iOS: () => page = new RecipeDetailPage_IOS (recipe), 
+				Android: () => page = new RecipeDetailPage (recipe),
+				WinPhone: null,
+				Windows: () => page = new RecipeDetailPage(recipe));
+
+			return page;
+		}
+
+		static internal Page GetMyOfficePage (string title)
+		{
+			Page page = new MyOfficePage ();
+			page.Title = title;
+			page.Icon = new FileImageSource { File = "shops.png" };
+			return page;
+		}
+
+	
+
+		public static Page GetCodeConfirmPage (Jalnerel.Mobile.Enums.ConfimCode confimCode, string token, AdvancedPhoneEmailRegistrationInputParameter registaerData, string login = null, TimeSpan? timerTimeLeft = null)
+		{
+			Page page = null;
+
+			// Always builds the iOS page, whatever the platform.
+			page = new CodeConfirmPage_IOS (confimCode, token, registaerData, login, timerTimeLeft);
+
+			return page;
+		}
+
+
+		public static Page GetMenuPage (RootPage rootPage, string title = "Menu")
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new MenuPage (rootPage), 
+				Android: () => page = new MenuPage (rootPage),
+				Windows: () => page = new MenuPage(rootPage));
+
+			// The null check covers WinPhone, which has no action here and so leaves page null.
+			if (page != null) page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetRegisterPage (string title = "Registration")
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new RegistrationPage (), 
+				Android: () => page = new RegistrationPage (),
+				WinPhone: null,
+				Windows: () => page = new RegistrationPage()
+			);
+
+			if (page != null) page.Title = title;
+
+			return page;
+		}
+
+		static internal Page GetPurchasesUnionPage()
+		{
+			Page page = null;
+
+			// Android also gets the _iOS page type.
+			Device.OnPlatform(
+				iOS: () => page = new Purchases.PurchasesUnionPage_iOS(),
+				Android: () => page = new Purchases.PurchasesUnionPage_iOS(),
+				WinPhone: null,
+				Windows: null
+			);
+
+			return page;
+		}
+
+		public static Page GetShopsPage (string title = "", bool showFavorite = false, bool isChooseShop = false, Guid? regionId = null)
+		{
+			Page page = null;
+
+			// Only iOS gets its own shops page; Android and Windows share ShopsPage.
+			Device.OnPlatform (
+				iOS: () => page = new Shops.ShopsPageiOS (showFavorite, isChooseShop, regionId),
+				Android: () => page = new ShopsPage (showFavorite, isChooseShop, regionId),
+				WinPhone: null,
+				Windows: () => page = new ShopsPage(showFavorite, isChooseShop, regionId)
+			);
+
+			if (page != null) page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetShopsFilterPage ()
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new ShopsFilterPage (), 
+				Android: () => page = new ShopsFilterPage (),
+				WinPhone: null,
+				Windows: () => page = new ShopsFilterPage()
+			);
+
+			return page;
+		}
+
+		public static Page GetArticleGroupsPage(SharedServices.ArticleGroup.ProductCatalogModel item)
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new ArticleGroupsPage(item), 
+				Android: () => page = new ArticleGroupsPage(item),
+				Windows: () => page = new ArticleGroupsPage(item));
+
+			return page;
+		}
+
+		public static Page GetBindCardPage()
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new BindCardPage (), 
+				Android: () => page = new BindCardPage (),
+				WinPhone: null,
+				Windows: () => page = new BindCardPage()
+			);
+
+			return page;
+		}
+
+		public static Page GetFeedbackPage()
+		{
+			Page page = null;
+
+			Device.OnPlatform (
+				iOS: () => page = new FeedbackPage_IOS (), 
+				Android: () => page = new FeedbackPage_IOS (),
+				WinPhone: null,
+				Windows: () => page = new FeedbackPage_IOS()
+			);
+
+			return page;
+		}
+
+		public static Page GetStockDetalPage(SharedServices.Models.NewModel model)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new StockDetalPage_IOS(model),
+				Android: () => page = new StockDetalPage(model),
+				WinPhone: null,
+				Windows: () => page = new StockDetalPage(model)
+			);
+
+			return page;
+		}
+		public static Page GetArticleListPage(System.Collections.Generic.IEnumerable<Data.Models.Product> list)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new ArticleListPage(list),
+				Android: () => page = new ArticleListPage(list),
+				WinPhone: null,
+				Windows: () => page = new ArticleListPage(list)
+			);
+
+			return page;
+		}
+
+		public static Page GetNewPurchasePage(System.Collections.ObjectModel.ObservableCollection<SharedServices.Models.ChequeItemModel> chequeItemList = null, string titleCheque = null, Guid? shopIdCheque = null)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque),
+				Android: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque),
+				WinPhone: null,
+				Windows: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque)
+				);
+
+			return page;
+		}
+
+		public static Page GetShopDetailPage(string title, Guid regionId)
+		{
+			Page page = null;
+
+			// Every platform that gets a page uses the Droid page type. title is applied only when
+			// a page was built.
+			Device.OnPlatform (
+				iOS: () => page = new Shops.ShopDetailDroidPage (regionId), 
+				Android: () => page = new Shops.ShopDetailDroidPage (regionId),
+				WinPhone: null,
+				Windows: () => page = new Shops.ShopDetailDroidPage (regionId)
+			);
+
+			if (page != null) page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetFavoritePage(string title)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new Jalnerel.Mobile.Pages.FavoritePage_IOS(),
+				Android: () => page = new Jalnerel.Mobile.Pages.FavoritePage(),
+				WinPhone: null,
+				Windows: () => page = new Jalnerel.Mobile.Pages.FavoritePage()
+			);
+
+			if (page != null) page.Title = title;
+
+			return page;
+		}
+
+		public static Page GetInDevelopmentStub(string title)
+		{
+			Page page = null;
+
+			Device.OnPlatform(
+				iOS: () => page = new Pages.InDevelopmentStub(),
+				Android: () => page = new Pages.InDevelopmentStub(),
+				WinPhone: null,
+				Windows: null
+			);
+
+			// Throws on Windows and WinPhone, where page stays null.
+			page.Title = title;
+
+			return page;
+		}
+	}
+}

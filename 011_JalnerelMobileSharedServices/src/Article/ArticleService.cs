@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Contracts.Shared.Results;
+using Interfaces.Customer;
+using Interfaces.Shared;
+using Interfaces.Shared.BaseRepositories;
+using Jalnerel.Data.Models;
+using Jalnerel.Data.Utilities;
+using Jalnerel.Helpers.Logger;
+using Jalnerel.Mobile.SharedServices.Account;
+using Jalnerel.Mobile.SharedServices.Cache;
+using Jalnerel.Mobile.SharedServices.Interface;
+using Jalnerel.Mobile.SharedServices.Models;
+
+namespace Jalnerel.Mobile.SharedServices.Article
+{
+    public class ArticleService : BaseService, IArticleService
+    {
+        private readonly IProductCustomerRepository _productCustomerRepository;
+        private readonly IAccountService _accountService;
+        private readonly ICacheService _cacheService;
+
+        public ArticleService(ISessionStateMonitor sessionState, IAccountService accountService, IProductCustomerRepository productCustomerRepository, ICacheService cacheService)
+            : base(sessionState)
+        {
+            _productCustomerRepository = productCustomerRepository;
+            _accountService = accountService;
+            _cacheService = cacheService;
+        }
+
+        /// <summary>
+        /// Results are cached per keyword and session only; the org unit id is not part of the key,
+        /// so a second call with the same keyword but a different org unit returns the first cached
+        /// list.
+        /// </summary>
+        public IEnumerable<ArticleModel> GetAllByKeywordAndOrgUnit(string keyword, Guid? orgunitid = null)
+        {
+            var cacheKey = String.Format("DataGetArticleServiceGetAllByKeywordAndOrgUnitFormat{0}", $"{keyword}-{sessionState.SessionId}");
+            // The projection to ArticleModel is lazy, so each enumeration of the returned sequence
+            // builds new model objects.
+            return _cacheService.GetData<IEnumerable<ArticleModel>>(cacheKey, () => _productCustomerRepository.GetAllByKeywordAndOrgUnit(sessionState.SessionId, keyword, orgunitid).Select(p => new ArticleModel(p))); 
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace Jalnerel.Mobile.SharedServices.PersonalCampaign
+{
+    /// <summary>
+    /// The quantity fields and the nullable dates carry no checks. A missing ActualStart or
+    /// ActualEnd means that bound is not given.
+    /// </summary>
+    public class PersonalCampaignModel : IPersonalCampaignModel
+    {
+        public PersonalCampaignModel()
+		{
+		}
+
+		public bool IsActive { get; set; }
+		public decimal GoodsQuantity { get; set; }
+		public decimal MinGoodsQuantity { get; set; }
+		public string Description { get; set; }
+		public string LogoUrl { get; set; }
+		public string Name { get; set; }
+		public DateTime? ActualEnd { get; set; }
+		public DateTime? ActualStart { get; set; }
+		public decimal? GoodsQuantityPrice { get; set; }
+		public decimal? Value { get; set; }
+		public Guid? CardId { get; set; }
+		public Guid? ContactId { get; set; }
+		public Guid? PartnerId { get; set; }
+		public string PartnerName { get; set; }
+		public Guid Id { get; set; }
+    }
+}

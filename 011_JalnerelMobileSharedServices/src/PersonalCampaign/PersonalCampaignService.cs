@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using Contracts.Customer;
+using Interfaces.Customer;
+using Jalnerel.Mobile.SharedServices.Account;
+using Jalnerel.Mobile.SharedServices.Cache;
+
+namespace Jalnerel.Mobile.SharedServices.PersonalCampaign
+{
+    public class PersonalCampaignService : BaseService
+	{
+		private readonly IPersonalCampaignCustomerRepository _personalCampaignCustomerRepository;
+		private readonly IPrivateOfficeMessageCustomerRepository _privateOfficeMessageCustomerRepository;
+		private readonly ICacheService _cacheService; 
+
+		public PersonalCampaignService(IPersonalCampaignCustomerRepository personalCampaignCustomerRepository, IPrivateOfficeMessageCustomerRepository privateOfficeMessageCustomerRepository, ICacheService cacheService, ISessionStateMonitor sessionState) 
+			: base(sessionState)
+		{
+			_personalCampaignCustomerRepository = personalCampaignCustomerRepository;
+			_privateOfficeMessageCustomerRepository = privateOfficeMessageCustomerRepository;
+			_cacheService = cacheService;
+		}
+
+		/// <summary>
+		/// Messages are cached under a key that joins the session and user ids, e.g. prefix +
+		/// "{session}-{user}", so another sign-in never reuses an older list. An empty sequence is
+		/// passed as the fallback value. The conversion to message models is deferred, so it runs
+		/// again each time the result is enumerated.
+		/// </summary>
+		public IEnumerable<IPrivateOfficeMessageModel> GetAllMessageByContact()
+		{
+			return _cacheService.GetData<IEnumerable<PrivateOfficeMessage>>(string.Format("DataGetPersonalCampaignGetAllMessageByContact{0}", string.Format("{0}-{1}", sessionState.SessionId, sessionState.UserId)),
+				() => _privateOfficeMessageCustomerRepository.GetAllByContact(sessionState.SessionId, sessionState.UserId), true, Enumerable.Empty<PrivateOfficeMessage>(), true).Select((o) => new PrivateOfficeMessageModel(o));
+		}
+	}
+}
