@@ -8,6 +8,8 @@ namespace DataProviders.Metadata
         Unknown,
         Odata,
         Stub,
-        EmptyStub
+        EmptyStub,
+        Customer,
+        Mobile
     }
 }

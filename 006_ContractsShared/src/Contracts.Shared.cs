@@ -613,7 +613,8 @@ namespace Contracts.Shared.Enums
     {
         Unknown,
         Success,
-        Failure
+        Failure,
+        Ok = Success
     }
 }
 

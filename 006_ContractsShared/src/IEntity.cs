@@ -1,0 +1,9 @@
+namespace Contracts.Shared.Interfaces
+{
+    /// <summary>
+    /// Marker for every contract entity.
+    /// </summary>
+    public interface IEntity
+    {
+    }
+}
