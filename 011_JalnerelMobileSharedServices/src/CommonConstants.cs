@@ -18,7 +18,7 @@ namespace Jalnerel.Mobile.SharedServices
         public const string ClubGuidHealthAndSport = "e81967ee-0305-4ffa-ac0e-dd0f92844273";
         public const string ClubGuidGourmet = "f69e95e3-cf15-4238-8f37-b6e46725372f";
         public static readonly Guid OrgUnitId = Guid.Parse("E0B4EEF7-2094-E511-80D3-00155DFA803B");
-        public static readonly Region DefaultRegion = new Region()
+        public static readonly Jalnerel.Data.Models.Region DefaultRegion = new Jalnerel.Data.Models.Region()
         {
             Id = new Guid("cd74ae34-0195-e611-80c5-005056a8f2ed"),
             Name = "Днепропетровская",

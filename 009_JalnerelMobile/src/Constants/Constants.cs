@@ -12,7 +12,7 @@ namespace Jalnerel.Mobile.Constants
         /// 
         /// </summary>
         public const string OdataUrl =
-            "http://mob-app.example:8080/CustomerOfficeService/";
+            Jalnerel.Mobile.DataAccess.CustomerServiceContext.DefaultServiceReference;
 
         private const string AnonymMobileSessionKey = "00000000-0000-0000-0000-000000000000";
         public static Guid AnonymSessionKey = new Guid(AnonymMobileSessionKey);

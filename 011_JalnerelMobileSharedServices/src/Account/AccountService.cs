@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Contracts.Customer;
 using Contracts.Customer.Parameters;
+using Contracts.Shared.Enums;
 using Contracts.Shared;
 using Contracts.Shared.Parameters;
 using Contracts.Shared.Results;
@@ -92,9 +93,9 @@ namespace Jalnerel.Mobile.SharedServices.Account
             set { _cacheService.Put<string>("UserImage", value); }
         }
 
-        public IEnumerable<SocialAccount> BindedSocialAccountList
+        public IEnumerable<Models.SocialAccount> BindedSocialAccountList
         {
-            get { return _cacheService.Get<IEnumerable<SocialAccount>>("BindedSocialAccountList"); }
+            get { return _cacheService.Get<IEnumerable<Models.SocialAccount>>("BindedSocialAccountList"); }
             set
             {
                 if (value != null)
@@ -111,9 +112,9 @@ namespace Jalnerel.Mobile.SharedServices.Account
 
         public bool NeedToSignIn { get { return CurrentContact == null; } }
 
-        public Region CurrentRegion
+        public Jalnerel.Data.Models.Region CurrentRegion
         {
-            get { return _cacheService.Get<Region>("CurrentRegion"); }
+            get { return _cacheService.Get<Jalnerel.Data.Models.Region>("CurrentRegion"); }
             set { _cacheService.Put("CurrentRegion", value); }
         }
 
@@ -319,7 +320,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
             RefreshSocialAccount();
         }
 
-        public string GetSocialUserImage(IEnumerable<SocialAccount> bindedSocialAccountList)
+        public string GetSocialUserImage(IEnumerable<Models.SocialAccount> bindedSocialAccountList)
         {
             foreach (var bindedSocialAccount in bindedSocialAccountList)
             {
@@ -328,7 +329,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
                     case SocialType.Facebook:
                         return Factory.Create(Social.Facebook).GetPhotoProfileUrlByUser(PictureSize.Normal, 100, 100, bindedSocialAccount.Id).Result;
                     case SocialType.Vkonakte:
-                        return Factory.Create(Social.Vkontakte).GetPhotoProfileUrlByUser(PictureSize.Normal, 100, 100, bindedSocialAccount.Id).Result;
+                        return Factory.Create(Social.Vk).GetPhotoProfileUrlByUser(PictureSize.Normal, 100, 100, bindedSocialAccount.Id).Result;
                 }
             }
             return "noprofile.png";
@@ -585,7 +586,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
             BindedSocialAccountList = GetAllSocialAccountsByContact();
         }
 
-        private IEnumerable<SocialAccount> GetAllSocialAccountsByContact()
+        private IEnumerable<Models.SocialAccount> GetAllSocialAccountsByContact()
         {
             var socialList = _cacheService.GetData(
                 "GetAllSocialAccountsByContact",
@@ -594,7 +595,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
                 defaultValue: Enumerable.Empty<Contracts.Customer.SocialAccount>(),
                 metroParking: true);
 
-                return socialList.Select(p => new SocialAccount
+                return socialList.Select(p => new Models.SocialAccount
                 {
                     Id = p.Id,
                     ContactId = p.ContactId,

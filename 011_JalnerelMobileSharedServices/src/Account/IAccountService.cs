@@ -58,7 +58,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
         /// <summary>
         /// Список привязанных аккаунтов соцсети
         /// </summary>
-        IEnumerable<SocialAccount> BindedSocialAccountList { get; set; }
+        IEnumerable<Models.SocialAccount> BindedSocialAccountList { get; set; }
 
         /// <summary>
         /// Reloads BindedSocialAccountList.
@@ -149,7 +149,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
         /// </summary>
         /// <param name="bindedSocialAccountList"></param>
         /// <returns></returns>
-        string GetSocialUserImage(IEnumerable<SocialAccount> bindedSocialAccountList);
+        string GetSocialUserImage(IEnumerable<Models.SocialAccount> bindedSocialAccountList);
         Guid? UpdateContact(string firstName, DateTime birthday, int genter);
         Guid? UpdateAllowedNotifications(bool allowEmail, bool allowSms);
         Guid? UpdateCommunicationMethod(bool allowEmail, bool allowSms);

@@ -18,6 +18,14 @@ namespace Jalnerel.Mobile.SharedServices.Cache
         /// defaultValue is supplied by the caller.
         /// </summary>
         T GetData<T>(string cacheKey, Func<T> action, bool refresh = false, T defaultValue = null, bool showError = true) where T : class;
+        /// <summary>
+        /// The forms the services call with the fallback value third: forceToNetwork is refresh and
+        /// metroParking is showError of the overload above; both default to true.
+        /// </summary>
+        T GetData<T>(string cacheKey, Func<T> action, T defaultValue) where T : class
+            => GetData(cacheKey, action, true, defaultValue, true);
+        T GetData<T>(string cacheKey, Func<T> action, T defaultValue, bool forceToNetwork = true, bool metroParking = true) where T : class
+            => GetData(cacheKey, action, forceToNetwork, defaultValue, metroParking);
         T PostData<T>(Func<T> action, bool showError = true) where T : class;
         /// <summary>
         /// The same as the other PostData overload, but it also hands back an error code.

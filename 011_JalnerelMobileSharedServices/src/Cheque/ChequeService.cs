@@ -135,7 +135,7 @@ namespace Jalnerel.Mobile.SharedServices.Cheque
         /// </summary>
         public Guid? RateCheque(Guid chequeId, int score, Guid shopId)
         {
-            var result = _cacheService.PostData(() => _ratingCustomerRepository.Add((Guid)sessionState.SessionId, new Contracts.Customer.Rating() 
+            var result = (Guid?)_cacheService.PostData<object>(() => _ratingCustomerRepository.Add((Guid)sessionState.SessionId, new Contracts.Customer.Rating() 
             { 
                 Id = Guid.Empty,
                 CaseId = null, 

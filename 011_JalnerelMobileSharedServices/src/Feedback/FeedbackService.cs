@@ -32,7 +32,7 @@ namespace Jalnerel.Mobile.SharedServices.Feedback
     /// <summary>
     /// Has no operations beyond the session set by the base class.
     /// </summary>
-    public class FeedbackService : BaseService
+    public class FeedbackService : BaseService, IFeedbackService
     {
         public FeedbackService(ISessionStateMonitor sessionState) : base(sessionState) { }
     }

@@ -12,6 +12,25 @@ namespace Jalnerel.Mobile.SharedServices.PersonalCampaign
 		{
 		}
 
+		public PersonalCampaignModel(Contracts.Shared.PersonalCampaign personalCampaign)
+		{
+			IsActive = personalCampaign.IsActive;
+			GoodsQuantity = personalCampaign.GoodsQuantity ?? 0;
+			MinGoodsQuantity = personalCampaign.MinGoodsQuantity;
+			Description = personalCampaign.Description;
+			LogoUrl = personalCampaign.LogoUrl;
+			Name = personalCampaign.Name;
+			ActualEnd = personalCampaign.ActualEnd;
+			ActualStart = personalCampaign.ActualStart;
+			GoodsQuantityPrice = personalCampaign.GoodsQuantityPrice;
+			Value = personalCampaign.Value;
+			CardId = personalCampaign.CardId;
+			ContactId = personalCampaign.ContactId;
+			PartnerId = personalCampaign.PartnerId;
+			PartnerName = personalCampaign.PartnerName;
+			Id = personalCampaign.Id;
+		}
+
 		public bool IsActive { get; set; }
 		public decimal GoodsQuantity { get; set; }
 		public decimal MinGoodsQuantity { get; set; }

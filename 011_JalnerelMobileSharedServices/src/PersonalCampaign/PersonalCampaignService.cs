@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Contracts.Customer;
@@ -7,7 +8,7 @@ using Jalnerel.Mobile.SharedServices.Cache;
 
 namespace Jalnerel.Mobile.SharedServices.PersonalCampaign
 {
-    public class PersonalCampaignService : BaseService
+    public class PersonalCampaignService : BaseService, IPersonalCampaignService
 	{
 		private readonly IPersonalCampaignCustomerRepository _personalCampaignCustomerRepository;
 		private readonly IPrivateOfficeMessageCustomerRepository _privateOfficeMessageCustomerRepository;
@@ -19,6 +20,24 @@ namespace Jalnerel.Mobile.SharedServices.PersonalCampaign
 			_personalCampaignCustomerRepository = personalCampaignCustomerRepository;
 			_privateOfficeMessageCustomerRepository = privateOfficeMessageCustomerRepository;
 			_cacheService = cacheService;
+		}
+
+		/// <summary>
+		/// Personal offers of the signed-in contact, cached under a key that joins the session and user ids.
+		/// </summary>
+		public IEnumerable<IPersonalCampaignModel> GetAllByContact()
+		{
+			return _cacheService.GetData<IEnumerable<Contracts.Shared.PersonalCampaign>>(string.Format("DataGetPersonalCampaignGetAllByContact{0}", string.Format("{0}-{1}", sessionState.SessionId, sessionState.UserId)),
+				() => _personalCampaignCustomerRepository.GetAllByContact(sessionState.SessionId, sessionState.UserId), true, Enumerable.Empty<Contracts.Shared.PersonalCampaign>(), true).Select((o) => new PersonalCampaignModel(o));
+		}
+
+		/// <summary>
+		/// Personal offers of one card, cached under a key that joins the session and card ids.
+		/// </summary>
+		public IEnumerable<IPersonalCampaignModel> GetAllByCard(Guid? cardId)
+		{
+			return _cacheService.GetData<IEnumerable<Contracts.Shared.PersonalCampaign>>(string.Format("DataGetPersonalCampaignGetAllByCard{0}", string.Format("{0}-{1}", sessionState.SessionId, cardId)),
+				() => _personalCampaignCustomerRepository.GetAllByCard(sessionState.SessionId, cardId), true, Enumerable.Empty<Contracts.Shared.PersonalCampaign>(), true).Select((o) => new PersonalCampaignModel(o));
 		}
 
 		/// <summary>

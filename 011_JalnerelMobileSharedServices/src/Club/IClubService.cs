@@ -1,0 +1,6 @@
+namespace Jalnerel.Mobile.SharedServices.Club
+{
+    public interface IClubService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Jalnerel.Mobile.SharedServices.Facilities
+{
+    public interface IFacilityService
+    {
+    }
+}

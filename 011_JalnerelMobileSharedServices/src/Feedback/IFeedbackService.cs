@@ -1,0 +1,6 @@
+namespace Jalnerel.Mobile.SharedServices.Feedback
+{
+    public interface IFeedbackService
+    {
+    }
+}

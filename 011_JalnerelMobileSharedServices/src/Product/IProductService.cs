@@ -1,0 +1,6 @@
+namespace Jalnerel.Mobile.SharedServices.Product
+{
+    public interface IProductService
+    {
+    }
+}

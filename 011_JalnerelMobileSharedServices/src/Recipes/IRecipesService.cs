@@ -1,0 +1,6 @@
+namespace Jalnerel.Mobile.SharedServices.Recipes
+{
+    public interface IRecipesService
+    {
+    }
+}
