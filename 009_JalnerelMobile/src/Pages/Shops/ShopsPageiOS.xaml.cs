@@ -2,6 +2,7 @@ using System;
 using Acr.UserDialogs;
 using Jalnerel.Data;
 using Jalnerel.Data.Interfaces;
+using Jalnerel.Mobile.Localize;
 using Jalnerel.Mobile.SharedServices;
 using Jalnerel.Mobile.ViewModels;
 using Xamarin.Forms;
@@ -54,10 +55,10 @@ namespace Jalnerel.Mobile.Pages.Shops
                 var alertConfig = new ConfirmConfig()
                 {
                     Message = sender,
-                    CancelText = AppResource.ButtonYes,
-                    OkText = AppResource.ButtonYesReally,
-                    Title = AppResource.AlertCaption,
-                    Cancel = new ActionSheetOption(AppResource.ButtonYesReally),
+                    CancelText = AppResources.ButtonYes,
+                    OkText = AppResources.ButtonYesReally,
+                    Title = AppResources.AlertCaption,
+                    Cancel = new ActionSheetOption(AppResources.ButtonYesReally),
                     Action = async b =>
                     {
                         // The confirm callback gets false when the cancel button is pressed, and
@@ -76,9 +77,9 @@ namespace Jalnerel.Mobile.Pages.Shops
                                 // A failed sign-out is shown to the user in an alert instead of
                                 // escaping the async callback unhandled.
                                 await
-                                    this.DisplayAlert(AppResource.AlertCaption,
+                                    this.DisplayAlert(AppResources.AlertCaption,
                                         "Не удалось удалить адрес.\r\n\r\n" + exc.Message,
-                                        AppResource.ButtonOk);
+                                        AppResources.ButtonOk);
                             }
                         }
                     },
