@@ -8,6 +8,7 @@ using FormsToolkit;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Jalnerel.Models;
+using Jalnerel.MobileXF.Helpers;
 
 namespace Jalnerel.Mobile
 {

@@ -232,7 +232,7 @@ namespace Jalnerel.Mobile.ViewModels
             {
                 return new Command(async (o) =>
                 {
-                    await this.Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.Restore));
+                    await this.Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.InputLogin));
                 });
             }
         }

@@ -799,7 +799,7 @@ namespace Jalnerel.Mobile.ViewModels
                             {
                                 Device.BeginInvokeOnMainThread(() => { navigation.PopModalAsync(); });
                                 DialogService.ShowLoading(AppResources.TextBinding);
-                                if (App.AccountService.BindSocialAccount(data.UserData.id.ToString(), SocialType.VKontakte, data.AccessToken))
+                                if (App.AccountService.BindSocialAccount(data.UserData.id.ToString(), SocialType.Vkonakte, data.AccessToken))
                                 {
                                     VkTitle = GetVkNameTitle();
                                     SetObservableProperty(ref this._vk, value);
@@ -1135,7 +1135,7 @@ namespace Jalnerel.Mobile.ViewModels
             Password = "*****************";
             Address = CurrentContact.CityName;
             Fb = App.AccountService.BindedSocialAccountList.Any(p => p.Type == SocialType.Facebook);
-            Vk = App.AccountService.BindedSocialAccountList.Any(p => p.Type == SocialType.VKontakte);
+            Vk = App.AccountService.BindedSocialAccountList.Any(p => p.Type == SocialType.Vkonakte);
             VkTitle = GetVkNameTitle();
             FbTitle = GetFbNameTitle();
             // Second AllowSms assignment of the load. Each one advances _firstFlag.
@@ -1187,7 +1187,7 @@ namespace Jalnerel.Mobile.ViewModels
 
         private SocialAccount GetVkSocialAccount()
         {
-            return App.AccountService.BindedSocialAccountList.FirstOrDefault(p => p.Type == SocialType.VKontakte);
+            return App.AccountService.BindedSocialAccountList.FirstOrDefault(p => p.Type == SocialType.Vkonakte);
         }
 
         private SocialAccount GetFbSocialAccount()

@@ -44,8 +44,8 @@ namespace Jalnerel.Mobile.ViewModels.Account
         /// </summary>
         private readonly Dictionary<string,int> _sexDictionary = new Dictionary<string, int>
 				{
-					{ AppResources.EnumGenderFemale, (int)Helpers.Enums.Gender.Female },
-					{ AppResources.EnumGenderMale, (int)Helpers.Enums.Gender.Male }
+					{ AppResources.EnumGenderFemale, (int)Enums.GenderCodes.female },
+					{ AppResources.EnumGenderMale, (int)Enums.GenderCodes.male }
 				};
 
         public BindCardViewModel() : base(null)
@@ -262,7 +262,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 	            }
 	            catch (Exception e)
 	            {
-	                e.HandleError(true);
+	                BaseViewModelShare.HandleError(e, true);
 	            }
 	            IsBusy = false;
 	        }

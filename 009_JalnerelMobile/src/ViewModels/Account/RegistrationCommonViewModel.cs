@@ -64,9 +64,9 @@ namespace Jalnerel.Mobile.ViewModels.Account
             if (data == null) return null;
 
             if (data is FacebookData)
-                return (int)Mapping.SocialType.Facebook;
+                return (int)SharedServices.Enums.SocialType.Facebook;
             if (data is VKData)
-                return (int)Mapping.SocialType.VK;
+                return (int)SharedServices.Enums.SocialType.Vkonakte;
 
             return null;
         }

@@ -326,7 +326,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                                 App.CacheService.Put("SaveTimerResendCode" + formattedNumber,
                                     new ModelTimer { TimeStart = DateTime.Now, Token = token });
 
-                                await Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.ForgetPassword, token, null,
+                                await Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.ValidateTempPassword, token, null,
                                     formattedNumber));
                             }
                         }
@@ -346,7 +346,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                             App.CacheService.Put("SaveTimerResendCode" + formattedNumber,
                                 new ModelTimer {TimeStart = DateTime.Now, Token = token});
 
-                            await Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.ForgetPassword, token, null,
+                            await Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.ValidateTempPassword, token, null,
                                 formattedNumber));
                         }
                     }

@@ -673,7 +673,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 				b = false;
 			}
 			// Gender and birthday are required only for card sign-up.
-			if ((Gender != (int) GenderCodes.Male) && (Gender != (int) GenderCodes.Feminine))
+			if ((Gender != (int) GenderCodes.male) && (Gender != (int) GenderCodes.female))
 			{
 				if (IsFromCard)
 					b = false;
@@ -780,7 +780,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 				PasswordError = string.Empty;
 				PasswordState = false;
 			}
-			if ((Gender != (int) GenderCodes.Male) && (Gender != (int) GenderCodes.Feminine) && IsFromCard)
+			if ((Gender != (int) GenderCodes.male) && (Gender != (int) GenderCodes.female) && IsFromCard)
 			{
 				// The colour turns red on error but is not reset here. It returns to green only
 				// after a gender is picked.
