@@ -29,7 +29,7 @@ using Jalnerel.Mobile.SharedServices.Recipes;
 using Jalnerel.Mobile.SharedServices.Recommendation;
 using Jalnerel.Mobile.SharedServices.Region;
 using Jalnerel.Mobile.SharedServices.Shop;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Plugin.Connectivity;
 using Simple.OData.Client;
 using System;
@@ -49,16 +49,6 @@ using Jalnerel.Mobile.Droid;
 namespace Jalnerel.Mobile {
 
     public partial class App : Application {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Jalnerel.Mobile.App"/> class.
-        /// </summary>
-        public App() {
-            this.InitializeComponent();
-            this.SetupApp();
-            
-            this.MainPage = Root = new RootPage();
-        }
-
         public static Page DroidLoginPage { get; set;}
 
         public static bool IsConnected {
@@ -132,8 +122,6 @@ namespace Jalnerel.Mobile {
 
         #region User parameters
 
-        public static RootPage Root;
-
         public OAuthSettings OAuthSettings { get; private set; }
 
         public static double ScreenWidth { get; set; }
@@ -182,7 +170,7 @@ namespace Jalnerel.Mobile {
 
         void InitServicesContainers() {
             if (!SimpleIoc.Default.IsRegistered<ICacheService>()) 
-                SimpleIoc.Default.Register<ICacheService>(() => new Services.Cache.CacheService(Enumerable.Empty<ErrorMessage>()));
+                SimpleIoc.Default.Register<ICacheService>(() => new Services.Cache.CacheService(Enumerable.Empty<Contracts.Shared.ErrorMessage>()));
             
             SimpleIoc.Default.Register<ISessionStateMonitor, Services.SessionStateMonitor>();
             SimpleIoc.Default.Register<IRegionService, RegionService>();

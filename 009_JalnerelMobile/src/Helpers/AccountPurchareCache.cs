@@ -4,7 +4,7 @@ using Jalnerel.Mobile.SharedServices.Models;
 using System.Collections.Generic;
 using Jalnerel.Mobile.SharedServices.Account;
 using Jalnerel.Mobile.SharedServices.Purchase;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Jalnerel.Mobile.Services;
 
 namespace Jalnerel.Mobile.Helpers

@@ -6,7 +6,7 @@ namespace Jalnerel.Mobile.Pages
     using Jalnerel.Mobile.Localize;
     using Jalnerel.Mobile.Pages.Base;
     using Jalnerel.Mobile.ViewModels;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using SearchShops = Jalnerel.Mobile.Core.Models.SearchShops;

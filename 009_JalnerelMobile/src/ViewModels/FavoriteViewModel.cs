@@ -10,7 +10,7 @@ using Jalnerel.Mobile.SharedServices.Session;
 using Jalnerel.Mobile.SharedServices.Version;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.Views;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Jalnerel.MobileXF.Helpers;

@@ -9,7 +9,7 @@ using Jalnerel.Mobile.SharedServices.LoyaltyCard;
 using Jalnerel.Mobile.SharedServices.Session;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.ViewModels.ResultModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

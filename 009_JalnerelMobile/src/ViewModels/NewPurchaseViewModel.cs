@@ -15,7 +15,7 @@ using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.SharedServices.Models;
 using Jalnerel.Mobile.SharedServices.Shop;
 using Xamarin.Forms;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Jalnerel.Mobile.Pages;
 
 namespace Jalnerel.Mobile.ViewModels

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Jalnerel.Data.Models;
 using Jalnerel.MobileXF.Helpers;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Jalnerel.Mobile.ViewModels
 {

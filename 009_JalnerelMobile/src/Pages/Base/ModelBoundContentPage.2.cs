@@ -1,6 +1,6 @@
 using Xamarin.Forms.Maps;
 using Xamarin.Forms;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Jalnerel.Extensions.Xamarin.Forms;
 using FormsToolkit;
 using Jalnerel.Mobile.ViewModels;

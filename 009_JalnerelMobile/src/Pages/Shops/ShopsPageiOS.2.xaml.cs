@@ -6,7 +6,7 @@ using Jalnerel.Mobile.Bases;
 using Jalnerel.Mobile.Controls;
 using Jalnerel.Mobile.Extensions;
 using Jalnerel.Mobile.Services;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Xamarin.Forms;
 
 namespace Jalnerel.Mobile.Pages.Shops

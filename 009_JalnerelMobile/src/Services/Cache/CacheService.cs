@@ -12,6 +12,10 @@ using Plugin.Connectivity;
 
 namespace Jalnerel.Mobile.Services.Cache
 {
+	// The OData error list (ErrorService), not Jalnerel.Mobile.ErrorMessage, which this namespace
+	// would find first.
+	using ErrorMessage = Contracts.Shared.ErrorMessage;
+
 	/// <summary>
 	/// Wraps the device-local Akavache store. Calls that return values block until the cache
 	/// answers, so callers get plain results instead of observables.
