@@ -12,6 +12,7 @@ namespace LoyaltyClub.Tests
     /// CacheService.GetData over the Akavache replacement, joined as App joins it: SimpleIoc behind
     /// ServiceLocator, where the error handling finds App.CacheService.
     /// </summary>
+    [Collection("App")]
     public class CacheServiceTests
     {
         private static readonly ICacheService Cache = Join();
