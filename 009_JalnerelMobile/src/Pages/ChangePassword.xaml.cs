@@ -7,6 +7,15 @@ using Jalnerel.Mobile.Services;
 
 namespace Jalnerel.Mobile.Pages
 {
+    public partial class ChangePassword : ChangePasswordXaml
+    {
+        public ChangePassword()
+        {
+            InitializeComponent();
+            BindingContext = new ChangePasswordViewModel(Navigation);
+        }
+    }
+
     /// <summary>
     /// Gives the XAML page a non-generic base class, with ChangePasswordViewModel as its bound
     /// model type.

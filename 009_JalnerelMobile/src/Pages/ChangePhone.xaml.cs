@@ -21,6 +21,15 @@ using Jalnerel.Mobile.Localize;
 
 namespace Jalnerel.Mobile.Pages
 {
+	public partial class ChangePhone : ChangePhoneXaml
+	{
+		public ChangePhone ()
+		{
+			InitializeComponent ();
+			BindingContext = new ChangePhoneViewModel (Navigation);
+		}
+	}
+
 	/// <summary>
 	/// Non-generic abstract base. It lets a XAML page derive from the generic ModelBoundContentPage
 	/// bound to ChangePhoneViewModel without naming the generic type in markup.

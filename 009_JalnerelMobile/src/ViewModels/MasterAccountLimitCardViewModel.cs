@@ -106,12 +106,12 @@ namespace Jalnerel.Mobile.ViewModels
         {
             if (!IsBusy)
             {
+                IsBusy = true;
                 // Only a card with the same Id and MasterAccountCardType 1 is accepted. With no
                 // match Card becomes null and the next line throws.
                 Card = App.AccountService.GetAllAdditionalCards().FirstOrDefault(p => p.Id == Card.Id && p.MasterAccountCardType == 1);
                 ItemList = App.AccountService.GetListManagedProductGroup(Card.Id).Select(p => new ManagedProductGroupEx(p)).ToObservableCollection();
                 IsBusy = false;
-                IsBusy = true;
             }
         }
     }
