@@ -91,6 +91,8 @@ namespace Jalnerel.Mobile.Localize
         public static string NotGetPodtverdytPhone => ResourceManager.GetString("NotGetPodtverdytPhone", Culture);
         public static string NotWrightCode => ResourceManager.GetString("NotWrightCode", Culture);
         public static string PhoneRegisterYet => ResourceManager.GetString("PhoneRegisterYet", Culture);
+        public static string PlaceholderLastName => ResourceManager.GetString("PlaceholderLastName", Culture);
+        public static string PlaceholderMiddleName => ResourceManager.GetString("PlaceholderMiddleName", Culture);
         public static string PlaceholderName => ResourceManager.GetString("PlaceholderName", Culture);
         public static string PlaceholderPhone => ResourceManager.GetString("PlaceholderPhone", Culture);
         public static string PromptCardBlock => ResourceManager.GetString("PromptCardBlock", Culture);
@@ -107,6 +109,8 @@ namespace Jalnerel.Mobile.Localize
         public static string TextAddCardToProfile => ResourceManager.GetString("TextAddCardToProfile", Culture);
         public static string TextAddNew => ResourceManager.GetString("TextAddNew", Culture);
         public static string TextAddToProfile => ResourceManager.GetString("TextAddToProfile", Culture);
+        public static string TextAgreeToTerms => ResourceManager.GetString("TextAgreeToTerms", Culture);
+        public static string TextAllowNotification => ResourceManager.GetString("TextAllowNotification", Culture);
         public static string TextAlreadySaved => ResourceManager.GetString("TextAlreadySaved", Culture);
         public static string TextAttachPhotoFile => ResourceManager.GetString("TextAttachPhotoFile", Culture);
         public static string TextAuth => ResourceManager.GetString("TextAuth", Culture);
@@ -115,7 +119,9 @@ namespace Jalnerel.Mobile.Localize
         public static string TextBindCard => ResourceManager.GetString("TextBindCard", Culture);
         public static string TextBinding => ResourceManager.GetString("TextBinding", Culture);
         public static string TextBlockCard => ResourceManager.GetString("TextBlockCard", Culture);
+        public static string TextBonusAccrual => ResourceManager.GetString("TextBonusAccrual", Culture);
         public static string TextBonusPoints => ResourceManager.GetString("TextBonusPoints", Culture);
+        public static string TextBonusReduction => ResourceManager.GetString("TextBonusReduction", Culture);
         public static string TextCamera => ResourceManager.GetString("TextCamera", Culture);
         public static string TextCancel => ResourceManager.GetString("TextCancel", Culture);
         public static string TextCardAddedAsSecondary => ResourceManager.GetString("TextCardAddedAsSecondary", Culture);
@@ -151,6 +157,8 @@ namespace Jalnerel.Mobile.Localize
         public static string TextDoB => ResourceManager.GetString("TextDoB", Culture);
         public static string TextDoNotForget => ResourceManager.GetString("TextDoNotForget", Culture);
         public static string TextDone => ResourceManager.GetString("TextDone", Culture);
+        public static string TextEmailCommunication => ResourceManager.GetString("TextEmailCommunication", Culture);
+        public static string TextEmailNotifications => ResourceManager.GetString("TextEmailNotifications", Culture);
         public static string TextError => ResourceManager.GetString("TextError", Culture);
         public static string TextFB => ResourceManager.GetString("TextFB", Culture);
         public static string TextFav => ResourceManager.GetString("TextFav", Culture);
@@ -184,6 +192,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextMasterAccount => ResourceManager.GetString("TextMasterAccount", Culture);
         public static string TextMetro => ResourceManager.GetString("TextMetro", Culture);
         public static string TextMoneyBalance => ResourceManager.GetString("TextMoneyBalance", Culture);
+        public static string TextMoneyWriteOff => ResourceManager.GetString("TextMoneyWriteOff", Culture);
         public static string TextMyCard => ResourceManager.GetString("TextMyCard", Culture);
         public static string TextMyCoupons => ResourceManager.GetString("TextMyCoupons", Culture);
         public static string TextMyDiscounts => ResourceManager.GetString("TextMyDiscounts", Culture);
@@ -197,6 +206,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextNoLess => ResourceManager.GetString("TextNoLess", Culture);
         public static string TextNoneChosen => ResourceManager.GetString("TextNoneChosen", Culture);
         public static string TextNoneSpecified => ResourceManager.GetString("TextNoneSpecified", Culture);
+        public static string TextNoNotifications => ResourceManager.GetString("TextNoNotifications", Culture);
         public static string TextNotChosen => ResourceManager.GetString("TextNotChosen", Culture);
         public static string TextNotSpecified => ResourceManager.GetString("TextNotSpecified", Culture);
         public static string TextNotSpecifiedF => ResourceManager.GetString("TextNotSpecifiedF", Culture);
@@ -239,6 +249,8 @@ namespace Jalnerel.Mobile.Localize
         public static string TextShopNoCoords => ResourceManager.GetString("TextShopNoCoords", Culture);
         public static string TextSignOut => ResourceManager.GetString("TextSignOut", Culture);
         public static string TextSignUp => ResourceManager.GetString("TextSignUp", Culture);
+        public static string TextSmsCommunication => ResourceManager.GetString("TextSmsCommunication", Culture);
+        public static string TextSmsNotifications => ResourceManager.GetString("TextSmsNotifications", Culture);
         public static string TextSocialNetwork => ResourceManager.GetString("TextSocialNetwork", Culture);
         public static string TextUnbinding => ResourceManager.GetString("TextUnbinding", Culture);
         public static string TextVK => ResourceManager.GetString("TextVK", Culture);

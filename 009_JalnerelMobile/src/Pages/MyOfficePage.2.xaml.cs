@@ -7,7 +7,6 @@ using Jalnerel.Mobile.Controls.Account;
 
 namespace Jalnerel.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyOfficePage : MyOfficePageXaml
     {
         /// <summary>

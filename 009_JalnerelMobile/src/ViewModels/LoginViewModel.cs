@@ -47,7 +47,7 @@ namespace Jalnerel.Mobile.ViewModels
         private int _passwordState;
         private ICommand _loginCommand;
         private ICommand _registerCommand;
-		private Action<SocialData, INavigation> messageTarget;
+		private Action<SocialData, INavigation> messageTarget = socialSignInHandler;
         private string token;
 	    private PartnerDataModel _partnerData;
 
@@ -232,7 +232,7 @@ namespace Jalnerel.Mobile.ViewModels
             {
                 return new Command(async (o) =>
                 {
-                    await this.Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.InputLogin));
+                    await this.Navigation.PushAsync(PlatfromPageFactory.GetCodeConfirmPage(ConfimCode.InputLogin, null, null));
                 });
             }
         }

@@ -397,7 +397,7 @@ namespace Jalnerel.Mobile.ViewModels
 							if(CityItemDictionary.ContainsKey(City))
 							{
 								Guid cityId = CityItemDictionary [City];
-								App.AccountService.UpdateAddress (cityId: cityId, street: null, building: null);
+								App.AccountService.UpdateAddress (stateId: null, cityId: cityId, street: null, home: null);
 							}
 							else{
 								DialogService.ShowError (AppResources.ErrorWrongAddress);

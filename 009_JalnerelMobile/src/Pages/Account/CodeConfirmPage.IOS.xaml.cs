@@ -7,7 +7,6 @@ using Jalnerel.Mobile.Pages.Base;
 using Jalnerel.Mobile.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Jalnerel.Mobile.Constants.Numbers;
 
 namespace Jalnerel.Mobile.Pages.Account
 {

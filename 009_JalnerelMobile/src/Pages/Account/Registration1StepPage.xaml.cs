@@ -61,6 +61,7 @@ namespace Jalnerel.Mobile.Pages.Account
 		/// </summary>
 		void OnEntryTextChanged(object sender, TextChangedEventArgs e)
 		{
+			_viewModel.CardNumber = e.NewTextValue;
 			if (String.IsNullOrEmpty(e.NewTextValue))
 			{
 				ShowToolBarAndButton (false);

@@ -62,7 +62,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                 {
                     PhoneNumber = NewPhone;
                     string statusCode = null;
-                    var token = App.AccountService.StartRegisterWhithPhone(NewPhone, ref statusCode);
+                    var token = App.AccountService.StartRegisterWhithPhone(NewPhone, out statusCode);
                     // This status sends an existing account to the password reset flow instead of
                     // registration.
                     if (statusCode == "AlreadyExists101027")
@@ -103,7 +103,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
             {
                 PhoneNumber = NewPhone;
                 string statusCode = null;
-                var status = App.AccountService.StartRegisterWhithPhone(NewPhone, ref statusCode);
+                var status = App.AccountService.StartRegisterWhithPhone(NewPhone, out statusCode);
                 if (statusCode == "AlreadyExists101027")
                 {
                     await ChangePassword(NewPhone);
@@ -138,7 +138,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
         async void NextPhone()
         {
             string statusCode = null;
-            string status = App.AccountService.StartRegisterWhithPhone(PhoneNumber, ref statusCode);
+            string status = App.AccountService.StartRegisterWhithPhone(PhoneNumber, out statusCode);
             if (statusCode == "AlreadyExists101027")
             {
                 await ChangePassword(PhoneNumber);
