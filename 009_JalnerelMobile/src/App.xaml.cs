@@ -229,6 +229,8 @@ namespace Jalnerel.Mobile {
             SimpleIoc.Default.Register<IMasterAccountCustomerRepository, MasterAccountCustomerOdataRepository>();
             SimpleIoc.Default.Register<IManagedProductGroupCustomerRepository, ManagedProductGroupCustomerOdataRepository>();
             SimpleIoc.Default.Register<IPrivateOfficeMessageCustomerRepository, PrivateOfficeMessageCustomerOdataRepository>();
+            SimpleIoc.Default.Register<IPersonalCampaignCustomerRepository, PersonalCampaignCustomerOdataRepository>();
+            SimpleIoc.Default.Register<IErrorMessageCustomerRepository, ErrorMessageCustomerOdataRepository>();
         }
 
         void InitOdataContainers() {

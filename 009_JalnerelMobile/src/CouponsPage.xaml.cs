@@ -16,7 +16,7 @@ namespace Jalnerel.Mobile
             // Clearing the selection lets the same coupon be tapped again after coming back from
             // its page.
             this.listView.SelectedItem = null;
-            this.Navigation.PushAsync(new SelectedCouponPage(e.Item as Models.PurchasableCouponModel));
+            this.Navigation.PushAsync(new SelectedCouponPage(e.Item as Jalnerel.Models.PurchasableCouponModel));
         }
         
     }

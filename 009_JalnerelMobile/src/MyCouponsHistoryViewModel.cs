@@ -38,7 +38,7 @@ namespace Jalnerel.Mobile
             // exception thrown by the request is not seen here.
             Task.Factory.StartNew(async () =>
             {
-                var myCoupons = await _customerOdataService.GetMyCouponsHistoryList();
+                var myCoupons = await App.CouponService.GetMyCouponsHistoryAsync();
                 // Field-by-field copy of the service result into the app's own model; a field
                 // added to MyCouponModel must also be mapped here or it stays at its default.
                 MyCouponsHistory = new ObservableCollection<MyCouponModel>(myCoupons.Select(c => new MyCouponModel()

@@ -16,7 +16,7 @@ namespace Jalnerel.Mobile
         {
             // Clearing the selection lets the same coupon be tapped again after returning.
             this.listView.SelectedItem = null;
-            this.Navigation.PushAsync(new SelectedMyCoupons(e.Item as Models.MyCouponModel));
+            this.Navigation.PushAsync(new SelectedMyCoupons(e.Item as Jalnerel.Models.MyCouponModel));
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Jalnerel.Mobile
             {
                 // A null result is treated as a failed load, so an empty sequence still produces
                 // an empty list rather than an error.
-                IEnumerable<Coupon> coupons = await CouponServices.GetCustomerCoupons(HttpService);
+                IEnumerable<Coupon> coupons = await App.CouponService.GetMyCouponsAsync();
 
                 if (coupons != null)
                 {
@@ -66,7 +66,7 @@ namespace Jalnerel.Mobile
                 }
                 else
                 {
-                    OAlert("Error");
+                    DialogService.ShowError("Error");
                 }
             });
         }

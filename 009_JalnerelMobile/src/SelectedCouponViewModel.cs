@@ -16,17 +16,17 @@ namespace Jalnerel.Mobile
          public PurchasableCouponModel Coupon;
         public SelectedCouponViewModel(INavigation navigation) : base(navigation)
         {
-            // Each outcome ends in one alert that pops the page: Output not empty, no errors with
-            // empty Output, or errors. A null result shows nothing and stays on the page.
+            // Each outcome ends in one alert that pops the page: no coupon issued, coupons issued,
+            // or errors. A null result shows nothing and stays on the page.
             BuyCommand = new Command(async () => {
-                var result = await App.CouponService.BuyAsync(Coupon.Id);
+                var result = await App.CouponService.PurchaseCouponAsync(Coupon.Id);
                 if (result != null)
                 {
-                    if (!result.HasErrors)
+                    if (result.ResultInfo?.Status == (int)Contracts.Shared.Enums.ResultStatus.Success)
                     {
-                        // A non-empty Output gets the already-bought message, and the balance is
-                        // left unchanged.
-                        if (result.Output.Count > 0)
+                        // A success that issued no coupon gets the already-bought message, and the
+                        // balance is left unchanged.
+                        if (result.Entity == null || result.Entity.Count == 0)
                         {
                             MessagingService.Current.SendMessage<MessagingServiceAlert>(MessageKeys.Alert, new MessagingServiceAlert
                             {
@@ -34,7 +34,7 @@ namespace Jalnerel.Mobile
                                 Message = Localize.AppResources.
                                       TextCooponAllreadyByu,
                                 Cancel = Localize.AppResources.ButtonOk,
-                                OnCompleted = async () => await App.Navigator.PopAsync()
+                                OnCompleted = async () => await Navigation.PopAsync()
                             });
                             return;
                         }
@@ -47,7 +47,7 @@ namespace Jalnerel.Mobile
                             Message = Localize.AppResources.
                                   TextCouponSuccessfullyAdded,
                             Cancel = Localize.AppResources.ButtonOk,
-                            OnCompleted = async () => await App.Navigator.PopAsync()
+                            OnCompleted = async () => await Navigation.PopAsync()
                         });
                         return;
                     }
@@ -57,7 +57,7 @@ namespace Jalnerel.Mobile
                         Message = Localize.AppResources.
                               TextCouponSuccessfullyError,
                         Cancel = Localize.AppResources.ButtonOk,
-                        OnCompleted = async () => await App.Navigator.PopAsync()
+                        OnCompleted = async () => await Navigation.PopAsync()
                     });
 
                 }

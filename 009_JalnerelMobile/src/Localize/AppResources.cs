@@ -101,6 +101,7 @@ namespace Jalnerel.Mobile.Localize
         public static string SharePromoVia => ResourceManager.GetString("SharePromoVia", Culture);
         public static string TextAbort => ResourceManager.GetString("TextAbort", Culture);
         public static string TextAccountBound => ResourceManager.GetString("TextAccountBound", Culture);
+        public static string TextAccumulation => ResourceManager.GetString("TextAccumulation", Culture);
         public static string TextActions => ResourceManager.GetString("TextActions", Culture);
         public static string TextActivate => ResourceManager.GetString("TextActivate", Culture);
         public static string TextAdd => ResourceManager.GetString("TextAdd", Culture);
@@ -230,6 +231,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextRestorePassword => ResourceManager.GetString("TextRestorePassword", Culture);
         public static string TextSave => ResourceManager.GetString("TextSave", Culture);
         public static string TextSchedulePurchase => ResourceManager.GetString("TextSchedulePurchase", Culture);
+        public static string TextSearch => ResourceManager.GetString("TextSearch", Culture);
         public static string TextSelectGender => ResourceManager.GetString("TextSelectGender", Culture);
         public static string TextSendByMail => ResourceManager.GetString("TextSendByMail", Culture);
         public static string TextShareList => ResourceManager.GetString("TextShareList", Culture);
@@ -240,9 +242,11 @@ namespace Jalnerel.Mobile.Localize
         public static string TextSignOut => ResourceManager.GetString("TextSignOut", Culture);
         public static string TextSignUp => ResourceManager.GetString("TextSignUp", Culture);
         public static string TextSocialNetwork => ResourceManager.GetString("TextSocialNetwork", Culture);
+        public static string TextSpending => ResourceManager.GetString("TextSpending", Culture);
         public static string TextUnbinding => ResourceManager.GetString("TextUnbinding", Culture);
         public static string TextVK => ResourceManager.GetString("TextVK", Culture);
         public static string TextWindowHeader => ResourceManager.GetString("TextWindowHeader", Culture);
+        public static string TextWork24 => ResourceManager.GetString("TextWork24", Culture);
         public static string TextWorkingHours => ResourceManager.GetString("TextWorkingHours", Culture);
         public static string TextYear => ResourceManager.GetString("TextYear", Culture);
         public static string TextYears => ResourceManager.GetString("TextYears", Culture);

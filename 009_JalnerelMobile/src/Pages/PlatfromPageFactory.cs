@@ -19,12 +19,13 @@ namespace Jalnerel.Mobile.Pages
 			Page page = null;
 
 			// Only iOS and Android produce a page here, so Windows and WinPhone get null.
-			Device.OnPlatform(
-				iOS: () => page = new NewPurchasePage(arg),
-				Android: () => page = new NewPurchasePage (arg),
-				WinPhone: null,
-				Windows: null
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+					page = new NewPurchasePage(arg);
+					break;
+			}
 
 			return page;
 		}
@@ -33,12 +34,13 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new NewPurchasePage(purchaseId),
-				Android: () => page = new NewPurchasePage(purchaseId),
-				WinPhone: null,
-				Windows: null
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+					page = new NewPurchasePage(purchaseId);
+					break;
+			}
 
 			return page;
 		}
@@ -79,12 +81,13 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-					iOS: () => page = new FeedBacks.NewFeedbackPage (),
-					Android: () => page = new FeedBacks.NewFeedbackPage (),
-					WinPhone: null,
-					Windows: null
-				);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+					page = new FeedBacks.NewFeedbackPage ();
+					break;
+			}
 
 			return page;
 		}
@@ -187,11 +190,16 @@ namespace Jalnerel.Mobile.Pages
 			Page page = null;
 
 			// Windows is handled while WinPhone gets null.
-			Device.OnPlatform (
-				iOS: () => page = new RecipeDetailPage_IOS (recipe), 
-				Android: () => page = new RecipeDetailPage (recipe),
-				WinPhone: null,
-				Windows: () => page = new RecipeDetailPage(recipe));
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+					page = new RecipeDetailPage_IOS (recipe);
+					break;
+				case Device.Android:
+				case Device.UWP:
+					page = new RecipeDetailPage (recipe);
+					break;
+			}
 
 			return page;
 		}
@@ -221,10 +229,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new MenuPage (rootPage), 
-				Android: () => page = new MenuPage (rootPage),
-				Windows: () => page = new MenuPage(rootPage));
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new MenuPage (rootPage);
+					break;
+			}
 
 			// The null check covers WinPhone, which has no action here and so leaves page null.
 			if (page != null) page.Title = title;
@@ -236,12 +248,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new RegistrationPage (), 
-				Android: () => page = new RegistrationPage (),
-				WinPhone: null,
-				Windows: () => page = new RegistrationPage()
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new RegistrationPage ();
+					break;
+			}
 
 			if (page != null) page.Title = title;
 
@@ -253,12 +267,13 @@ namespace Jalnerel.Mobile.Pages
 			Page page = null;
 
 			// Android also gets the _iOS page type.
-			Device.OnPlatform(
-				iOS: () => page = new Purchases.PurchasesUnionPage_iOS(),
-				Android: () => page = new Purchases.PurchasesUnionPage_iOS(),
-				WinPhone: null,
-				Windows: null
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+					page = new Purchases.PurchasesUnionPage_iOS();
+					break;
+			}
 
 			return page;
 		}
@@ -268,12 +283,16 @@ namespace Jalnerel.Mobile.Pages
 			Page page = null;
 
 			// Only iOS gets its own shops page; Android and Windows share ShopsPage.
-			Device.OnPlatform (
-				iOS: () => page = new Shops.ShopsPageiOS (showFavorite, isChooseShop, regionId),
-				Android: () => page = new ShopsPage (showFavorite, isChooseShop, regionId),
-				WinPhone: null,
-				Windows: () => page = new ShopsPage(showFavorite, isChooseShop, regionId)
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+					page = new Shops.ShopsPageiOS (showFavorite, isChooseShop, regionId);
+					break;
+				case Device.Android:
+				case Device.UWP:
+					page = new ShopsPage (showFavorite, isChooseShop, regionId);
+					break;
+			}
 
 			if (page != null) page.Title = title;
 
@@ -284,12 +303,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new ShopsFilterPage (), 
-				Android: () => page = new ShopsFilterPage (),
-				WinPhone: null,
-				Windows: () => page = new ShopsFilterPage()
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new ShopsFilterPage ();
+					break;
+			}
 
 			return page;
 		}
@@ -298,10 +319,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new ArticleGroupsPage(item), 
-				Android: () => page = new ArticleGroupsPage(item),
-				Windows: () => page = new ArticleGroupsPage(item));
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new ArticleGroupsPage(item);
+					break;
+			}
 
 			return page;
 		}
@@ -310,12 +335,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new BindCardPage (), 
-				Android: () => page = new BindCardPage (),
-				WinPhone: null,
-				Windows: () => page = new BindCardPage()
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new BindCardPage ();
+					break;
+			}
 
 			return page;
 		}
@@ -324,12 +351,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform (
-				iOS: () => page = new FeedbackPage_IOS (), 
-				Android: () => page = new FeedbackPage_IOS (),
-				WinPhone: null,
-				Windows: () => page = new FeedbackPage_IOS()
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new FeedbackPage_IOS ();
+					break;
+			}
 
 			return page;
 		}
@@ -338,12 +367,16 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new StockDetalPage_IOS(model),
-				Android: () => page = new StockDetalPage(model),
-				WinPhone: null,
-				Windows: () => page = new StockDetalPage(model)
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+					page = new StockDetalPage_IOS(model);
+					break;
+				case Device.Android:
+				case Device.UWP:
+					page = new StockDetalPage(model);
+					break;
+			}
 
 			return page;
 		}
@@ -351,12 +384,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new ArticleListPage(list),
-				Android: () => page = new ArticleListPage(list),
-				WinPhone: null,
-				Windows: () => page = new ArticleListPage(list)
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new ArticleListPage(list);
+					break;
+			}
 
 			return page;
 		}
@@ -365,12 +400,14 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque),
-				Android: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque),
-				WinPhone: null,
-				Windows: () => page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque)
-				);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new NewPurchasePage(chequeItemList, titleCheque, shopIdCheque);
+					break;
+			}
 
 			return page;
 		}
@@ -381,12 +418,14 @@ namespace Jalnerel.Mobile.Pages
 
 			// Every platform that gets a page uses the Droid page type. title is applied only when
 			// a page was built.
-			Device.OnPlatform (
-				iOS: () => page = new Shops.ShopDetailDroidPage (regionId), 
-				Android: () => page = new Shops.ShopDetailDroidPage (regionId),
-				WinPhone: null,
-				Windows: () => page = new Shops.ShopDetailDroidPage (regionId)
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+				case Device.UWP:
+					page = new Shops.ShopDetailDroidPage (regionId);
+					break;
+			}
 
 			if (page != null) page.Title = title;
 
@@ -397,12 +436,16 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new Jalnerel.Mobile.Pages.FavoritePage_IOS(),
-				Android: () => page = new Jalnerel.Mobile.Pages.FavoritePage(),
-				WinPhone: null,
-				Windows: () => page = new Jalnerel.Mobile.Pages.FavoritePage()
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+					page = new Jalnerel.Mobile.Pages.FavoritePage_IOS();
+					break;
+				case Device.Android:
+				case Device.UWP:
+					page = new Jalnerel.Mobile.Pages.FavoritePage();
+					break;
+			}
 
 			if (page != null) page.Title = title;
 
@@ -413,12 +456,13 @@ namespace Jalnerel.Mobile.Pages
 		{
 			Page page = null;
 
-			Device.OnPlatform(
-				iOS: () => page = new Pages.InDevelopmentStub(),
-				Android: () => page = new Pages.InDevelopmentStub(),
-				WinPhone: null,
-				Windows: null
-			);
+			switch (Device.RuntimePlatform)
+			{
+				case Device.iOS:
+				case Device.Android:
+					page = new Pages.InDevelopmentStub();
+					break;
+			}
 
 			// Throws on Windows and WinPhone, where page stays null.
 			page.Title = title;

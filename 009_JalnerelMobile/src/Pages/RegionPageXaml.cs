@@ -9,7 +9,6 @@ namespace Jalnerel.Mobile.Pages
     using CommonServiceLocator;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using SearchShops = Jalnerel.Mobile.Core.Models.SearchShops;
 
     
 

@@ -11,7 +11,6 @@ using Jalnerel.Mobile.SharedServices.Models;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.ViewModels.Products.Models;
 using Xamarin.Forms;
-using DeviceLocationParams = Jalnerel.Mobile.MessageCenter.DeviceLocationParams;
 using System.Collections.ObjectModel;
 using Jalnerel.Mobile.Pages;
 using System.Net.Http;

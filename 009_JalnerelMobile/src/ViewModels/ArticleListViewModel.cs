@@ -11,7 +11,6 @@ using Jalnerel.Mobile.SharedServices.Models;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.MobileXF.Helpers;
 using Xamarin.Forms;
-using DeviceLocationParams = Jalnerel.Mobile.MessageCenter.DeviceLocationParams;
 
 namespace Jalnerel.Mobile.ViewModels
 {

@@ -76,8 +76,8 @@ namespace Jalnerel.Mobile.ViewModels
                     // A null partner leaves the three sources as they were, empty on first load.
                     // Partner itself still becomes null.
                     if (Partner != null) { 
-                        SpendSource = new HtmlWebViewSource { Html = Partner.AccumulateHtml };
-                        AccumulateSource = new HtmlWebViewSource { Html = Partner.SpendHtml };
+                        SpendSource = new HtmlWebViewSource { Html = Partner.SpendHtml };
+                        AccumulateSource = new HtmlWebViewSource { Html = Partner.AccumulateHtml };
                         FaqSource = new HtmlWebViewSource { Html = Partner.FaqHtml };
                     }
                     IsBusy = false;

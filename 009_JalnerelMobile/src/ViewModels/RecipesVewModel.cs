@@ -1,4 +1,3 @@
-using Jalnerel.Mobile.App;
 using Jalnerel.Mobile.Pages;
 using Jalnerel.MobileXF.Helpers;
 using System;

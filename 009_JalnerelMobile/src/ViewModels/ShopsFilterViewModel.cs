@@ -118,7 +118,7 @@ namespace Jalnerel.Mobile.ViewModels
                 .ToDictionary(key => key.Name, val => val.Id);
             // GetCities is called a second time here; its first city is the default when the
             // service has no region selected.
-            Region firstCity = App.RegionService.GetCities().FirstOrDefault();
+            Jalnerel.Data.Models.Region firstCity = App.RegionService.GetCities().FirstOrDefault();
             Guid? cityId = firstCity?.Id;
             if (!cityId.HasValue)
             {

@@ -17,6 +17,7 @@ using System.Collections.ObjectModel;
 using Jalnerel.Mobile.Localize;
 using FormsToolkit;
 using Jalnerel.Mobile.ViewModels.Base;
+using Position = Xamarin.Forms.Maps.Position;
 
 namespace Jalnerel.Mobile.ViewModels
 {

@@ -1,4 +1,4 @@
-using Jalnerel.Mobile.App;
+using static Jalnerel.Mobile.App;
 using Jalnerel.Mobile.ArticleGroup;
 using Jalnerel.Mobile.Res;
 using Jalnerel.Mobile.SharedServices.ArticleGroup;

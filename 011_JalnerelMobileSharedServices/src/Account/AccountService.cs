@@ -390,6 +390,15 @@ namespace Jalnerel.Mobile.SharedServices.Account
                 : null;
         }
 
+        public void DecreaseBalance(decimal sum)
+        {
+            var card = ActiveCard;
+            if (card == null)
+                return;
+            card.ActiveBalance -= sum;
+            ActiveCard = card;
+        }
+
         public string ConfirmPhoneRegister(string token, string code)
         {
             var result = _cacheService.PostData(() => _identityOdataRepository.CheckSmsForRegistration(new ConfirmMobilePhoneInputParameter

@@ -76,6 +76,11 @@ namespace Jalnerel.Mobile.SharedServices.Account
         void Setup(Guid sessionId, Guid contactId);
         void SignOut();
         void RefreshCard();
+
+        /// <summary>
+        /// Lowers the cached active card's bonus balance by sum, after a purchase paid with bonuses.
+        /// </summary>
+        void DecreaseBalance(decimal sum);
         void RefreshContact();
 
         /// <summary>

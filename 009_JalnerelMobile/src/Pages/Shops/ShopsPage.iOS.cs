@@ -8,13 +8,16 @@ namespace Jalnerel.Mobile.Pages.Shops
 {
 	public partial class ShopsPageiOS : ShopPageiOSXaml
 	{
+		private ListView lvShopList;
+		private ListView lvFavoriteShopList;
+		private SegmentedControlView segmentControl;
+
 		/// <summary>
 		/// The three views share one grid cell; SegmentItem "0", "1" or "2" makes exactly one
 		/// visible.
 		/// </summary>
 		private void InitializeComponent()
 		{
-			if (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null && global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(this.GetType()) != null) { __InitComponentRuntime(); return; }
 			global::Xamarin.Forms.Internals.INameScope nameScope = new global::Xamarin.Forms.Internals.NameScope();
 			global::Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
 			var StackPadding = new Thickness(15, 0, 15, 0);
@@ -65,7 +68,7 @@ namespace Jalnerel.Mobile.Pages.Shops
 			lvShopList.SetBinding(ListView.RefreshCommandProperty, "RefreshCommand");
 			lvShopList.SeparatorColor = (Color)GetStaticResource("ColorSeparatorStandart");
 			lvShopList.BackgroundColor = (Color)GetStaticResource("BGWhite");
-			lvShopList.ItemTemplate = new DataTemplate(() => new TodoViewCell());
+			lvShopList.ItemTemplate = LoadDataTemplate();
 			stackLv.Children.Add(lvShopList);
 			cViewList.Content = stackLv;
 			Grid1.Children.Add(cViewList);
@@ -126,7 +129,7 @@ namespace Jalnerel.Mobile.Pages.Shops
 			lvFavoriteShopList.SetBinding(ListView.RefreshCommandProperty, "RefreshCommand");
 			lvFavoriteShopList.SeparatorColor = (Color)GetStaticResource("ColorSeparatorStandart");
 			lvFavoriteShopList.BackgroundColor = (Color)GetStaticResource("BGWhite");
-			lvFavoriteShopList.ItemTemplate = new DataTemplate(() => new TodoViewCell());
+			lvFavoriteShopList.ItemTemplate = LoadDataTemplate();
 			cViewFavoriteList.Content = lvFavoriteShopList;
 			stackPresetMap.Children.Add(cViewFavoriteList);
 			var buttonShowFavorite = new Button();
