@@ -271,6 +271,11 @@ namespace Jalnerel.Mobile.ViewModels
         public string ShopMapTitle { get; set; }
 
         public ICommand FilterButtonCommand { get; set; }
+
+        /// <summary>
+        /// Pull to refresh on the lists: loads the shops again.
+        /// </summary>
+        public ICommand RefreshCommand => new Command(async () => await ExecuteLoadCommand(true));
         #endregion
 
         public override async Task ExecuteLoadCommand(bool refresh)
