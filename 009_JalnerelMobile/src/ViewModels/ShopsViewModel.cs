@@ -17,6 +17,7 @@ using System.Collections.ObjectModel;
 using Jalnerel.Mobile.Localize;
 using FormsToolkit;
 using Jalnerel.Mobile.ViewModels.Base;
+using Position = Xamarin.Forms.Maps.Position;
 
 namespace Jalnerel.Mobile.ViewModels
 {
@@ -270,6 +271,11 @@ namespace Jalnerel.Mobile.ViewModels
         public string ShopMapTitle { get; set; }
 
         public ICommand FilterButtonCommand { get; set; }
+
+        /// <summary>
+        /// Pull to refresh on the lists: loads the shops again.
+        /// </summary>
+        public ICommand RefreshCommand => new Command(async () => await ExecuteLoadCommand(true));
         #endregion
 
         public override async Task ExecuteLoadCommand(bool refresh)
