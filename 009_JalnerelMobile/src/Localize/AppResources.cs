@@ -91,6 +91,8 @@ namespace Jalnerel.Mobile.Localize
         public static string NotGetPodtverdytPhone => ResourceManager.GetString("NotGetPodtverdytPhone", Culture);
         public static string NotWrightCode => ResourceManager.GetString("NotWrightCode", Culture);
         public static string PhoneRegisterYet => ResourceManager.GetString("PhoneRegisterYet", Culture);
+        public static string PlaceholderLastName => ResourceManager.GetString("PlaceholderLastName", Culture);
+        public static string PlaceholderMiddleName => ResourceManager.GetString("PlaceholderMiddleName", Culture);
         public static string PlaceholderName => ResourceManager.GetString("PlaceholderName", Culture);
         public static string PlaceholderPhone => ResourceManager.GetString("PlaceholderPhone", Culture);
         public static string PromptCardBlock => ResourceManager.GetString("PromptCardBlock", Culture);
@@ -177,6 +179,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextListName => ResourceManager.GetString("TextListName", Culture);
         public static string TextListsCopying => ResourceManager.GetString("TextListsCopying", Culture);
         public static string TextLoadingInProgress => ResourceManager.GetString("TextLoadingInProgress", Culture);
+        public static string TextLoadMore => ResourceManager.GetString("TextLoadMore", Culture);
         public static string TextLoyaltyProgramStatus => ResourceManager.GetString("TextLoyaltyProgramStatus", Culture);
         public static string TextMailChangeSent => ResourceManager.GetString("TextMailChangeSent", Culture);
         public static string TextMainScreen => ResourceManager.GetString("TextMainScreen", Culture);
@@ -230,6 +233,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextRestorePassword => ResourceManager.GetString("TextRestorePassword", Culture);
         public static string TextSave => ResourceManager.GetString("TextSave", Culture);
         public static string TextSchedulePurchase => ResourceManager.GetString("TextSchedulePurchase", Culture);
+        public static string TextSearch => ResourceManager.GetString("TextSearch", Culture);
         public static string TextSelectGender => ResourceManager.GetString("TextSelectGender", Culture);
         public static string TextSendByMail => ResourceManager.GetString("TextSendByMail", Culture);
         public static string TextShareList => ResourceManager.GetString("TextShareList", Culture);

@@ -19,4 +19,7 @@ namespace Jalnerel.Mobile.Pages
             BindingContext = new ChequeDetailViewModel(Navigation) { Item = model };
         }        
     }
+
+    public abstract class ChequeDetailPageXaml : Jalnerel.Mobile.Pages.Base.ModelBoundContentPage<ChequeDetailViewModel>
+    { }
 }

@@ -27,4 +27,7 @@ namespace Jalnerel.Mobile.Pages
             BindingContext=viewModel; 
         }
     }
+
+    public abstract class FeedbackDetailPageXaml : Jalnerel.Mobile.Pages.Base.ModelBoundContentPage<FeedbackDetailViewModel>
+    { }
 }

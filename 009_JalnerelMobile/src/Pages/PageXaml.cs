@@ -3,7 +3,7 @@ namespace Jalnerel.Mobile.Pages
     using FormsToolkit;
     using Jalnerel.Mobile.Pages.FeedBacks;
     using Jalnerel.Mobile.ViewModels;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Xamarin.Forms;
 
     /// <summary>

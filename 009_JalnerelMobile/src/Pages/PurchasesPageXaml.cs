@@ -5,7 +5,7 @@ namespace Jalnerel.Mobile.Pages
     using Jalnerel.Mobile.Models;
     using Jalnerel.Mobile.Pages.Base;
     using Jalnerel.Mobile.ViewModels;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Xamarin.Forms;
 
     /// <summary>

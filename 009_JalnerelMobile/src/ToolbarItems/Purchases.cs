@@ -55,7 +55,7 @@ namespace Jalnerel.Mobile.ToolbarItems
 
             // The first action runs on iOS and the second on Android, so each platform gets its
             // own icon file.
-            Device.OnPlatform(() => Icon = ImageSource.FromFile("share.png"), () => Icon = ImageSource.FromFile("options.png"));
+            Device.OnPlatform(() => Icon = (FileImageSource)ImageSource.FromFile("share.png"), () => Icon = (FileImageSource)ImageSource.FromFile("options.png"));
 
             _viewModel = viewModel;
             _navigation = navigation;
@@ -139,19 +139,19 @@ namespace Jalnerel.Mobile.ToolbarItems
                                 // On iOS sharing goes through a modal page; on other platforms the
                                 // platform sharing service is called directly with the same text.
                                 if (Device.OS == TargetPlatform.iOS)
-                                    await _navigation.PushModalAsync(new VKSharingPage(_viewModel.Item.Title + "\n" + resultString2));
+                                    await _navigation.PushModalAsync(new VKSharingPage(_viewModel.Item.Title + "\n" + resultString2, null));
                                 else
                                 {
-                                    DependencyService.Get<ISocialSharing>().SharingVK(_viewModel.Item.Title + "\n" + resultString2);
+                                    DependencyService.Get<ISocialSharing>().SharingVK(_viewModel.Item.Title + "\n" + resultString2, null);
                                 }
                             }
                             else if (resultDialog == AppResources.TextFB)
                             {
                                 if (Device.OS == TargetPlatform.iOS)
-                                    await _navigation.PushModalAsync(new FBSharingPage(_viewModel.Item.Title + "\n" + resultString2));
+                                    await _navigation.PushModalAsync(new FBSharingPage(_viewModel.Item.Title + "\n" + resultString2, null));
                                 else
                                 {
-                                    DependencyService.Get<ISocialSharing>().SharingFB(_viewModel.Item.Title + "\n" + resultString2);
+                                    DependencyService.Get<ISocialSharing>().SharingFB(_viewModel.Item.Title + "\n" + resultString2, null);
                                 }
                             }
                         }
@@ -214,7 +214,7 @@ namespace Jalnerel.Mobile.ToolbarItems
                 AppResources.TextListEdit,
             };
 
-            Device.OnPlatform(() => Icon = ImageSource.FromFile("share.png"), () => Icon = ImageSource.FromFile("options.png"));
+            Device.OnPlatform(() => Icon = (FileImageSource)ImageSource.FromFile("share.png"), () => Icon = (FileImageSource)ImageSource.FromFile("options.png"));
 
             _navigation = navigation;
             _currentPage = currentPage;

@@ -2,14 +2,12 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Jalnerel.Mobile.Routes;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.SharedServices;
 
 using Xamarin.Forms;
 using Jalnerel.Mobile.Localize;
 using Jalnerel.MobileXF.Helpers;
-using Contracts.Customer.Responses.PrivateCabinet;
 using FormsToolkit;
 using Contracts.Shared.Results;
 

@@ -6,9 +6,6 @@ using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.Helpers;
 using Jalnerel.Mobile.Localize;
 using Jalnerel.Mobile.Helpers;
-using Jalnerel.Mobile.TabBarPages;
-using Jalnerel.Mobile.Views;
-using Jalnerel.Mobile.Framework.Customer;
 
 namespace Jalnerel.Mobile.ViewModels
 {

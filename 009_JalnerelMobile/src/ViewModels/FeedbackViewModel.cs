@@ -1,15 +1,8 @@
 using GalaSoft.MvvmLight.Command;
-using Jalnerel.Mobile.Api;
-using Jalnerel.Mobile.App;
-using Jalnerel.Mobile.Helpers.Validators;
 using Jalnerel.Mobile.Localize;
-using Jalnerel.Mobile.SharedServices.Customer;
 using Jalnerel.Mobile.SharedServices.Feedback;
-using Jalnerel.Mobile.SharedServices.LoyaltyCard;
-using Jalnerel.Mobile.SharedServices.Session;
 using Jalnerel.Mobile.ViewModels.Base;
-using Jalnerel.Mobile.ViewModels.ResultModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -18,8 +11,6 @@ using System.Collections.ObjectModel;
 
 using FormsToolkit;
 using Jalnerel.MobileXF.Helpers;
-using Jalnerel.Mobile.Views;
-using Jalnerel.Mobile.TabBarPages;
 using Jalnerel.Mobile.Helpers;
 using System.Linq;
 
@@ -99,7 +90,7 @@ namespace Jalnerel.Mobile.ViewModels
             IsBusy = true;
 
             // The customer counts as registered when no sign-in is needed.
-            IsRegUser = !AccountService.NeedToSignIn;
+            IsRegUser = !App.AccountService.NeedToSignIn;
 
             // The busy and refresh flags are reset on the main thread because the UI is bound to
             // them.

@@ -15,7 +15,7 @@ using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.SharedServices.Models;
 using Jalnerel.Mobile.SharedServices.Shop;
 using Xamarin.Forms;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Jalnerel.Mobile.Pages;
 
 namespace Jalnerel.Mobile.ViewModels
@@ -183,7 +183,7 @@ namespace Jalnerel.Mobile.ViewModels
 				// A fresh completion source is set before pushing the shops page; the selected
 				// shop id arrives when that page completes it.
 				ShopsViewModel.TaskAwait = new TaskCompletionSource<Guid>();
-				await Navigation.PushAsync(PlatfromPageFactory.GetShopsPage(AppResources.TextShopChoice, needSpecificShop: false, needGetInfo: true));
+				await Navigation.PushAsync(PlatfromPageFactory.GetShopsPage(AppResources.TextShopChoice, false, true));
 				SelectedShop = await ShopsViewModel.TaskAwait.Task;
 				// Address stays null when the shop service does not find the chosen shop.
 				AddressShop = App.ShopsService.GetOne(SelectedShop, true)?.AddressString;

@@ -9,7 +9,6 @@ using Jalnerel.Mobile.Pages;
 using Jalnerel.Mobile.Pages.Base;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.ViewModels.Clubs.Models;
-using Jalnerel.Mobile.ViewModels.Fillcard.PagesFactory.Interface;
 using Jalnerel.MobileXF.Helpers;
 using Xamarin.Forms;
 
@@ -177,8 +176,8 @@ namespace Jalnerel.Mobile.ViewModels
         {
             // This sets IsCard true when there is no active card, the opposite of the rule in
             // ExecuteLoadCommand; the first load overwrites it.
-            IsCard = this.App.AccountService.ActiveCard == null;
-            IsRegUser = !this.App.AccountService.NeedToSignIn;
+            IsCard = App.AccountService.ActiveCard == null;
+            IsRegUser = !App.AccountService.NeedToSignIn;
 
             SegmentList = AppResources.TextMyDiscounts + ";" + AppResources.TextMyCoupons;
 

@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Jalnerel.Mobile.Localize;
 using Jalnerel.Mobile.Pages;
 using Jalnerel.MobileXF.Helpers;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 using Jalnerel.Mobile;

@@ -1,7 +1,6 @@
 using Jalnerel.Data.Models;
 using Jalnerel.Mobile.Constants;
 using Jalnerel.Mobile.Localize;
-using Jalnerel.Mobile.Models.Feedback;
 using Jalnerel.Mobile.ViewModels.Base;
 using System;
 using System.Threading.Tasks;

@@ -34,6 +34,10 @@ namespace Jalnerel.Mobile.ViewModels.Purchases
         private bool _isUserReg;
         bool isRefreshPurchase = false;
 
+        public PurchasesUnionViewModel(INavigation navigation) : base(navigation)
+        {
+        }
+
         public bool IsUserReg
         {
             get { return _isUserReg; }

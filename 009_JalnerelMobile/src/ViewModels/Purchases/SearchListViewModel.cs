@@ -1,14 +1,12 @@
 using Jalnerel.Data;
 using Jalnerel.Mobile.SharedServices;
 using Jalnerel.Mobile.ViewModels.Base;
-using Jalnerel.Mobile.Views.Purchase;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Language = Jalnerel.Mobile.Assets.Language;
 
 namespace Jalnerel.Mobile.ViewModels.Purchases
 {
