@@ -9,6 +9,7 @@ using Jalnerel.Mobile.Pages;
 using Jalnerel.Mobile.Pages.Base;
 using Jalnerel.Mobile.ViewModels.Base;
 using Jalnerel.Mobile.ViewModels.Clubs.Models;
+using Jalnerel.Mobile.ViewModels.Fillcard.PagesFactory.Interface;
 using Jalnerel.MobileXF.Helpers;
 using Xamarin.Forms;
 

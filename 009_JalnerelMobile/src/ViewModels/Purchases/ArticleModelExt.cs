@@ -4,18 +4,21 @@ using Jalnerel.Mobile.SharedServices.Models;
 namespace Jalnerel.Mobile.ViewModels.Purchases
 {
     /// <summary>
-    /// A product found by a search, with its display texts and the command that adds it to a list.
+    /// A found product as a list row: display strings plus the command its add button runs.
     /// </summary>
     public class ArticleModelExt : ArticleModel
     {
-        public ArticleModelExt(ICommand command)
+        public ArticleModelExt(ICommand buttonCommand)
         {
-            Command = command;
+            ButtonCommand = buttonCommand;
         }
 
-        public ICommand Command { get; }
+        public ICommand ButtonCommand { get; }
+
         public string DiscountString { get; set; }
+
         public string SumString { get; set; }
+
         public bool IsDiscount { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using Jalnerel.Data;
 using Jalnerel.Mobile.SharedServices;
 using Jalnerel.Mobile.ViewModels.Base;
+using Jalnerel.Mobile.Views.Purchase;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading;
