@@ -186,6 +186,7 @@ namespace Jalnerel.Mobile.Localize
         public static string TextListName => ResourceManager.GetString("TextListName", Culture);
         public static string TextListsCopying => ResourceManager.GetString("TextListsCopying", Culture);
         public static string TextLoadingInProgress => ResourceManager.GetString("TextLoadingInProgress", Culture);
+        public static string TextLoadMore => ResourceManager.GetString("TextLoadMore", Culture);
         public static string TextLoyaltyProgramStatus => ResourceManager.GetString("TextLoyaltyProgramStatus", Culture);
         public static string TextMailChangeSent => ResourceManager.GetString("TextMailChangeSent", Culture);
         public static string TextMainScreen => ResourceManager.GetString("TextMainScreen", Culture);

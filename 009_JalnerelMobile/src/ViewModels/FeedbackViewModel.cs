@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using Jalnerel.Mobile.Api;
-using Jalnerel.Mobile.App;
+using static Jalnerel.Mobile.App;
 using Jalnerel.Mobile.Helpers.Validators;
 using Jalnerel.Mobile.Localize;
 using Jalnerel.Mobile.SharedServices.Customer;

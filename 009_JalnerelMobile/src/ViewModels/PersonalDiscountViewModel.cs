@@ -177,8 +177,8 @@ namespace Jalnerel.Mobile.ViewModels
         {
             // This sets IsCard true when there is no active card, the opposite of the rule in
             // ExecuteLoadCommand; the first load overwrites it.
-            IsCard = this.App.AccountService.ActiveCard == null;
-            IsRegUser = !this.App.AccountService.NeedToSignIn;
+            IsCard = App.AccountService.ActiveCard == null;
+            IsRegUser = !App.AccountService.NeedToSignIn;
 
             SegmentList = AppResources.TextMyDiscounts + ";" + AppResources.TextMyCoupons;
 

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Language = Jalnerel.Mobile.Assets.Language;
 
 namespace Jalnerel.Mobile.ViewModels.Purchases
 {
