@@ -84,6 +84,7 @@ namespace Host
             typeof(Xamarin.Forms.Xaml.Extensions).Assembly.GetTypes();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
             DependencyService.Register<IDeserializer, MemoryProperties>();
+            Phone.Register();
             Log.Listeners.Add(new DelegateLogListener((c, m) => Console.Error.WriteLine("[xf " + c + "] " + m)));
 
             MessagingCenter.Subscribe<Page, AlertArguments>(_subscriber, "Xamarin.SendAlert", (p, a) => Open(new Dialog("alert",
