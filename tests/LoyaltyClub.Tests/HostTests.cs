@@ -10,6 +10,7 @@ namespace LoyaltyClub.Tests
     /// The host stand-in: a tapped button's async command runs on the UI loop, the screen then shows the
     /// pushed page (which got Appearing), back pops it, and an alert waits on top until a button answers it.
     /// </summary>
+    [Collection("App")]
     public class HostTests
     {
         [Fact]
