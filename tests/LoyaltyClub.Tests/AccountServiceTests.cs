@@ -52,9 +52,9 @@ namespace LoyaltyClub.Tests
         {
             var accounts = ServiceLocator.Current.GetInstance<IAccountService>();
 
-            Assert.Null(accounts.SignIn("+380000000001", "wrong"));
+            Assert.Null(accounts.SignIn("+79000000001", "wrong"));
 
-            var signedIn = accounts.SignIn("+380000000001", "secret1");
+            var signedIn = accounts.SignIn("+79000000001", "secret12");
             Assert.NotNull(signedIn);
             accounts.Setup(signedIn.SessionId, signedIn.ContactId);
             Assert.Equal("2600000000017", accounts.ActiveCard.Number);

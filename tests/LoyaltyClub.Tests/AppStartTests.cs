@@ -69,7 +69,7 @@ namespace LoyaltyClub.Tests
             host.Start(() =>
             {
                 var app = new App();
-                var signedIn = App.AccountService.SignIn("+380000000001", "secret1");
+                var signedIn = App.AccountService.SignIn("+79000000001", "secret12");
                 App.AccountService.Setup(signedIn.SessionId, signedIn.ContactId);
                 MessagingCenter.Send(string.Empty, "AUTHENTICATED");
                 return app;

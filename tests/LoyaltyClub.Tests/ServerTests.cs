@@ -19,11 +19,11 @@ namespace LoyaltyClub.Tests
 {
     /// <summary>
     /// The 004 repositories through CustomOdataClient against the server stand-in, started here on 127.0.0.1
-    /// with its seed: member +380000000001 / secret1, unbound card 2600000000024 with code word "берёза".
+    /// with its seed: member +79000000001 / secret12, unbound card 2600000000024 with code word "берёза".
     /// </summary>
     public class ServerTests : IDisposable
     {
-        private const string Phone = "+380000000001", Password = "secret1";
+        private const string Phone = "+79000000001", Password = "secret12";
 
         private class Context : IServiceContext
         {
@@ -84,17 +84,17 @@ namespace LoyaltyClub.Tests
             var identities = new IdentityCustomerOdataRepository(client);
             Assert.Equal("101027", ErrorCode(() => identities.RequestAdvancedPhoneEmailRegistration(new AdvancedPhoneEmailRegistrationInputParameter { MobilePhone = Phone })));
 
-            var token = identities.RequestAdvancedPhoneEmailRegistration(new AdvancedPhoneEmailRegistrationInputParameter { MobilePhone = "+380000000099" }).Entity;
+            var token = identities.RequestAdvancedPhoneEmailRegistration(new AdvancedPhoneEmailRegistrationInputParameter { MobilePhone = "+79000000099" }).Entity;
             var check = new ConfirmMobilePhoneInputParameter { Token = token, SessionId = Guid.Empty, Code = state.LastCode == "0000" ? "1111" : "0000" };
             Assert.Equal(Handlers.WrongCode, ErrorCode(() => identities.CheckSmsForRegistration(check)));
             check.Code = state.LastCode;
             var confirmed = identities.CheckSmsForRegistration(check).Entity;
             var registered = identities.AdvancedPhoneEmailRegister(new PhoneEmailRegisterInputParameter
             {
-                Token = confirmed, MobilePhone = "+380000000099", FirstName = "Иван", LastName = "Коваль", Password = "pass99", AgreeToTerms = true
+                Token = confirmed, MobilePhone = "+79000000099", FirstName = "Иван", LastName = "Коваль", Password = "passw099", AgreeToTerms = true
             }).Entity;
 
-            var identity = SignIn("+380000000099", "pass99");
+            var identity = SignIn("+79000000099", "passw099");
             Assert.Equal(registered.Id, identity.Id);
             var card = Assert.Single(new CardCustomerOdataRepository(client).GetAllByContact(identity.SessionId, identity.Id));
             Assert.Equal(1, card.StatusCode);
