@@ -63,6 +63,17 @@ namespace LoyaltyClub.Tests
             Assert.Contains("Двойные бонусы на молочные продукты", host.Screen.Text);
         }
 
+        // An argument of the type a factory method takes: a title, an empty model, an empty list.
+        private static object Argument(Type type)
+        {
+            if (type == typeof(string)) return "Title";
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type.IsValueType) return Activator.CreateInstance(type);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IEnumerable<>))
+                return Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(type.GetGenericArguments()));
+            return type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
+        }
+
         [Fact]
         public void EachMenuEntryAndEachFactoryPageLoadsForTheSignedInMember()
         {
@@ -88,8 +99,8 @@ namespace LoyaltyClub.Tests
             }
 
             var made = Platform.Loop.Invoke(() => typeof(PlatfromPageFactory).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(m => m.ReturnType == typeof(Page) && m.GetParameters().All(p => p.IsOptional || p.ParameterType == typeof(string)))
-                .Select(m => m.Invoke(null, m.GetParameters().Select(p => p.IsOptional ? p.DefaultValue : "Title").ToArray()))
+                .Where(m => m.ReturnType == typeof(Page) && m.Name != "GetMenuPage")
+                .Select(m => m.Invoke(null, m.GetParameters().Select(p => Argument(p.ParameterType)).ToArray()))
                 .ToList());
             Assert.All(made, Assert.NotNull);
             Assert.DoesNotContain("app error", output + string.Join("\n", Platform.Notes));
