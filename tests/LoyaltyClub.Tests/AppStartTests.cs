@@ -1,15 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reactive.Linq;
 using System.Reflection;
-using GalaSoft.MvvmLight.Ioc;
 using Host;
 using Jalnerel.Mobile;
 using Jalnerel.Mobile.Pages;
-using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
 
@@ -22,45 +17,21 @@ namespace LoyaltyClub.Tests
     [Collection("App")]
     public class AppStartTests : IDisposable
     {
-        private readonly WebApplication server;
-        private readonly StringWriter output = new StringWriter();
-        private readonly HostRunner host;
+        private readonly AppSession session = new AppSession();
+        private HostRunner host => session.Host;
+        private StringWriter output => session.Output;
 
-        public AppStartTests()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = LoyaltyServer.Program.Create(new[] { "--urls", $"http://127.0.0.1:{port}" });
-            server.StartAsync().GetAwaiter().GetResult();
-            Environment.SetEnvironmentVariable("ODATA_URL", $"http://127.0.0.1:{port}/CustomerOfficeService/");
-            Platform.Init();
-            // A new process on a new phone: App and RootPage keep "first start" flags and services in statics, the cache keeps the session.
-            SimpleIoc.Default.Reset();
-            Akavache.BlobCache.LocalMachine.InvalidateAll().Wait();
-            foreach (var field in new[] { typeof(App), typeof(RootPage) }.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)))
-                if (field.FieldType == typeof(bool) || !field.FieldType.IsValueType)
-                    field.SetValue(null, field.FieldType == typeof(bool) ? (object)true : null);
-            host = new HostRunner(output);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("ODATA_URL", null);
-            SimpleIoc.Default.Reset();
-            server.StopAsync().GetAwaiter().GetResult();
-        }
+        public void Dispose() => session.Dispose();
 
         [Fact]
         public void TheSignInPageComesUpAndBackShowsThePromotions()
         {
-            host.Start(() => new App());
-            Assert.Contains("[LoginPage", host.Screen.Text);
+            session.Start();
+            Assert.Contains("[LoginPage", session.Screen);
 
-            host.Execute("back");
-            Assert.Contains("Свежая выпечка со скидкой 20%", host.Screen.Text);
-            Assert.Contains("Двойные бонусы на молочные продукты", host.Screen.Text);
+            session.Run("back");
+            Assert.Contains("Свежая выпечка со скидкой 20%", session.Screen);
+            Assert.Contains("Двойные бонусы на молочные продукты", session.Screen);
         }
 
         // An argument of the type a factory method takes: a title, an empty model, an empty list.
