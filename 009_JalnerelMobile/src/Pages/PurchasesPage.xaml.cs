@@ -16,6 +16,7 @@ namespace Jalnerel.Mobile.Pages
 			InitializeComponent ();
             viewModel = new PurchasesViewModel(Navigation);
             this.BindingContext = viewModel;
+            ToolbarItems.Add(new ToolbarItems.Purchases(viewModel, Navigation, this));
             // indexPage picks the tab shown first and must be within the range of Children, or the
             // indexer throws.
             CurrentPage = this.Children[indexPage];
