@@ -1,0 +1,67 @@
+using System.Linq;
+using Xunit;
+
+namespace LoyaltyClub.Tests
+{
+    /// <summary>Shopping lists: create, act on a list, edit from the lists screen, add products.</summary>
+    [Collection("App")]
+    public class ListJobsTests
+    {
+        /// <summary>Taps, one after another, the first line holding each text on the screen of the moment.</summary>
+        private static void Tap(AppSession s, params string[] texts)
+        {
+            foreach (var text in texts)
+                s.Run("tap " + s.Line(text));
+        }
+
+        private static AppSession OpenLists()
+        {
+            var s = new AppSession();
+            s.StartSignedIn();
+            s.OpenMenu("Чеки");
+            Tap(s, "Мои списки");
+            return s;
+        }
+
+        [Fact]
+        public void NewListWithNameAndShopIsShownAmongTheLists()
+        {
+            using var s = OpenLists();
+            Tap(s, "Новый список");
+            s.Run("type 1 Молочка");
+            Tap(s, "Выберите магазин", "Жальнерель на Победе", "Создать");
+            Assert.Contains("Молочка (0)", s.Screen);
+        }
+
+        [Fact]
+        public void ListActionsMailTheListAndDeleteItOnTheServer()
+        {
+            using var s = OpenLists();
+            Tap(s, "На выходные", "options.png", "Отправить по почте");
+            Assert.Contains(Host.Platform.Notes, n => n.StartsWith("mail: На выходные: 1. Молоко 2,5% 900 г (2)"));
+            Tap(s, "options.png", "Удалить список", "Да");
+            Assert.DoesNotContain(s.State.PurchaseLists, l => l.Name == "На выходные");
+        }
+
+        [Fact]
+        public void ListScreenToolbarEditsAListOnTheServer()
+        {
+            using var s = OpenLists();
+            Tap(s, "options.png", "Редактирование списка", "На выходные");
+            s.Run("type 1 Выходные");
+            Tap(s, "Сохранить");
+            Assert.Contains(s.State.PurchaseLists, l => l.Name == "Выходные");
+        }
+
+        [Fact]
+        public void FoundProductIsAddedToTheListOnTheServer()
+        {
+            using var s = OpenLists();
+            Tap(s, "На выходные", "Добавить");
+            s.Run("type 1 Хлеб");
+            Tap(s, "Поиск", "button: Добавить", "ОК");
+            var bread = s.State.Products.Single(p => p.Name == "Хлеб пшеничный").Id;
+            Assert.Contains(s.State.Purchases, p => p.ProductId == bread);
+        }
+    }
+}
