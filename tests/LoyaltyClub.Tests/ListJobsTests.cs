@@ -24,13 +24,20 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void NewListWithNameAndShopIsShownAmongTheLists()
+        public void NewListWithAProductReachesTheServerOnTheNextLoadOfTheLists()
         {
             using var s = OpenLists();
             Tap(s, "Новый список");
             s.Run("type 1 Молочка");
-            Tap(s, "Выберите магазин", "Жальнерель на Победе", "Создать");
-            Assert.Contains("Молочка (0)", s.Screen);
+            Tap(s, "Выберите магазин", "Жальнерель на Победе", "Создать", "Молочка", "Добавить");
+            s.Run("type 1 Хлеб");
+            Tap(s, "Поиск", "button: Добавить", "ОК");
+            s.Run("back", "back");
+            s.OpenMenu("Акции");
+            s.OpenMenu("Чеки");
+            var list = s.State.PurchaseLists.Single(l => l.Name == "Молочка");
+            Assert.Equal(s.State.OrgUnits.Single(o => o.Name == "Жальнерель на Победе").Id, list.OrgUnitId);
+            Assert.Contains(s.State.Purchases, p => p.PurchaseListId == list.Id);
         }
 
         [Fact]
@@ -48,9 +55,9 @@ namespace LoyaltyClub.Tests
         {
             using var s = OpenLists();
             Tap(s, "options.png", "Редактирование списка", "На выходные");
-            s.Run("type 1 Выходные");
+            s.Run("type 1 Выходные", "tap 4");
             Tap(s, "Сохранить");
-            Assert.Contains(s.State.PurchaseLists, l => l.Name == "Выходные");
+            Assert.Contains(s.State.PurchaseLists, l => l.Name == "Выходные" && l.IconUrl == "icon3.jpg");
         }
 
         [Fact]
