@@ -82,6 +82,9 @@ namespace LoyaltyClub.Tests
 
         public void Dispose()
         {
+            // A dialog left open would stay on the next session's screen.
+            for (var i = 0; i < 5 && Platform.Loop.Invoke(() => Platform.TopDialog()) != null; i++)
+                Run("back");
             Environment.SetEnvironmentVariable("ODATA_URL", null);
             SimpleIoc.Default.Reset();
             Server.StopAsync().GetAwaiter().GetResult();
