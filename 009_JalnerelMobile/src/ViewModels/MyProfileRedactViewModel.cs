@@ -489,19 +489,6 @@ namespace Jalnerel.Mobile.ViewModels
 						ImgUrl = profileImg
 					};
 
-					ControlWord = App.AccountService.CurrentContact.CodeWord;
-					Email = App.AccountService.CurrentContact.EmailAddress;
-					Gender = App.AccountService.CurrentContact.GenderCode;
-
-					City = App.AccountService.CurrentContact.CityName;
-					Home = App.AccountService.CurrentContact.Building;
-
-					// CellHeight is already set at this point, so the height from the setter is
-					// correct. The next line only repeats that calculation.
-					ChildList = App.AccountService.ChildrenGetAllByContact().ToObservableCollection();
-				NumberOfChildren = ChildList.Count () * CellHeight;
-					LessThanThreeChildren = ChildList.Count () < 3;
-
 				var areaList = App.RegionService.GetAreas ().ToObservableCollection ();
 				var cityList = App.RegionService.GetCities().ToObservableCollection();
 
@@ -514,6 +501,19 @@ namespace Jalnerel.Mobile.ViewModels
 					// The city picker offers exactly the dictionary keys, so a picked city always
 					// resolves to an Id when saving.
 					PickerCityItems = CityItemDictionary.Keys.ToArray();
+
+					ControlWord = App.AccountService.CurrentContact.CodeWord;
+					Email = App.AccountService.CurrentContact.EmailAddress;
+					Gender = App.AccountService.CurrentContact.GenderCode;
+
+					City = App.AccountService.CurrentContact.CityName;
+					Home = App.AccountService.CurrentContact.Building;
+
+					// CellHeight is already set at this point, so the height from the setter is
+					// correct. The next line only repeats that calculation.
+					ChildList = App.AccountService.ChildrenGetAllByContact().ToObservableCollection();
+				NumberOfChildren = ChildList.Count () * CellHeight;
+					LessThanThreeChildren = ChildList.Count () < 3;
 
 					IsBusy = IsLoading = false;
 				});

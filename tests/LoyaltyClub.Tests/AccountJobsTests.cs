@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace LoyaltyClub.Tests
+{
+    /// <summary>Account jobs: sign in and out, password restore, registration, the profile and its changes.</summary>
+    [Collection("App")]
+    public class AccountJobsTests : IDisposable
+    {
+        private readonly AppSession s = new AppSession();
+
+        public void Dispose() => s.Dispose();
+
+        private Contracts.Shared.Contact Member => s.State.Contacts.Single(c => c.Id == s.State.Cards.First(k => k.Number == "2600000000017").ContactId);
+
+        private void OpenProfile()
+        {
+            s.StartSignedIn();
+            s.OpenMenu("Личный кабинет");
+            s.Run("tap " + s.Line("Мой профиль"));
+        }
+
+        [Fact]
+        public void SignInWithAWrongPasswordShowsTheErrorThenTheRightOneSignsIn()
+        {
+            s.Start();
+            s.Run("type 1 " + AppSession.Phone, "type 2 wrongpass1", "tap 3");
+            Assert.Contains("Неверный логин или пароль", s.Screen);
+            s.Run("tap 1", "type 2 " + AppSession.Password, "tap 3");
+            Assert.Contains("[StocksPage]", s.Screen);
+            Assert.Single(s.State.Sessions);
+        }
+
+        [Fact]
+        public void SignOutEndsTheSessionAndShowsTheSignInPage()
+        {
+            s.StartSignedIn();
+            s.Run("menu");
+            s.OpenMenu("Выйти");
+            Assert.Contains("[LoginPage", s.Screen);
+            Assert.Empty(s.State.Sessions);
+        }
+
+        [Fact]
+        public void ProfileSettingsAreSavedAndSocialSwitchesDoNotCrash()
+        {
+            OpenProfile();
+            Assert.Contains("olga@example.com", s.Screen);
+            s.Run("tap " + (s.Line("Уведомления по SMS") + 1), "tap " + (s.Line("Связь по SMS") + 1));
+            Assert.False(Member.AllowSms);
+            Assert.NotNull(Member.CommunicationMethod);
+            s.Run("tap " + (s.Line("Facebook") + 2), "back", "tap " + (s.Line("ВКонтакте") + 2));
+            Assert.Contains("[MyProfilePage]", s.Screen);
+            Assert.DoesNotContain(s.State.SocialAccounts, a => a.ContactId == Member.Id);
+        }
+
+        [Fact]
+        public void ProfileEditSavesCodeWordGenderCityAndAChild()
+        {
+            OpenProfile();
+            s.Run("tap " + s.Line("Редактирование профиля"));
+            Assert.Contains("picker Пол: Женский", s.Screen);
+            s.Run("type 3 тюльпан", "pick 4 0", "pick 6 1", "tap " + s.Line("Добавить"));
+            s.Run("type 9 Маша", "pick 10 1", "tap " + s.Line("Сохранить"));
+            Assert.Contains("[MyProfilePage]", s.Screen);
+            Assert.Equal("тюльпан", Member.CodeWord);
+            Assert.Equal(1, Member.GenderCode);
+            Assert.Equal("Каменское", s.State.Regions.Single(r => r.Id == Member.CityId).Name);
+            Assert.Contains(s.State.Children, c => c.ContactId == Member.Id && c.Name == "Маша");
+        }
+
+        [Fact]
+        public void PasswordIsChangedWhenSignedIn()
+        {
+            OpenProfile();
+            s.Run("tap " + (s.Line("Пароль") + 2), "type 1 secret12", "type 2 newpass34", "type 3 newpass34", "tap 4");
+            Assert.Contains("Пароль изменён", s.Screen);
+            s.Run("tap 1"); // the dialog would stay for the next test
+            Assert.Equal("newpass34", s.State.Passwords[Member.Id]);
+        }
+
+        [Fact]
+        public void MobilePhoneIsChangedWithTheSmsCode()
+        {
+            OpenProfile();
+            s.Run("tap " + (s.Line("Телефон") + 2), "type 2 +79001112233", "tap 3", "tap 1");
+            s.Run("type 3 " + s.State.LastCode, "tap 4");
+            Assert.Contains("Телефон изменён", s.Screen);
+            s.Run("tap 1"); // the dialog would stay for the next test
+            Assert.Equal("+79001112233", Member.MobilePhone);
+        }
+
+        [Fact]
+        public void EmailChangeSendsTheConfirmation()
+        {
+            OpenProfile();
+            s.Run("tap " + (s.Line("Электронная почта") + 2), "type 2 olga3@example.com", "tap 3");
+            Assert.Contains("отправлено письмо", s.Screen);
+            s.Run("tap 1"); // the dialog would stay for the next test
+            Assert.Equal("olga3@example.com", Member.RequestedForUpdateEmailAddress);
+        }
+    }
+}
