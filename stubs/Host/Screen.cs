@@ -205,8 +205,14 @@ namespace Host
                 case ItemsView itemsView:
                     Items(itemsView, depth);
                     return;
+                case Xamarin.Forms.Maps.Map map:
+                    foreach (var pin in map.Pins.ToList())
+                        Add("pin: " + pin.Label + (string.IsNullOrEmpty(pin.Address) ? "" : " | " + pin.Address), depth).Tap = pin.SendClicked;
+                    if (map.Pins.Count == 0)
+                        Info("(map, no pins)", depth);
+                    return;
                 case WebView web:
-                    Info("web: " + ((web.Source as UrlWebViewSource)?.Url ?? "(html)"), depth);
+                    Info("web: " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html), depth);
                     return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)

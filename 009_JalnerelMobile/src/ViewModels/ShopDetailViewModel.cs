@@ -182,6 +182,7 @@ namespace Jalnerel.Mobile.ViewModels
         /// </summary>
         private void Current_PositionChanged(object sender, PositionEventArgs e)
         {
+            _currentPosition = e.Position;
             if (ItemFromService != null)
             {
                 // The returned item, not ItemFromService, supplies the distance text and the pin

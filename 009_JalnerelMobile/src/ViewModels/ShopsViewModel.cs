@@ -83,6 +83,8 @@ namespace Jalnerel.Mobile.ViewModels
             // so each instance keeps receiving position updates for the life of the plugin.
             CrossGeolocator.Current.PositionChanged += Current_PositionChanged;
             CrossGeolocator.Current.DesiredAccuracy = 100;
+            if (!CrossGeolocator.Current.IsListening)
+                CrossGeolocator.Current.StartListeningAsync(2000, 50, false);
 
             // Replaces the detail-opening TapCommand assigned above, so in choose mode a tap
             // returns the id and closes the page.
