@@ -13,15 +13,23 @@ namespace LoyaltyClub.Tests
         // the app's background loads (RootPage builds its pages ahead) settle before the services go
         public void Dispose()
         {
-            s.Run("wait 1");
+            s.Run("wait 2");
             s.Dispose();
+        }
+
+        // Loads run off the UI thread: waits until the screen shows the text.
+        private int RowLine(string text)
+        {
+            for (int i = 0; i < 50 && !s.Screen.Contains(text); i++)
+                s.Run("wait 0.1");
+            return s.Line(text);
         }
 
         [Fact]
         public void J1_APromotionOpensFromTheHomePage()
         {
             s.StartSignedIn();
-            s.Run("tap " + s.Line("tap: Свежая выпечка"));
+            s.Run("tap " + RowLine("tap: Свежая выпечка"));
             Assert.Contains("[StockDetalPage]", s.Screen);
             Assert.Contains("Каждый вечер после 20:00", s.Screen);
         }
@@ -41,6 +49,7 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
+            RowLine("row: Жальнерель на Победе");
             s.Run("position 48.46 35.04");
             Assert.Contains("row: Жальнерель на Яворницкого | 694 м", s.Screen);
             s.Run("tap " + s.Line("На карте"));
@@ -58,9 +67,40 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
-            s.Run("tap " + s.Line("row: Жальнерель на Победе"), "position 48.42 34.99");
+            s.Run("tap " + RowLine("row: Жальнерель на Победе"), "position 48.42 34.99");
             s.Run("tap " + s.Line("Проложить маршрут"));
             Assert.Equal("maps: route 48,42,34,99 -> 48,4203,34,9897", Host.Platform.Notes.Last());
+        }
+            [Fact]
+        public void J18_ARatingWithAPhotoReachesTheServer()
+        {
+            var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rate-shop-test.jpg");
+            System.IO.File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+            s.StartSignedIn();
+            s.OpenMenu("Оценить магазин");
+            s.Run("tap " + s.Line("Выберите магазин"));
+            s.Run("tap " + RowLine("row: Жальнерель на Победе"), "tap 7", "type 9 Чисто", "photo " + photo, "tap 10", "tap 1", "tap 11");
+            s.Run("tap " + RowLine("button: ОК"));
+            var rating = s.State.Ratings.Single();
+            Assert.Equal((4, new Guid("b1000000-0000-0000-0000-000000000002")), ((int)rating.Score, rating.OrgUnitId));
+            Assert.StartsWith("Чисто\n", rating.Comment);
+            Assert.EndsWith("rate-shop-test.jpg", rating.Comment);
+        }
+
+        [Fact]
+        public void J19_ACouponShowsItsBarcodeAndTheHistoryItsUsedCoupons()
+        {
+            s.StartSignedIn();
+            s.OpenMenu("Мои купоны");
+            s.Run("tap " + RowLine("row: Кофе в подарок"));
+            Assert.Contains("[SelectedMyCoupons]", s.Screen);
+            var image = (Xamarin.Forms.StreamImageSource)(((Xamarin.Forms.ContentPage)Host.Screen.VisiblePages().Last()).FindByName("barCodeImage") is Xamarin.Forms.Image i ? i.Source : null);
+            var png = new byte[4];
+            image.Stream(System.Threading.CancellationToken.None).Result.ReadExactly(png);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png);
+            s.Run("back");
+            s.Run("tap " + s.Line("История"));
+            RowLine("row: Скидка 50 грн");
         }
     }
 }
