@@ -36,6 +36,17 @@ namespace LoyaltyClub.Tests
             Server.StartAsync().GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("ODATA_URL", $"http://127.0.0.1:{port}/CustomerOfficeService/");
             Platform.Init();
+            // Pages of an earlier session stay subscribed to the app's messages (a sign-in reloads them);
+            // the host's own subscriptions (Xamarin.*) stay.
+            var subscriptions = (System.Collections.IDictionary)typeof(MessagingCenter)
+                .GetField("_subscriptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MessagingCenter.Instance);
+            Platform.Loop.Invoke(() =>
+            {
+                foreach (var key in subscriptions.Keys.Cast<Tuple<string, Type, Type>>().Where(k => !k.Item1.StartsWith("Xamarin.")).ToList())
+                    subscriptions.Remove(key);
+            });
+            var toolkit = FormsToolkit.MessagingService.Current;
+            ((System.Collections.IList)toolkit.GetType().GetField("_subscriptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(toolkit)).Clear();
             // App and RootPage keep "first start" flags and services in statics, the cache keeps the session.
             SimpleIoc.Default.Reset();
             Akavache.BlobCache.LocalMachine.InvalidateAll().Wait();
@@ -86,7 +97,6 @@ namespace LoyaltyClub.Tests
             for (var i = 0; i < 5 && Platform.Loop.Invoke(() => Platform.TopDialog()) != null; i++)
                 Run("back");
             Environment.SetEnvironmentVariable("ODATA_URL", null);
-            SimpleIoc.Default.Reset();
             Server.StopAsync().GetAwaiter().GetResult();
         }
     }
