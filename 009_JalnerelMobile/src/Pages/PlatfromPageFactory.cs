@@ -157,8 +157,9 @@ namespace Jalnerel.Mobile.Pages
 			);
 
 			// With format arguments "12" and "01.02", the title reads "<TextChequeNo> 12
-			// <TextFrom> 01.02". item must be non-null.
-			page.Title = string.Format (Localize.AppResources.TextChequeNo + " {0} " + Localize.AppResources.TextFrom + " {1}", item.Number, item.DateString);
+			// <TextFrom> 01.02". item must be non-null. Set on the view model: the page's title follows
+			// it, and the new-list command reads it as the list name.
+			((ChequeDetailViewModel)page.BindingContext).Title = string.Format (Localize.AppResources.TextChequeNo + " {0} " + Localize.AppResources.TextFrom + " {1}", item.Number, item.DateString);
 
 			return page;	
 		}
