@@ -10,7 +10,15 @@ namespace LoyaltyClub.Tests
     {
         private readonly AppSession s = new AppSession();
 
-        public void Dispose() => s.Dispose();
+        // A page keeps its "AUTHENTICATED" subscription while alive: the master-account pages left on
+        // the stack would reload on the next session's sign-in against that session's server.
+        public void Dispose()
+        {
+            if (Xamarin.Forms.Application.Current?.MainPage is Xamarin.Forms.MasterDetailPage root)
+                foreach (var page in root.Detail.Navigation.NavigationStack)
+                    Xamarin.Forms.MessagingCenter.Unsubscribe<string>(page, "AUTHENTICATED");
+            s.Dispose();
+        }
 
         [Fact]
         public void J8_MyCardShowsTheNumberAndBlocksIt()
@@ -69,6 +77,50 @@ namespace LoyaltyClub.Tests
             s.Run("tap " + s.Line("| 5,34 |"));
             Assert.Contains("[BonusDetailPage]", s.Screen);
             Assert.Contains("Хлеб пшеничный", s.Screen);
+        }
+
+        [Fact]
+        public void J9_BindACardWithItsCodeWord()
+        {
+            s.State.Cards.Single(c => c.Number == "2600000000017").ContactId = null;
+            s.State.Contacts[0].DefaultCardId = null;
+            s.StartSignedIn();
+            s.OpenMenu("Личный кабинет");
+            s.Run("tap " + s.Line("Привязать карту"));
+            s.Run("type 1 2600000000024", "type 2 берёза", "tap 3", "tap 1");
+            Assert.Contains("2600000000024", s.Screen);
+            Assert.Equal(s.State.Contacts[0].Id, s.State.Cards.Single(c => c.Number == "2600000000024").ContactId);
+        }
+
+        // Adds card 2600000000031 to the master account through the add page and the code sent.
+        private void AddCard()
+        {
+            s.StartSignedIn();
+            s.OpenMenu("Личный кабинет");
+            s.Run("tap " + s.Line("Мастер-счёт"));
+            s.Run("tap " + s.Line("Добавить новый"));
+            s.Run("type 2 2600000000031", "tap 3");
+            s.Run("type 3 " + s.State.LastCode, "tap 4", "tap 1");
+        }
+
+        [Fact]
+        public void J28_AddAnAdditionalCardWithTheCode()
+        {
+            AddCard();
+            Assert.Contains("[MasterAccountPage]", s.Screen);
+            Assert.Contains("2600000000031", s.Screen);
+            Assert.NotNull(s.State.Cards.Single(c => c.Number == "2600000000031").MasterAccountId);
+        }
+
+        [Fact]
+        public void J27_LimitsOfTheMasterAccount()
+        {
+            AddCard();
+            s.Run("tap 1");
+            s.Run("tap " + s.Line("Ограничения"));
+            s.Run("tap " + s.Line("Табачные изделия"));
+            s.Run("tap " + s.Line("Сохранить"));
+            Assert.Single(s.State.DeniedGroups.Single().Value);
         }
     }
 }

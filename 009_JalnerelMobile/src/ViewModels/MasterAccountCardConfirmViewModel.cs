@@ -72,7 +72,7 @@ namespace Jalnerel.Mobile.ViewModels
                     }
                     else return;
                     
-                    var previousPage = Navigation.NavigationStack[Navigation.NavigationStack.Count - 1];
+                    var previousPage = Navigation.NavigationStack[Navigation.NavigationStack.Count - 2];
                     // The account is refreshed before any navigation change.
                     App.AccountService.Refresh();
 
