@@ -122,5 +122,16 @@ namespace LoyaltyClub.Tests
             s.Run("tap " + s.Line("Сохранить"));
             Assert.Single(s.State.DeniedGroups.Single().Value);
         }
+
+        [Fact]
+        public void J21_MessagesAndAMessageDetail()
+        {
+            s.StartSignedIn();
+            s.OpenMenu("Личный кабинет");
+            s.Run("tap " + s.Line("Мои уведомления"));
+            s.Run("tap " + s.Line("персональная скидка"));
+            Assert.Contains("[MessageDetailPage]", s.Screen);
+            Assert.Contains("Для вас персональная скидка 15% на зерновой кофе.", s.Screen);
+        }
     }
 }
