@@ -79,9 +79,15 @@ namespace LoyaltyClub.Tests
         /// <summary>The number of the first screen line holding the text, for tap/type/pick.</summary>
         public int Line(string text)
         {
-            var line = Screen.Split('\n').Select(l => l.Trim()).First(l => l.Contains(text) && char.IsDigit(l[0]));
+            // A page that loads in the background shows its lines a little later on a slow machine.
+            for (var i = 0; i < 10 && !Lines(text).Any(); i++)
+                Run("wait 1");
+            var line = Lines(text).First();
             return int.Parse(line.Substring(0, line.IndexOf('.')));
         }
+
+        private System.Collections.Generic.IEnumerable<string> Lines(string text) =>
+            Screen.Split('\n').Select(l => l.Trim()).Where(l => l.Contains(text) && l.Length > 0 && char.IsDigit(l[0]));
 
         /// <summary>Opens the side menu and taps its entry.</summary>
         public void OpenMenu(string entry)
