@@ -36,6 +36,8 @@ namespace LoyaltyClub.Tests
             Server.StartAsync().GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("ODATA_URL", $"http://127.0.0.1:{port}/CustomerOfficeService/");
             Platform.Init();
+            // The app makes many backend calls off the UI thread: a longer quiet time before the screen is read.
+            Platform.Loop.QuietMs = 600;
             // Pages of an earlier session stay subscribed to the app's messages (a sign-in reloads them);
             // the host's own subscriptions (Xamarin.*) stay.
             var subscriptions = (System.Collections.IDictionary)typeof(MessagingCenter)
