@@ -48,14 +48,7 @@ namespace LoyaltyClub.Tests
         [Fact]
         public void EachMenuEntryAndEachFactoryPageLoadsForTheSignedInMember()
         {
-            host.Start(() =>
-            {
-                var app = new App();
-                var signedIn = App.AccountService.SignIn("+79000000001", "secret12");
-                App.AccountService.Setup(signedIn.SessionId, signedIn.ContactId);
-                MessagingCenter.Send(string.Empty, "AUTHENTICATED");
-                return app;
-            });
+            session.StartSignedIn();
             host.Execute("menu");
             var entries = host.Screen.Text.Split('\n').SkipWhile(l => !l.StartsWith("--- side menu")).Skip(1)
                 .Select(l => l.Trim()).Where(l => l.Contains(". tap: ") || l.Contains(". row: ")).ToList();
