@@ -319,12 +319,12 @@ namespace LoyaltyServer
             On("PersonalCampaign/GetAllByContact", c =>
             {
                 var contact = Own(c, c.Id("contactId"));
-                return Reply.Set(s.PersonalCampaigns.Where(x => x.ContactId == contact.Id));
+                return Reply.Set(s.PersonalCampaigns.Where(x => x.ContactId == contact.Id && x.CardId == null));
             });
             On("PersonalCampaign/GetAllByCard", c =>
             {
                 var card = MyCard(c, c.Id("cardId"));
-                return Reply.Set(s.PersonalCampaigns.Where(x => x.CardId == card.Id || (x.CardId == null && x.ContactId == card.ContactId)));
+                return Reply.Set(s.PersonalCampaigns.Where(x => x.CardId == card.Id));
             });
             On("PrivateOfficeMessage/GetAllByContact", c => Reply.Set(s.MessagesOf(Own(c, c.Id("contactId")).Id).OrderByDescending(m => m.DateCreated)));
             On("ErrorMessage/GetAll", c => Reply.Set(ErrorTable()));

@@ -85,6 +85,7 @@ namespace Jalnerel.Mobile.Localize
         public static string InputEmail => ResourceManager.GetString("InputEmail", Culture);
         public static string InputNewPassword => ResourceManager.GetString("InputNewPassword", Culture);
         public static string InputPhoneRegister => ResourceManager.GetString("InputPhoneRegister", Culture);
+        public static string MenuItemPersonalDiscount => ResourceManager.GetString("MenuItemPersonalDiscount", Culture);
         public static string MenuItemPromotions => ResourceManager.GetString("MenuItemPromotions", Culture);
         public static string MenuItemsShops => ResourceManager.GetString("MenuItemsShops", Culture);
         public static string MenuRateShop => ResourceManager.GetString("MenuRateShop", Culture);

@@ -109,9 +109,9 @@ namespace Jalnerel.Mobile.Pages
                 this.IsPresented = false;
 
                 
-                for (var i = 0; i < this.Detail.Navigation.NavigationStack.Count; i++)
+                while (this.Detail.Navigation.NavigationStack.Count > 1)
                 {
-                    this.Detail.Navigation.RemovePage(this.Detail.Navigation.NavigationStack[i]);
+                    this.Detail.Navigation.RemovePage(this.Detail.Navigation.NavigationStack[0]);
                 }
             }
             else
@@ -197,6 +197,9 @@ namespace Jalnerel.Mobile.Pages
                     break;
                 case MenuType.MyCoupons:
                     page = new MyCouponsTabbedPage();
+                    break;
+                case MenuType.PersonalDiscount:
+                    page = new PersonalDiscountPage { Title = AppResources.MenuItemPersonalDiscount };
                     break;
             }
 

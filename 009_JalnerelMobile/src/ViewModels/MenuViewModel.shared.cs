@@ -178,6 +178,20 @@ namespace Jalnerel.Mobile.ViewModels
 				IsVisibleItem = !App.AccountService.NeedToSignIn
 			});
 			ret.Add(new MenuModel()
+			{
+				Title = "Купоны",
+				ImgUrl = "coupon.png",
+				Menu = MenuType.Coupons,
+				IsVisibleItem = !App.AccountService.NeedToSignIn
+			});
+			ret.Add(new MenuModel()
+			{
+				Title = AppResources.MenuItemPersonalDiscount,
+				ImgUrl = "ic_small_card_sale.png",
+				Menu = MenuType.PersonalDiscount,
+				IsVisibleItem = !App.AccountService.NeedToSignIn
+			});
+			ret.Add(new MenuModel()
 				{Title = AppResources.MenuItemsShops, ImgUrl = "ic_store_white.png", Menu = MenuType.Shops});
 			ret.Add(new MenuModel()
 			{
