@@ -61,6 +61,25 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
+        public void ConsolidationMergesAListIntoAnotherOnTheServerAndCancelMergesNothing()
+        {
+            var weekend = new System.Guid("a7000000-0000-0000-0000-000000000001");
+            using var s = new AppSession();
+            var second = new Contracts.Customer.PurchaseList { Id = System.Guid.NewGuid(), ContactId = s.State.Contacts[0].Id, Name = "Вторник", DateCreated = System.DateTime.Now };
+            s.State.PurchaseLists.Add(second);
+            s.StartSignedIn();
+            s.OpenMenu("Чеки");
+            Tap(s, "Мои списки", "options.png", "Объединить несколько списков", "Новый список");
+            Assert.Contains("[NewPurchase", s.Screen);
+            s.Run("back");
+            Tap(s, "Объединение списков", "Вторник", "Отмена");
+            Assert.DoesNotContain(s.State.Purchases, p => p.PurchaseListId == second.Id);
+            Tap(s, "Объединение списков", "Вторник", "На выходные");
+            Assert.Equal(s.State.Purchases.Count(p => p.PurchaseListId == weekend), s.State.Purchases.Count(p => p.PurchaseListId == second.Id));
+            Assert.Contains("Вторник (" + s.State.Purchases.Count(p => p.PurchaseListId == weekend) + ")", s.Screen);
+        }
+
+        [Fact]
         public void FoundProductIsAddedToTheListOnTheServer()
         {
             using var s = OpenLists();

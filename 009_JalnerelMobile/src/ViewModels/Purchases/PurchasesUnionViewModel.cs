@@ -36,6 +36,18 @@ namespace Jalnerel.Mobile.ViewModels.Purchases
 
         public PurchasesUnionViewModel(INavigation navigation) : base(navigation)
         {
+            ButtonCommand = new Command(() => Navigation.PushAsync(PlatfromPageFactory.GetNewPurchasePage()));
+            // The list to keep is picked first, then the list merged into it.
+            UnionCommand = new Command(() =>
+            {
+                var lists = PurchaseList.Select(p => p.PurchaseDetailModel).ToList();
+                MessagingCenter.Send(new DisplayAlertParams { Title = AppResources.TextConsolidation, Cancel = AppResources.TextCancel, Buttons = lists.Select(l => l.Title).ToArray(), Action = parent =>
+                    MessagingCenter.Send(new DisplayAlertParams { Title = AppResources.TextCombineOtherList, Cancel = AppResources.TextCancel, Buttons = lists.Where(l => l.Title != parent).Select(l => l.Title).ToArray(), Action = source =>
+                    {
+                        AccountPurchareCache.PurchaseMerge(App.AccountService, lists.First(l => l.Title == parent).Id, lists.First(l => l.Title == source).Id);
+                        RefreshPurchaseListCommand.Execute(null);
+                    } }, "DISPLAY_SHEET") }, "DISPLAY_SHEET");
+            });
         }
 
         public bool IsUserReg
