@@ -47,9 +47,16 @@ namespace LoyaltyClub.Tests
         {
             OpenProfile();
             Assert.Contains("olga@example.com", s.Screen);
-            s.Run("tap " + (s.Line("Уведомления по SMS") + 1), "tap " + (s.Line("Связь по SMS") + 1));
-            Assert.False(Member.AllowSms);
+            s.Run("tap " + (s.Line("Уведомления по SMS") + 1), "tap " + (s.Line("Уведомления по электронной почте") + 1), "tap " + (s.Line("Связь по SMS") + 1));
+            Assert.False(Member.AllowSms || Member.AllowEmail);
             Assert.NotNull(Member.CommunicationMethod);
+            // Both off, reopened: the first toggle of e-mail notifications saves and stays.
+            s.Run("back");
+            s.Run("tap " + s.Line("Мой профиль"));
+            s.Run("tap " + (s.Line("Уведомления по электронной почте") + 1), "back");
+            Assert.True(Member.AllowEmail);
+            s.Run("tap " + s.Line("Мой профиль"));
+            Assert.Contains(s.Line("Уведомления по электронной почте") + 1 + ". switch: on", s.Screen);
             s.Run("tap " + (s.Line("Facebook") + 2), "back", "tap " + (s.Line("ВКонтакте") + 2));
             Assert.Contains("[MyProfilePage]", s.Screen);
             Assert.DoesNotContain(s.State.SocialAccounts, a => a.ContactId == Member.Id);

@@ -867,7 +867,7 @@ namespace Jalnerel.Mobile.ViewModels
             {
                 // _firstFlag is one counter shared with AllowEmail. It increments on every
                 // store-only assignment. This setter saves only when IsBusy is false and the
-                // counter has reached 3; AllowEmail needs 4. One load assigns AllowSms twice and
+                // counter has reached 3, as does AllowEmail. One load assigns AllowSms twice and
                 // AllowEmail once, so the counter is 3 afterwards.
                 if (IsBusy || _firstFlag < 3)
                 {
@@ -902,9 +902,8 @@ namespace Jalnerel.Mobile.ViewModels
             }
             set
             {
-                // See AllowSms: this switch shares _firstFlag but starts saving only once the
-                // counter reaches 4.
-                if (IsBusy || _firstFlag < 4)
+                // See AllowSms: this switch shares _firstFlag and saves once the counter reaches 3.
+                if (IsBusy || _firstFlag < 3)
                 {
                     _firstFlag++;
                     SetObservableProperty(ref this._allowEmail, value);
