@@ -497,17 +497,21 @@ namespace Jalnerel.Mobile.ViewModels
 					CityItemDictionary = cityList.Where(o => o.Name!=null)
 					.ToDictionary(key => key.Name, val => val.Id);
 
-					PickerItems = new string[] {AppResources.EnumGenderMale, AppResources.EnumGenderFemale};
-					// The city picker offers exactly the dictionary keys, so a picked city always
-					// resolves to an Id when saving.
-					PickerCityItems = CityItemDictionary.Keys.ToArray();
+					// On the UI thread, so that each picker has its items before its value: items that
+					// come later make the picker write an empty value back.
+					Device.InvokeOnMainThreadAsync(() => {
+						PickerItems = new string[] {AppResources.EnumGenderMale, AppResources.EnumGenderFemale};
+						// The city picker offers exactly the dictionary keys, so a picked city always
+						// resolves to an Id when saving.
+						PickerCityItems = CityItemDictionary.Keys.ToArray();
 
-					ControlWord = App.AccountService.CurrentContact.CodeWord;
-					Email = App.AccountService.CurrentContact.EmailAddress;
-					Gender = App.AccountService.CurrentContact.GenderCode;
+						ControlWord = App.AccountService.CurrentContact.CodeWord;
+						Email = App.AccountService.CurrentContact.EmailAddress;
+						Gender = App.AccountService.CurrentContact.GenderCode;
 
-					City = App.AccountService.CurrentContact.CityName;
-					Home = App.AccountService.CurrentContact.Building;
+						City = App.AccountService.CurrentContact.CityName;
+						Home = App.AccountService.CurrentContact.Building;
+					}).Wait();
 
 					// CellHeight is already set at this point, so the height from the setter is
 					// correct. The next line only repeats that calculation.
