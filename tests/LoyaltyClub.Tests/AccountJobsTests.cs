@@ -63,18 +63,24 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void ProfileEditSavesCodeWordGenderCityAndAChild()
+        public void ProfileEditSavesCodeWordGenderCityAndChildren()
         {
             OpenProfile();
             s.Run("tap " + s.Line("Редактирование профиля"));
             Assert.Contains("picker Пол: Женский", s.Screen);
             s.Run("type 3 тюльпан", "pick 4 0", "pick 6 1", "tap " + s.Line("Добавить"));
-            s.Run("type 9 Маша", "pick 10 1", "tap " + s.Line("Сохранить"));
-            Assert.Contains("[MyProfilePage]", s.Screen);
+            s.Run("type 9 Маша", "pick 10 1", "tap 12", "type 13 Петя", "pick 14 0", "tap 17");
+            Assert.Matches("label: Маша - .+ / Петя - ", s.Screen);
             Assert.Equal("тюльпан", Member.CodeWord);
             Assert.Equal(1, Member.GenderCode);
             Assert.Equal("Каменское", s.State.Regions.Single(r => r.Id == Member.CityId).Name);
-            Assert.Contains(s.State.Children, c => c.ContactId == Member.Id && c.Name == "Маша");
+            Assert.Equal(new int?[] { 2, 1 }, s.State.Children.Where(c => c.ContactId == Member.Id).Select(c => c.GenderCode));
+            // Reopened, the page shows the city and children, and a save of the code word alone goes through.
+            s.Run("tap " + s.Line("Редактирование профиля"));
+            Assert.Contains("picker Город: Каменское", s.Screen);
+            s.Run("type 3 роза", "tap " + s.Line("Сохранить"));
+            Assert.Contains("[MyProfilePage]", s.Screen);
+            Assert.Equal("роза", Member.CodeWord);
         }
 
         [Fact]
