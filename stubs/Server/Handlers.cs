@@ -479,7 +479,9 @@ namespace LoyaltyServer
             {
                 var contact = Own(c, c.Id("Id"));
                 var card = FindCard(c.Text("CardNumber"));
-                Bind(card, contact, c.Text("CodeWord"));
+                // A wrong code word is no error here: the answer is an empty id, which the app shows as "could not bind".
+                try { Bind(card, contact, c.Text("CodeWord")); }
+                catch (ODataException e) when (e.Code == CardNotExist) { return Reply.Value(Guid.Empty); }
                 return Reply.Value(card.Id);
             });
             On("Contact/BlockCard", c =>

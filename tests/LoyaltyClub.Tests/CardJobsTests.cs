@@ -87,7 +87,11 @@ namespace LoyaltyClub.Tests
             s.StartSignedIn();
             s.OpenMenu("Личный кабинет");
             s.Run("tap " + s.Line("Привязать карту"));
-            s.Run("type 1 2600000000024", "type 2 берёза", "tap 3", "tap 1");
+            // An empty number first, then the number with a wrong code word: the refusal is shown.
+            s.Run("type 2 дуб", "tap 3", "type 1 2600000000024", "tap 3");
+            Assert.Contains("Не удалось привязать карту", s.Screen);
+            Assert.Null(s.State.Cards.Single(c => c.Number == "2600000000024").ContactId);
+            s.Run("back", "type 2 берёза", "tap 3", "tap 1");
             Assert.Contains("2600000000024", s.Screen);
             Assert.Equal(s.State.Contacts[0].Id, s.State.Cards.Single(c => c.Number == "2600000000024").ContactId);
         }
