@@ -27,7 +27,7 @@ namespace LoyaltyServer
 
     public class ClubState
     {
-        public const int Active = 1, Blocked = 3, FullCard = 1, AdditionalCard = 2, ActiveCoupon = 3;
+        public const int Active = 1, Blocked = 3, FullCard = 2, AdditionalCard = 1, ActiveCoupon = 3;
 
         private readonly Random random = new Random();
 

@@ -23,11 +23,11 @@ namespace Jalnerel.Mobile.Pages
         }
 
         /// <summary>
-        /// Any tapped row opens the details of the service's active card, not the tapped item.
+        /// A tapped row opens the details of its card.
         /// </summary>
         void Handle_ItemTapped(object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {
-            Navigation.PushAsync(new MasterAccountDetailPage(App.AccountService.ActiveCard) { Title = Localize.AppResources.TextMasterAccount });
+            Navigation.PushAsync(new MasterAccountDetailPage((SharedServices.Models.CardModel)e.Item) { Title = Localize.AppResources.TextMasterAccount });
         }
 	}
 

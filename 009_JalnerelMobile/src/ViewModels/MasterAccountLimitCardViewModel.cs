@@ -107,9 +107,9 @@ namespace Jalnerel.Mobile.ViewModels
             if (!IsBusy)
             {
                 IsBusy = true;
-                // Only a card with the same Id and MasterAccountCardType 1 is accepted. With no
-                // match Card becomes null and the next line throws.
-                Card = App.AccountService.GetAllAdditionalCards().FirstOrDefault(p => p.Id == Card.Id && p.MasterAccountCardType == 1);
+                // The card is re-read among the additional cards (MasterAccountCardType 1); the
+                // owner's own card is not one of them and stays as it was given.
+                Card = App.AccountService.GetAllAdditionalCards().FirstOrDefault(p => p.Id == Card.Id && p.MasterAccountCardType == 1) ?? Card;
                 ItemList = App.AccountService.GetListManagedProductGroup(Card.Id).Select(p => new ManagedProductGroupEx(p)).ToObservableCollection();
                 IsBusy = false;
             }

@@ -95,7 +95,7 @@ namespace Jalnerel.Mobile.ViewModels
             if (!IsBusy)
             {
                 IsBusy = true;
-                Card = App.AccountService.GetAllAdditionalCards().FirstOrDefault(p => p.Id == Card.Id && p.MasterAccountCardType == 1);
+                Card = App.AccountService.GetAllAdditionalCards().FirstOrDefault(p => p.Id == Card.Id && p.MasterAccountCardType == 1) ?? Card;
                 // Maps Both to both switches on, Reduction to accrual on and reduction off, and
                 // Accrual to the reverse. Any other value leaves both switches as they were.
                 if (Card.CollaborationType == (int)AllowedAdditionalCardTypes.Both)

@@ -1,10 +1,11 @@
 namespace Jalnerel.Mobile.SharedServices.Enums
 {
     /// <summary>
-    /// Card.MasterAccountCardType values; the card that started the master account is Full.
+    /// Card.MasterAccountCardType values; the card that started the master account is Full, a card added to it Additional.
     /// </summary>
     public enum CardType
     {
-        Full = 1
+        Additional = 1,
+        Full = 2
     }
 }
