@@ -88,6 +88,11 @@ namespace LoyaltyServer
                 var contact = Own(c, c.Id("contactId"));
                 return Reply.Set(Page(s.Cheques.Where(x => x.ContactId == contact.Id).OrderByDescending(x => x.Date), c));
             });
+            On("Cheque/GetAllByCard", c =>
+            {
+                var card = MyCard(c, c.Id("cardId"));
+                return Reply.Set(Page(s.Cheques.Where(x => x.CardId == card.Id).OrderByDescending(x => x.Date), c));
+            });
             On("Cheque/Get", c => Reply.One(MyCheque(c, c.Id("Id"))));
             On("ChequeItem/GetAllByCheque", c =>
             {

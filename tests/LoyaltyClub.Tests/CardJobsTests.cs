@@ -117,14 +117,28 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J27_LimitsOfTheMasterAccount()
+        public void J27_AnAddedCardsStatusLimitsAndCheques()
         {
             AddCard();
-            s.Run("tap 1");
+            var card = s.State.Cards.Single(c => c.Number == "2600000000031");
+            s.Run("tap " + s.Line("2600000000031"));
+            Assert.Contains("[MasterAccountDetailPage]", s.Screen);
+            Assert.Contains("2600000000031", s.Screen);
+            s.Run("tap " + s.Line("Статус карты"));
+            s.Run("tap " + (s.Line("Начисление бонусов") + 1), "back");
+            Assert.NotEqual(0, card.CollaborationType);
             s.Run("tap " + s.Line("Ограничения"));
             s.Run("tap " + s.Line("Табачные изделия"));
             s.Run("tap " + s.Line("Сохранить"));
-            Assert.Single(s.State.DeniedGroups.Single().Value);
+            Assert.Single(s.State.DeniedGroups[card.Id]);
+            s.Run("back");
+            s.Run("tap " + s.Line("Чеки"));
+            Assert.Contains("98,70", s.Screen);
+            // The owner's own row opens its status too (its load ends without an exception).
+            s.Run("back", "back");
+            s.Run("tap " + s.Line("2600000000017"));
+            s.Run("tap " + s.Line("Статус карты"));
+            Assert.Contains("Статус участия в программе лояльности", s.Screen);
         }
 
         [Fact]

@@ -11,10 +11,10 @@ namespace Jalnerel.Mobile.Pages
 	{
 	    PurchasesViewModel viewModel;
 
-		public PurchasesPage (int indexPage = 0)
+		public PurchasesPage (int indexPage = 0, Guid? cardId = null)
 		{
 			InitializeComponent ();
-            viewModel = new PurchasesViewModel(Navigation);
+            viewModel = new PurchasesViewModel(Navigation, cardId);
             this.BindingContext = viewModel;
             ToolbarItems.Add(new ToolbarItems.Purchases(viewModel, Navigation, this));
             // indexPage picks the tab shown first and must be within the range of Children, or the

@@ -36,7 +36,7 @@ namespace Jalnerel.Mobile.ViewModels
             // Each tap pushes a new page built from the Card held at the time of the tap.
             CardStatusMgmtCommand = new Command(() => Navigation.PushAsync(new MasterAccountStatusCardPage(Card) { Title = AppResources.TextCardStatus }));
             PurchLimitCommand = new Command(() => Navigation.PushAsync(new MasterAccountLimitCardPage(Card) { Title = AppResources.TextLimitations }));
-            ChequesCommand = new Command(() => { Navigation.PushAsync(new PurchasesPage(0) { Title = AppResources.TextPurchasesNCheques }); DialogService.ShowError("No binded cheques page"); });
+            ChequesCommand = new Command(() => Navigation.PushAsync(new PurchasesPage(0, Card.Id) { Title = AppResources.TextPurchasesNCheques }));
         }
         #region Public Properties
         public string OwnerName

@@ -25,9 +25,12 @@ namespace Jalnerel.Mobile.ViewModels
         private bool _isRegUser;
         private bool _isNotRated;
         private bool _tooManyCheques;
+        // Set when the page shows one card's cheques (a master account card), not the member's.
+        private readonly Guid? _cardId;
 
-        public PurchasesViewModel(INavigation navigation) : base(navigation)
+        public PurchasesViewModel(INavigation navigation, Guid? cardId = null) : base(navigation)
         {
+            _cardId = cardId;
             PagingAmount = 0;
             PagingAmountBonus = 0;
 
@@ -58,7 +61,7 @@ namespace Jalnerel.Mobile.ViewModels
                 // Pages hold 10 cheques. The counter is raised first, so the first tap asks for
                 // skip 10 (page two); the initial load already fetched page one with PagingAmount
                 // at 0.
-                var newCheques = App.ChequeService.GetChequeListByUserId2(10, PagingAmount*10).Select(p => new ExChequeModel(p));
+                var newCheques = Cheques(10, PagingAmount*10).Select(p => new ExChequeModel(p));
                 // A page shorter than 10 means the end was reached, so TooManyCheques turns off
                 // and the "load more" control can hide. A full page of exactly 10 leaves it on
                 // even when nothing follows.
@@ -359,7 +362,7 @@ namespace Jalnerel.Mobile.ViewModels
                     PurchaseList = loyaltyPurchases.Concat(cachePurchases).Select(s => new PurchasesItemViewModel(s)).OrderByDescending(o => o.DateCreated).ToObservableCollection();
                   
                     // First page of cheques: PagingAmount is 0 here, so skip is 0.
-                    ChequeList = App.ChequeService.GetChequeListByUserId2(10, PagingAmount * 10).Select(p => new ExChequeModel(p)).ToObservableCollection();
+                    ChequeList = Cheques(10, PagingAmount * 10).Select(p => new ExChequeModel(p)).ToObservableCollection();
                     if (ChequeList.Count() < 10)
                     {
                         TooManyCheques = false;
@@ -387,6 +390,9 @@ namespace Jalnerel.Mobile.ViewModels
                 });
             }
         }
+
+        private System.Collections.Generic.IEnumerable<ChequeModel> Cheques(int take, int skip) => _cardId == null
+            ? App.ChequeService.GetChequeListByUserId2(take, skip) : App.ChequeService.GetChequeListByCard(_cardId.Value, take, skip);
 
         public System.Windows.Input.ICommand AddPagingBonusCommand { set; get; }
 
@@ -478,7 +484,7 @@ namespace Jalnerel.Mobile.ViewModels
                         RefreshChequeListCommand.ChangeCanExecute();
                         // Refetches with 0 and 0 and replaces the whole list; PagingAmount keeps
                         // its old value.
-                        ChequeList = App.ChequeService.GetChequeListByUserId2(0, 0).Select(p => new ExChequeModel(p)).ToObservableCollection();
+                        ChequeList = Cheques(0, 0).Select(p => new ExChequeModel(p)).ToObservableCollection();
                         if (ChequeList.Count() < 10)
                         {
                             TooManyCheques = false;

@@ -100,6 +100,13 @@ namespace Jalnerel.Mobile.SharedServices.Cheque
             return cheques.Select(p => new ChequeModel(p));
         }
 
+        public IEnumerable<ChequeModel> GetChequeListByCard(Guid cardId, int take, int skip)
+        {
+            var cacheKey = String.Format("DataGetChequeListByCardFormat{0}", $"{sessionState.SessionId}-{cardId}-{take}-{skip}");
+            var cheques = _cacheService.GetData(cacheKey, () => _chequeCustomerRepository.GetAllByCard(sessionState.SessionId, cardId, take, skip), Enumerable.Empty<Contracts.Shared.Cheque>());
+            return cheques.Select(p => new ChequeModel(p));
+        }
+
         public ChequeModel GetChequeByChequeId(Guid chequeId)
         {
             var cacheKey = String.Format("DataGetChequeByChequeIdFormat{0}", $"{sessionState.SessionId}-{chequeId}");

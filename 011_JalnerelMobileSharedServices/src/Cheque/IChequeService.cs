@@ -17,6 +17,11 @@ namespace Jalnerel.Mobile.SharedServices.Cheque
 		IEnumerable<ChequeModel> GetChequeListByUserId2(int take = 0, int skip = 0);
 
 		/// <summary>
+		/// The cheques of one card (a card of the master account), paged as GetChequeListByUserId2.
+		/// </summary>
+		IEnumerable<ChequeModel> GetChequeListByCard(Guid cardId, int take = 0, int skip = 0);
+
+		/// <summary>
 		/// Возвращает чек по указанному идентификатору.
 		/// </summary>
 		/// <param name="chequeId"></param>
