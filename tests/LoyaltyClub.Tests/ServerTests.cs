@@ -123,7 +123,7 @@ namespace LoyaltyClub.Tests
             var identity = SignIn(Phone, Password);
             var contacts = new ContactCustomerOdataRepository(client);
             var bind = new BindContactCardInputParameter { SessionId = identity.SessionId, Id = identity.Id, CardNumber = "2600000000024", CodeWord = "дуб" };
-            Assert.Equal(Handlers.CardNotExist, ErrorCode(() => contacts.BindCard(bind)));
+            Assert.Equal(Guid.Empty, contacts.BindCard(bind).Entity);
             Assert.Equal(Handlers.CardNotFound, ErrorCode(() => contacts.BindCard(new BindContactCardInputParameter { SessionId = identity.SessionId, Id = identity.Id, CardNumber = "1234" })));
 
             bind.CodeWord = "берёза";
