@@ -341,8 +341,9 @@ namespace Host
             var view = content as View ?? (content as ViewCell)?.View;
             if (view != null)
             {
-                itemsView.AddLogicalChild(view);
+                // as Android's item holder: the item is the view's context before the view is attached
                 view.BindingContext = item;
+                itemsView.AddLogicalChild(view);
             }
             cache.Add(new KeyValuePair<object, View>(item, view));
             return view;
