@@ -160,16 +160,15 @@ namespace Host
             _out.WriteLine(Screen.Text);
         }
 
-        /// <summary>Lets the UI loop run until idle, sending Appearing/Disappearing as pages come and go.</summary>
+        /// <summary>Lets the UI loop run until idle (or the bound), sending Appearing/Disappearing as pages come and go.</summary>
         private bool Settle()
         {
             long end = Environment.TickCount64 + BoundMs;
             for (int round = 0; round < 20; round++)
             {
-                if (!Platform.Loop.WaitIdle((int)Math.Max(0, end - Environment.TickCount64)))
-                    return false;
-                if (!Platform.Loop.Invoke(UpdateAppearing))
-                    return true;
+                bool idle = Platform.Loop.WaitIdle((int)Math.Max(0, end - Environment.TickCount64));
+                if (!Platform.Loop.Invoke(UpdateAppearing) || !idle)
+                    return idle;
             }
             return true;
         }
