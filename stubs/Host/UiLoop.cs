@@ -2,6 +2,7 @@
 // the phone's UI thread, a single thread with a queue that runs posted actions and timers.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -26,14 +27,17 @@ namespace Host
         private readonly Queue<Action> _queue = new Queue<Action>();
         private readonly List<Timer> _timers = new List<Timer>();
         private readonly Thread _thread;
-        private bool _busy;
+        private bool _busy, _delayed;
         private long _lastWork = Now;
-        private int _asyncOps;
+        private int _asyncOps, _backgroundOps;
 
         /// <summary>Quiet time after the last work before the loop counts as idle (ms).</summary>
         public int QuietMs { get; set; } = 200;
 
-        /// <summary>Quiet time needed while async void methods still run (ms): they may await a backend call.</summary>
+        /// <summary>
+        /// Quiet time needed while async void methods started since the last idle still run (ms): they may await a
+        /// backend call. One still running at an idle without a dialog (a countdown) is not waited for again.
+        /// </summary>
         public int AsyncQuietMs { get; set; } = 3000;
 
         /// <summary>Timers that have not fired yet and are due within this time are waited for (ms).</summary>
@@ -64,15 +68,16 @@ namespace Host
 
         public override SynchronizationContext CreateCopy() => this;
 
-        public override void OperationStarted() => Interlocked.Increment(ref _asyncOps);
+        public override void OperationStarted() => Locked(() => _asyncOps++);
 
-        public override void OperationCompleted()
+        public override void OperationCompleted() => Locked(() => _backgroundOps = Math.Min(_backgroundOps, --_asyncOps));
+
+        // What a Task.Delay's end queues (a countdown's tick), and what that queues in turn, is no work to wait for.
+        public void Enqueue(Action action)
         {
-            Interlocked.Decrement(ref _asyncOps);
-            Locked(() => { });
+            bool delay = IsUiThread ? _delayed : new StackTrace().GetFrames().Any(f => f.GetMethod()?.DeclaringType?.Name == "DelayPromise");
+            Locked(() => _queue.Enqueue(() => { _delayed = delay; action(); }));
         }
-
-        public void Enqueue(Action action) => Locked(() => _queue.Enqueue(action));
 
         public void StartTimer(TimeSpan interval, Func<bool> callback) =>
             Locked(() => _timers.Add(new Timer { Due = Now + (long)interval.TotalMilliseconds, Interval = interval, Callback = callback }));
@@ -110,8 +115,9 @@ namespace Host
         }
 
         /// <summary>
-        /// Waits until the loop is idle: nothing queued or running for QuietMs (AsyncQuietMs while async
-        /// void methods run and no dialog waits for the user), no first-time timer due soon, Busy false.
+        /// Waits until the loop is idle: nothing queued or running for QuietMs (AsyncQuietMs while async void
+        /// methods started since the last idle run and no dialog waits for the user), no first-time timer due
+        /// soon, Busy false.
         /// Returns false when the bound passed first.
         /// </summary>
         public bool WaitIdle(int boundMs)
@@ -122,14 +128,17 @@ namespace Host
                 while (true)
                 {
                     long now = Now;
-                    int quiet = Volatile.Read(ref _asyncOps) > 0 && !(WaitsForUser?.Invoke() ?? false) ? AsyncQuietMs : QuietMs;
+                    bool user = WaitsForUser?.Invoke() ?? false;
+                    int quiet = _asyncOps > _backgroundOps && !user ? AsyncQuietMs : QuietMs;
                     bool idle = !_busy && _queue.Count == 0 && now - _lastWork >= quiet
                         && !_timers.Any(t => !t.Repeated && t.Due - now <= ShortTimerMs)
                         && !(Busy?.Invoke() ?? false);
-                    if (idle)
-                        return true;
-                    if (now >= end)
-                        return false;
+                    if (idle || now >= end)
+                    {
+                        if (!user)
+                            _backgroundOps = _asyncOps;
+                        return idle;
+                    }
                     Monitor.Wait(_gate, (int)Math.Min(end - now, 50));
                 }
             }
@@ -161,7 +170,7 @@ namespace Host
                 }
                 try { next(); }
                 catch (Exception e) { Error(e); }
-                Locked(() => { _busy = false; _lastWork = Now; });
+                Locked(() => { _busy = false; _lastWork = _delayed ? _lastWork : Now; _delayed = false; });
             }
         }
 
