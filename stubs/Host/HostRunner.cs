@@ -7,6 +7,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Jalnerel.Mobile.Models;
+using Jalnerel.Mobile.Pages.Account;
 using Plugin.Geolocator;
 using Plugin.Media;
 using Xamarin.Forms;
@@ -16,7 +18,7 @@ namespace Host
     public class HostRunner
     {
         public const string Help = "commands: tap N, type N TEXT, enter N, pick N INDEX|yyyy-MM-dd|HH:mm, back, menu, "
-            + "position LAT LON, photo PATH|none, wait SECONDS, quit";
+            + "position LAT LON, photo PATH|none, social ID NAME, wait SECONDS, quit";
 
         private readonly TextWriter _out;
         private List<Page> _shown = new List<Page>();
@@ -113,6 +115,24 @@ namespace Host
                         return "photo PATH|none";
                     var path = string.Join(" ", words.Skip(1));
                     CrossMedia.Current.NextFilePath = path == "none" ? null : Path.GetFullPath(path);
+                    return null;
+                case "social":
+                    // The network's sign-in screen answers for this user as the Android renderers (folder 010) hand it
+                    // to the app: VK the token, id, first and last name; Facebook also the Graph profile's full name.
+                    if (words.Length < 2 || !long.TryParse(words[1], out long id))
+                        return "social ID NAME";
+                    var names = text.Split(' ', 2);
+                    var user = new UserData { id = id, first_name = names[0], last_name = names.Length > 1 ? names[1] : null };
+                    var token = Guid.NewGuid().ToString("N");
+                    if (Screen.TopPage() is VkLoginPage)
+                        SocialLoginPage<VKData>.SuccessfulLoginAction(new VKData { AccessToken = token, UserData = user });
+                    else if (Screen.TopPage() is FbLoginPage)
+                    {
+                        user.name = text;
+                        SocialLoginPage<FacebookData>.SuccessfulLoginAction(new FacebookData { AccessToken = token, ExpiresIn = 3600, State = token, UserData = user });
+                    }
+                    else
+                        return "no VK or Facebook sign-in page on the screen";
                     return null;
                 default:
                     return Help;
