@@ -4,7 +4,7 @@ using Xunit;
 
 namespace LoyaltyClub.Tests
 {
-    /// <summary>Account jobs: sign in and out, password restore, registration, the profile and its changes.</summary>
+    /// <summary>Account jobs: sign in and out (also through VK or Facebook), password restore, registration, the profile and its changes.</summary>
     [Collection("App")]
     public class AccountJobsTests : IDisposable
     {
@@ -30,6 +30,42 @@ namespace LoyaltyClub.Tests
             s.Run("tap 1", "type 2 " + AppSession.Password, "tap 3");
             Assert.Contains("[StocksPage]", s.Screen);
             Assert.Single(s.State.Sessions);
+        }
+
+        [Fact]
+        public void PasswordIsRestoredWithTheSmsCodeAndTheNewOneSignsIn()
+        {
+            s.Start();
+            s.Run("tap " + s.Line("Восстановление пароля"), "type 3 " + AppSession.Phone, "tap 5");
+            s.Run("type 3 " + s.State.LastCode, "tap 4", "type 3 newpass56", "type 4 newpass56", "tap 5");
+            s.Run("type 1 " + AppSession.Phone, "type 2 newpass56", "tap 3");
+            Assert.Contains("[StocksPage]", s.Screen);
+            Assert.Equal("newpass56", s.State.Passwords[Member.Id]);
+        }
+
+        [Fact]
+        public void RegistrationByPhoneCodeAndQuestionnaireSignsTheNewMemberIn()
+        {
+            s.Start();
+            s.Run("tap " + s.Line("Зарегистрироваться"), "type 2 +79005550001", "tap 3");
+            s.Run("type 2 " + s.State.LastCode, "tap 3");
+            Assert.Contains("1. label: +79005550001", s.Screen);
+            s.Run("type 2 Петров", "type 3 Иван", "type 4 Сергеевич", "type 7 newpass12", "type 8 newpass12", "type 9 2600000000024", "type 10 берёза");
+            s.Run("tap 12", "tap 16");
+            Assert.Contains("[StocksPage]", s.Screen);
+            Assert.Contains(s.State.Contacts, c => c.MobilePhone == "+79005550001" && c.FirstName == "Иван");
+        }
+
+        [Fact]
+        public void SocialSignInWithALinkedVkIdAndAFacebookIdLinkedFromTheProfile()
+        {
+            s.Start();
+            s.Run("tap " + s.Line("ВКонтакте"), "social 100000001 Ольга Петренко");
+            Assert.Contains("[StocksPage]", s.Screen);
+            s.OpenMenu("Личный кабинет");
+            s.Run("tap " + s.Line("Мой профиль"));
+            s.Run("tap " + (s.Line("Facebook") + 2), "social 777 Ольга Петренко");
+            Assert.Contains(s.State.SocialAccounts, a => a.Id == "777" && a.ContactId == Member.Id);
         }
 
         [Fact]
