@@ -88,6 +88,13 @@ namespace LoyaltyClub.Tests
             return int.Parse(line.Substring(0, line.IndexOf('.')));
         }
 
+        /// <summary>Taps, one after another, the first line holding each text on the screen of the moment.</summary>
+        public void Tap(params string[] texts)
+        {
+            foreach (var text in texts)
+                Run("tap " + Line(text));
+        }
+
         private System.Collections.Generic.IEnumerable<string> Lines(string text) =>
             Screen.Split('\n').Select(l => l.Trim()).Where(l => l.Contains(text) && l.Length > 0 && char.IsDigit(l[0]));
 

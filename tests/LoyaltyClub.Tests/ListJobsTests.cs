@@ -7,19 +7,12 @@ namespace LoyaltyClub.Tests
     [Collection("App")]
     public class ListJobsTests
     {
-        /// <summary>Taps, one after another, the first line holding each text on the screen of the moment.</summary>
-        private static void Tap(AppSession s, params string[] texts)
-        {
-            foreach (var text in texts)
-                s.Run("tap " + s.Line(text));
-        }
-
         private static AppSession OpenLists()
         {
             var s = new AppSession();
             s.StartSignedIn();
             s.OpenMenu("Чеки");
-            Tap(s, "Мои списки");
+            s.Tap("Мои списки");
             return s;
         }
 
@@ -27,11 +20,11 @@ namespace LoyaltyClub.Tests
         public void NewListWithAProductReachesTheServerOnTheNextLoadOfTheLists()
         {
             using var s = OpenLists();
-            Tap(s, "Новый список");
+            s.Tap("Новый список");
             s.Run("type 1 Молочка");
-            Tap(s, "Выберите магазин", "Жальнерель на Победе", "Создать", "Молочка", "Добавить");
+            s.Tap("Выберите магазин", "Жальнерель на Победе", "Создать", "Молочка", "Добавить");
             s.Run("type 1 Хлеб");
-            Tap(s, "Поиск", "button: Добавить", "ОК");
+            s.Tap("Поиск", "button: Добавить", "ОК");
             s.Run("back", "back");
             s.OpenMenu("Акции");
             s.OpenMenu("Чеки");
@@ -44,9 +37,9 @@ namespace LoyaltyClub.Tests
         public void ListActionsMailTheListAndDeleteItOnTheServer()
         {
             using var s = OpenLists();
-            Tap(s, "На выходные", "options.png", "Отправить по почте");
+            s.Tap("На выходные", "options.png", "Отправить по почте");
             Assert.Contains(Host.Platform.Notes, n => n.StartsWith("mail: На выходные: 1. Молоко 2,5% 900 г (2)"));
-            Tap(s, "options.png", "Удалить список", "Да");
+            s.Tap("options.png", "Удалить список", "Да");
             Assert.DoesNotContain(s.State.PurchaseLists, l => l.Name == "На выходные");
         }
 
@@ -54,9 +47,9 @@ namespace LoyaltyClub.Tests
         public void ListScreenToolbarEditsAListOnTheServer()
         {
             using var s = OpenLists();
-            Tap(s, "options.png", "Редактирование списка", "На выходные");
+            s.Tap("options.png", "Редактирование списка", "На выходные");
             s.Run("type 1 Выходные", "tap 4");
-            Tap(s, "Сохранить");
+            s.Tap("Сохранить");
             Assert.Contains(s.State.PurchaseLists, l => l.Name == "Выходные" && l.IconUrl == "icon3.jpg");
         }
 
@@ -69,12 +62,12 @@ namespace LoyaltyClub.Tests
             s.State.PurchaseLists.Add(second);
             s.StartSignedIn();
             s.OpenMenu("Чеки");
-            Tap(s, "Мои списки", "options.png", "Объединить несколько списков", "Новый список");
+            s.Tap("Мои списки", "options.png", "Объединить несколько списков", "Новый список");
             Assert.Contains("[NewPurchase", s.Screen);
             s.Run("back");
-            Tap(s, "Объединение списков", "Вторник", "Отмена");
+            s.Tap("Объединение списков", "Вторник", "Отмена");
             Assert.DoesNotContain(s.State.Purchases, p => p.PurchaseListId == second.Id);
-            Tap(s, "Объединение списков", "Вторник", "На выходные");
+            s.Tap("Объединение списков", "Вторник", "На выходные");
             Assert.Equal(s.State.Purchases.Count(p => p.PurchaseListId == weekend), s.State.Purchases.Count(p => p.PurchaseListId == second.Id));
             Assert.Contains("Вторник (" + s.State.Purchases.Count(p => p.PurchaseListId == weekend) + ")", s.Screen);
         }
@@ -83,9 +76,9 @@ namespace LoyaltyClub.Tests
         public void FoundProductIsAddedToTheListOnTheServer()
         {
             using var s = OpenLists();
-            Tap(s, "На выходные", "Добавить");
+            s.Tap("На выходные", "Добавить");
             s.Run("type 1 Хлеб");
-            Tap(s, "Поиск", "button: Добавить", "ОК");
+            s.Tap("Поиск", "button: Добавить", "ОК");
             var bread = s.State.Products.Single(p => p.Name == "Хлеб пшеничный").Id;
             Assert.Contains(s.State.Purchases, p => p.ProductId == bread);
         }

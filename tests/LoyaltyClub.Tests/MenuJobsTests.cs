@@ -19,12 +19,10 @@ namespace LoyaltyClub.Tests
             card.ActiveBalance = 50;
             s.StartSignedIn();
             s.OpenMenu("Купоны");
-            s.Run("tap " + s.Line("Скидка 10% на фрукты"));
-            s.Run("tap " + s.Line("Добавить"));
+            s.Tap("Скидка 10% на фрукты", "Добавить");
             Assert.Contains("is disabled", s.Output.ToString());
             s.Run("back");
-            s.Run("tap " + s.Line("Скидка 50 грн"));
-            s.Run("tap " + s.Line("Добавить"));
+            s.Tap("Скидка 50 грн", "Добавить");
             Assert.Contains("Купон успешно добавлен", s.Screen);
             Assert.Equal(10, card.ActiveBalance);
         }
@@ -43,8 +41,7 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Чеки");
-            s.Run("tap " + s.Line("Мои списки"));
-            s.Run("tap " + s.Line("На выходные"));
+            s.Tap("Мои списки", "На выходные");
             s.OpenMenu("Личный кабинет");
             Assert.Contains("[MyOfficePage", s.Screen);
         }

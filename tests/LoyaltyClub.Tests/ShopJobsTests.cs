@@ -17,19 +17,11 @@ namespace LoyaltyClub.Tests
             s.Dispose();
         }
 
-        // Loads run off the UI thread: waits until the screen shows the text.
-        private int RowLine(string text)
-        {
-            for (int i = 0; i < 50 && !s.Screen.Contains(text); i++)
-                s.Run("wait 0.1");
-            return s.Line(text);
-        }
-
         [Fact]
         public void J1_APromotionOpensFromTheHomePage()
         {
             s.StartSignedIn();
-            s.Run("tap " + RowLine("tap: Свежая выпечка"));
+            s.Run("tap " + s.Line("tap: Свежая выпечка"));
             Assert.Contains("[StockDetalPage]", s.Screen);
             Assert.Contains("Каждый вечер после 20:00", s.Screen);
         }
@@ -49,7 +41,7 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
-            RowLine("row: Жальнерель на Победе");
+            s.Line("row: Жальнерель на Победе");
             s.Run("position 48.46 35.04");
             Assert.Contains("row: Жальнерель на Яворницкого | 694 м", s.Screen);
             s.Run("tap " + s.Line("На карте"));
@@ -67,11 +59,11 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
-            s.Run("tap " + RowLine("row: Жальнерель на Победе"), "position 48.42 34.99");
+            s.Run("tap " + s.Line("row: Жальнерель на Победе"), "position 48.42 34.99");
             s.Run("tap " + s.Line("Проложить маршрут"));
             Assert.Equal("maps: route 48,42,34,99 -> 48,4203,34,9897", Host.Platform.Notes.Last());
         }
-            [Fact]
+        [Fact]
         public void J18_ARatingWithAPhotoReachesTheServer()
         {
             var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rate-shop-test.jpg");
@@ -79,8 +71,8 @@ namespace LoyaltyClub.Tests
             s.StartSignedIn();
             s.OpenMenu("Оценить магазин");
             s.Run("tap " + s.Line("Выберите магазин"));
-            s.Run("tap " + RowLine("row: Жальнерель на Победе"), "tap 7", "type 9 Чисто", "photo " + photo, "tap 10", "tap 1", "tap 11");
-            s.Run("tap " + RowLine("button: ОК"));
+            s.Run("tap " + s.Line("row: Жальнерель на Победе"), "tap 7", "type 9 Чисто", "photo " + photo, "tap 10", "tap 1", "tap 11");
+            s.Run("tap " + s.Line("button: ОК"));
             var rating = s.State.Ratings.Single();
             Assert.Equal((4, new Guid("b1000000-0000-0000-0000-000000000002")), ((int)rating.Score, rating.OrgUnitId));
             Assert.StartsWith("Чисто\n", rating.Comment);
@@ -92,7 +84,7 @@ namespace LoyaltyClub.Tests
         {
             s.StartSignedIn();
             s.OpenMenu("Мои купоны");
-            s.Run("tap " + RowLine("row: Кофе в подарок"));
+            s.Run("tap " + s.Line("row: Кофе в подарок"));
             Assert.Contains("[SelectedMyCoupons]", s.Screen);
             var image = (Xamarin.Forms.StreamImageSource)(((Xamarin.Forms.ContentPage)Host.Screen.VisiblePages().Last()).FindByName("barCodeImage") is Xamarin.Forms.Image i ? i.Source : null);
             var png = new byte[4];
@@ -100,7 +92,7 @@ namespace LoyaltyClub.Tests
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png);
             s.Run("back");
             s.Run("tap " + s.Line("История"));
-            RowLine("row: Скидка 50 грн");
+            s.Line("row: Скидка 50 грн");
         }
     }
 }
