@@ -31,11 +31,13 @@ namespace LoyaltyServer
             return take > 0 ? items.Take(take) : items;
         }
 
+        /// <summary>The member's own cheque, or one of a card the member may manage (MyCard).</summary>
         private Cheque MyCheque(Call c, Guid? id)
         {
             var me = Me(c);
-            var cheque = s.Cheques.FirstOrDefault(x => x.Id == id && x.ContactId == me);
+            var cheque = s.Cheques.FirstOrDefault(x => x.Id == id);
             if (cheque == null) throw Fail(NotFound);
+            if (cheque.ContactId != me) MyCard(c, cheque.CardId);
             return cheque;
         }
 

@@ -133,9 +133,11 @@ namespace LoyaltyClub.Tests
             Assert.Single(s.State.DeniedGroups[card.Id]);
             s.Run("back");
             s.Run("tap " + s.Line("Чеки"));
-            Assert.Contains("98,70", s.Screen);
+            s.Run("tap " + s.Line("98,70"));
+            Assert.Contains("[ChequeDetailPage]", s.Screen);
+            Assert.Contains("Молоко 2,5% 900 г", s.Screen);
             // The owner's own row opens its status too (its load ends without an exception).
-            s.Run("back", "back");
+            s.Run("back", "back", "back");
             s.Run("tap " + s.Line("2600000000017"));
             s.Run("tap " + s.Line("Статус карты"));
             Assert.Contains("Статус участия в программе лояльности", s.Screen);
