@@ -158,29 +158,30 @@ namespace Jalnerel.Mobile.Behaviors
             Position centerPosition;
 			double distance;
 			
-			// The Min, Max and Average calls below read Value on nullable coordinates, so every
-			// item must have both a latitude and longitude.
-			if (ItemsSource == null || !ItemsSource.Any()) { return; }
+			// The Min, Max and Average calls below read Value on nullable coordinates, so only
+			// items with both a latitude and longitude are used.
+			var locations = ItemsSource?.Where(x => x.Latitude.HasValue && x.Longitude.HasValue).ToList();
+			if (locations == null || !locations.Any()) { return; }
 			
             if (PointLocation != null)
             {
-                var closest = this.ItemsSource.GetNearest(PointLocation);
+                var closest = locations.GetNearest(PointLocation);
                 centerPosition = new Position(closest.Latitude.Value, closest.Longitude.Value);
                 // With several items the radius is twice the miles from the point to the nearest
                 // item, so a nearest item 1.5 miles away gives a 3-mile radius; with one item it
                 // is 3 miles.
-                distance = ItemsSource.Count() > 1 ? MapHelper.CalculateDistance(this.PointLocation.Latitude.Value, this.PointLocation.Longitude.Value, centerPosition.Latitude, centerPosition.Longitude, 'M') * 2 : 3;
+                distance = locations.Count() > 1 ? MapHelper.CalculateDistance(this.PointLocation.Latitude.Value, this.PointLocation.Longitude.Value, centerPosition.Latitude, centerPosition.Longitude, 'M') * 2 : 3;
             }
             else
             {
-                var left = this.ItemsSource.Min(x => x.Longitude);
-                var bottom = this.ItemsSource.Min(x => x.Latitude);
-                var right = this.ItemsSource.Max(x => x.Longitude);
-                var top = this.ItemsSource.Max(x => x.Latitude);
+                var left = locations.Min(x => x.Longitude);
+                var bottom = locations.Min(x => x.Latitude);
+                var right = locations.Max(x => x.Longitude);
+                var top = locations.Max(x => x.Latitude);
 
                 // Radius is half the bounding-box diagonal; a single item gets 3 miles.
-                distance = ItemsSource.Count() > 1 ? MapHelper.CalculateDistance(bottom.Value, left.Value, top.Value, right.Value, 'M') / 2 : 3;
-                centerPosition = new Position(this.ItemsSource.Average(x => x.Latitude.Value), this.ItemsSource.Average(x => x.Longitude.Value));
+                distance = locations.Count() > 1 ? MapHelper.CalculateDistance(bottom.Value, left.Value, top.Value, right.Value, 'M') / 2 : 3;
+                centerPosition = new Position(locations.Average(x => x.Latitude.Value), locations.Average(x => x.Longitude.Value));
             }
 			
 			//work around to set right region
