@@ -203,7 +203,7 @@ namespace Jalnerel.Mobile.Controls.Account
 				CancelCommandProperty = BindableProperty.Create<ConfirmationStackLayout, ICommand>(p => p.CancelCommand, new Command(() => { }), BindingMode.TwoWay);
 
                 // Changes to LoginText, including from bindings, are pushed into the entry text.
-                LoginTextProperty = BindableProperty.Create<ConfirmationStackLayoutLogin1, string>(p => p.LoginText, string.Empty, BindingMode.OneWay,
+                LoginTextProperty = BindableProperty.Create<ConfirmationStackLayoutLogin1, string>(p => p.LoginText, string.Empty, BindingMode.TwoWay,
                     propertyChanged: (bindable, value, newValue) =>
                     {
                         (bindable as ConfirmationStackLayoutLogin1)._entry.Text = newValue;
