@@ -29,7 +29,7 @@ namespace Jalnerel.Mobile.Controls.Map
                 {
                     if (newValue is ObservableCollection<PinEx>)
                     {
-                        double minLat = 0, maxLat = 0, minLon = 0, maxLon = 0;
+                        double minLat = double.MaxValue, maxLat = double.MinValue, minLon = double.MaxValue, maxLon = double.MinValue;
 
                         var map = (ExtendedMap)bindable;
                         // Both are cleared together so every pin on the map has an entry in
@@ -45,7 +45,7 @@ namespace Jalnerel.Mobile.Controls.Map
                             minLat = minLat < pinEx.Item.Position.Latitude ? minLat : pinEx.Item.Position.Latitude;
 
                             maxLon = maxLon > pinEx.Item.Position.Longitude ? maxLon : pinEx.Item.Position.Longitude;
-                            minLon = minLon > pinEx.Item.Position.Longitude ? minLon : pinEx.Item.Position.Longitude;
+                            minLon = minLon < pinEx.Item.Position.Longitude ? minLon : pinEx.Item.Position.Longitude;
 
                             map.Pins.Add(pinEx.Item);
                             map._pinList.Add(pinEx.Item, pinEx.Id);
@@ -53,10 +53,11 @@ namespace Jalnerel.Mobile.Controls.Map
 
                         // A single pin gives no spread to fit, so the map shows a 0.3-mile radius
                         // around it instead.
-                        map.MoveToRegion(map.Pins.Count == 1
-                            ? MapSpan.FromCenterAndRadius(map.Pins[0].Position, Distance.FromMiles(0.3))
-                            : new MapSpan(new Position((maxLat + minLat) / 2, (maxLon + minLon) / 2),
-                                maxLat, maxLon));
+                        if (map.Pins.Count > 0)
+                            map.MoveToRegion(map.Pins.Count == 1
+                                ? MapSpan.FromCenterAndRadius(map.Pins[0].Position, Distance.FromMiles(0.3))
+                                : new MapSpan(new Position((maxLat + minLat) / 2, (maxLon + minLon) / 2),
+                                    maxLat - minLat, maxLon - minLon));
                     }
                 });
 
@@ -97,7 +98,11 @@ namespace Jalnerel.Mobile.Controls.Map
             IsShowingUser = true;
         }
 
-        public ObservableCollection<PinEx> ItemsSource { get; set; }
+        public ObservableCollection<PinEx> ItemsSource
+        {
+            set { SetValue(ItemsSourceProperty, value); }
+            get { return (ObservableCollection<PinEx>)GetValue(ItemsSourceProperty); }
+        }
 
         public ICommand ItemClickCommand
         {
