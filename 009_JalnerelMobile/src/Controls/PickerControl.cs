@@ -133,9 +133,9 @@ namespace Jalnerel.Mobile.Controls
             var tapGesture = new TapGestureRecognizer();
             tapGesture.Tapped += async (sender, e) =>
             {
-                // With null items a tap does nothing in every mode, including Date. An empty array
+                // With null items a tap does nothing in the sheet modes; Date needs no items. An empty array
                 // still opens a sheet with only Cancel.
-                if(items == null){return;}
+                if(items == null && PickerMode != Mode.Date){return;}
 
                     if (PickerMode == Mode.Pick)
                     {
@@ -171,8 +171,9 @@ namespace Jalnerel.Mobile.Controls
                         datePicker.Focus();
                         datePicker.DateSelected += (objSender, dateEvent) =>
                         {
-                            // "D" is the current culture's long date pattern. Only the label
-                            // changes; TextValue keeps its value.
+                            // "D" is the current culture's long date pattern. The label and
+                            // TextValue both receive the picked date.
+                            TextValue = dateEvent.NewDate.Date.ToString("D");
                             textLable.Text = dateEvent.NewDate.Date.ToString("D");
                         };
                     }
