@@ -44,6 +44,8 @@ namespace Jalnerel.Mobile.Controls.Purchases
 
             _defaultImage = new Image {VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand};
             _selectedImage = new Image {VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, IsVisible = false};
+            _defaultImage.Source = DefaultImage;
+            _selectedImage.Source = SelectedImage;
 
             var tgr = new TapGestureRecognizer();
             tgr.Tapped += (sender, e) =>
