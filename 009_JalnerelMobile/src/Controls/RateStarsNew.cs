@@ -118,7 +118,6 @@ namespace Jalnerel.Mobile.Controls
 				BackgroundColor = Color.Transparent, 
 				HeightRequest = 20, 
 				WidthRequest = 20, 
-				Image = "NEW_Star_dead.png", 
 				Command = UpdateCommand, 
 				CommandParameter = 1 
 			};
@@ -144,7 +143,6 @@ namespace Jalnerel.Mobile.Controls
 				BackgroundColor = Color.Transparent, 
 				HeightRequest = 20, 
 				WidthRequest = 20, 
-				Image = "NEW_Star_dead.png", 
 				Command = UpdateCommand, 
 				CommandParameter = 2 
 			};
@@ -170,7 +168,6 @@ namespace Jalnerel.Mobile.Controls
 				BackgroundColor = Color.Transparent, 
 				HeightRequest = 20, 
 				WidthRequest = 20, 
-				Image = "NEW_Star_dead.png", 
 				Command = UpdateCommand, 
 				CommandParameter = 3 
 			};
@@ -196,7 +193,6 @@ namespace Jalnerel.Mobile.Controls
 				BackgroundColor = Color.Transparent, 
 				HeightRequest = 20, 
 				WidthRequest = 20, 
-				Image = "NEW_Star_dead.png", 
 				Command = UpdateCommand, 
 				CommandParameter = 4 
 			};
@@ -222,7 +218,6 @@ namespace Jalnerel.Mobile.Controls
 				BackgroundColor = Color.Transparent, 
 				HeightRequest = 20, 
 				WidthRequest = 20, 
-				Image = "NEW_Star_dead.png", 
 				Command = UpdateCommand, 
 				CommandParameter = 5 
 			};
