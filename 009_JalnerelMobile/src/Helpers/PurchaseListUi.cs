@@ -83,16 +83,22 @@ namespace Jalnerel.Mobile.Helpers
             Device.BeginInvokeOnMainThread(async () =>
             {
                 var cancel = AppResources.TextCancel;
+                var entries = pushareItemDictionary.ToList();
+                var buttons = entries
+                    .Select((p, i) => entries.Take(i).Any(e => e.Value == p.Value)
+                        ? p.Value + " (" + (i + 1) + ")"
+                        : p.Value)
+                    .ToArray();
                 var result = await currentPage.DisplayActionSheet(
                     AppResources.TextChooseList, cancel, null,
-                    pushareItemDictionary.Values.ToArray());
+                    buttons);
 
                 // A null result or the cancel text means nothing was chosen, so the callback is
                 // skipped.
                 if (result != null && !result.Equals(cancel))
                 {
                     // Maps the chosen title back to its Id.
-                    action.Invoke(pushareItemDictionary.FirstOrDefault(p => p.Value == result).Key);
+                    action.Invoke(entries[Array.IndexOf(buttons, result)].Key);
                 }
 
                 // Pairs with the IsBusy = true in each Show overload and runs whether or not a
