@@ -19,6 +19,7 @@ namespace Jalnerel.Mobile.Helpers
                 await Task.Factory.StartNew(() =>
                 {
                 });
+                action?.Invoke(name);
             });
         }
 
@@ -27,6 +28,7 @@ namespace Jalnerel.Mobile.Helpers
         {
             BaseFunctionAllRegion(baseViewModel, currentPage, AppResources.TextChooseFavorite, (name, id) =>
             {
+                action?.Invoke(name);
             });
         }
 
