@@ -51,8 +51,8 @@ namespace Jalnerel.Models
             get
             {
                 // Day and month only, e.g. 5 March to 20 April gives "05.03 - 20.04"; the year is
-                // dropped and .Value throws when a date is null.
-                return $"{ActualStart.Value.ToString("dd.MM")} - {ActualEnd.Value.ToString("dd.MM")}";
+                // dropped and a missing date is left blank.
+                return $"{ActualStart?.ToString("dd.MM")} - {ActualEnd?.ToString("dd.MM")}";
             }
         }
     }
