@@ -15,15 +15,15 @@ namespace Jalnerel.Mobile.Pages.Account
 		{
 			InitializeComponent ();
 			_isReg = isReg;
+			// Both messages select the second tab, so the XAML must declare at least two children.
+			// The social payload is ignored.
+			MessagingService.Current.Subscribe<SocialData> ("SOCIAL_LOGIN", (m, info) => CurrentPage = Children[1]);
+			MessagingService.Current.Subscribe<SocialData> ("GO_REGISTR", (m, info) => CurrentPage = Children[1]);
 		}
 
 		protected override void OnAppearing ()
 		{
 			base.OnAppearing ();
-			// Both messages select the second tab, so the XAML must declare at least two children.
-			// The social payload is ignored.
-			MessagingService.Current.Subscribe<SocialData> ("SOCIAL_LOGIN", (m, info) => CurrentPage = Children[1]);
-			MessagingService.Current.Subscribe<SocialData> ("GO_REGISTR", (m, info) => CurrentPage = Children[1]);
 
 			// This is checked on every appearance, so returning to the page reselects that tab.
 			if (_isReg) 
