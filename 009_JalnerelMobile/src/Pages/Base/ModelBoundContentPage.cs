@@ -25,13 +25,15 @@ namespace Jalnerel.Mobile.Pages.Base
             // forces a reload while the page stays visible.
             MessagingCenter.Subscribe<string>(this, "AUTHENTICATED", (sender) =>
             {
-                ViewModel.IsInitialized = false;
+                if (ViewModel != null)
+                    ViewModel.IsInitialized = false;
                 OnAppearing();
             }, null);
 
             MessagingCenter.Subscribe<string>(this, "REGION_CHANGED", (sender) =>
             {
-                ViewModel.IsInitialized = false;
+                if (ViewModel != null)
+                    ViewModel.IsInitialized = false;
                 OnAppearing();
             }, null);
         }
