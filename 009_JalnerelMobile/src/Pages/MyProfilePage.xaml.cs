@@ -33,6 +33,7 @@ namespace Jalnerel.Mobile.Pages
 
         protected override void OnDisappearing()
         {
+            Xamarin.Forms.MessagingCenter.Unsubscribe<string>(this, "DISPLAY_ALERT");
             base.OnDisappearing();
         }
     }
