@@ -34,6 +34,7 @@ namespace Jalnerel.Mobile.Pages.Purchases
 		readonly TaskCompletionSource<string> _taskCompletionSource;
 		readonly INavigation _navigation;
 		private readonly RegistrationEntryView _entry;
+		private bool _isDone;
 
 		/// <summary>
 		/// The caller awaits taskCompletionSource.Task for the entered list name; cancel never
@@ -73,11 +74,13 @@ namespace Jalnerel.Mobile.Pages.Purchases
                         BorderRadius = 0,
                         Command = new Command(async (o) =>
        					{
+                            if (_isDone)
+                                return;
+                            _isDone = true;
                             // The modal is closed before the result is set, so code resumed by the
                             // awaiting caller runs after this page is gone.
                             await _navigation.PopModalAsync();
-		    			    // SetResult throws if the source is already completed, so a second tap
-		    			    // after a successful one would fail here.
+		    			    // A second tap returns above, so the result is set only once.
 		    			    _taskCompletionSource.SetResult(_entry.EntryText);
        					})
 				    },
