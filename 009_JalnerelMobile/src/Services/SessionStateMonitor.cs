@@ -35,7 +35,7 @@ namespace Jalnerel.Mobile.Services
         public SessionStateMonitor(ICacheService cacheService)
         {
             _cacheService = cacheService;
-            var ids = _cacheService?.Get<Guid[]>("Session");
+            var ids = _cacheService?.Get<Guid?[]>("Session");
             // Assumes the cached array has at least two items.
             if (ids != null)
             {
