@@ -231,6 +231,8 @@ namespace Jalnerel.Mobile.ViewModels.Account
 	                // The dialogs and page navigation below run on the main thread.
 	                Device.BeginInvokeOnMainThread(async () =>
 	                {
+	                  try
+	                  {
                         DialogService.ShowLoading(AppResources.TextBinding);
 	                    
 						var	result = Jalnerel.Mobile.App.AccountService.BindCard(CardNumber, CodeWord);
@@ -258,6 +260,12 @@ namespace Jalnerel.Mobile.ViewModels.Account
 	                    {
                             DialogService.HideLoading();
 	                    }
+	                  }
+	                  catch (Exception ex)
+	                  {
+	                      DialogService.HideLoading();
+	                      BaseViewModelShare.HandleError(ex, true);
+	                  }
 	                });
 	            }
 	            catch (Exception e)
