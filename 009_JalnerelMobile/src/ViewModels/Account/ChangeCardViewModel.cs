@@ -24,6 +24,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 
 		public ChangeCardViewModel(bool isChangeCard, bool isBlockedCard, string titleMessage = "") : base(null)
 		{
+			_isChangeCard = isChangeCard;
 			IsDisableCard = App.AccountService.ActiveCard == null;
 			try
 			{
