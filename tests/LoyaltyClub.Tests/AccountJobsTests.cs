@@ -48,7 +48,10 @@ namespace LoyaltyClub.Tests
         {
             s.Start();
             s.Run("tap " + s.Line("Зарегистрироваться"), "type 2 +79005550001", "tap 3");
-            s.Run("type 2 " + s.State.LastCode, "tap 3");
+            var code = s.State.LastCode;
+            // Another number, then the first again while its resend window runs: the code page checks the first number's code.
+            s.Run("back", "type 2 +79005550002", "tap 3", "back", "type 2 +79005550001", "tap 3");
+            s.Run("type 2 " + code, "tap 3");
             Assert.Contains("1. label: +79005550001", s.Screen);
             s.Run("type 2 Петров", "type 3 Иван", "type 4 Сергеевич", "type 7 newpass12", "type 8 newpass12", "type 9 2600000000024", "type 10 берёза");
             s.Run("tap 12", "tap 16");

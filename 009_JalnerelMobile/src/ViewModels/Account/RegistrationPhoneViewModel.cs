@@ -90,12 +90,14 @@ namespace Jalnerel.Mobile.ViewModels.Account
                         // The cache entry keyed by the number starts the resend window; it is
                         // written only after a token was obtained.
                         App.CacheService.Put("SaveTimerResendCodeReg" + NewPhone,
-                            new ModelTimer { TimeStart = DateTime.Now });
+                            new ModelTimer { TimeStart = DateTime.Now, Token = TokenComfirmPhone });
                         await Navigation.PushAsync(new RegistrationPhonePage(false));
                     }
                 }
                 else
                 {
+                    PhoneNumber = NewPhone;
+                    TokenComfirmPhone = savePhoneInformation.Token;
                     await Navigation.PushAsync(new RegistrationPhonePage(false, null, timeLeft));
                 }
             }
@@ -125,7 +127,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                 else
                 {
                     App.CacheService.Put("SaveTimerResendCodeReg" + NewPhone,
-                        new ModelTimer { TimeStart = DateTime.Now });
+                        new ModelTimer { TimeStart = DateTime.Now, Token = TokenComfirmPhone });
                     await Navigation.PushAsync(new RegistrationPhonePage(false));
                 }
             }
@@ -154,7 +156,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 
             // Unlike the first request, the timer entry is stored and the countdown started even
             // when the returned token is null.
-            App.CacheService.Put("SaveTimerResendCodeReg" + PhoneNumber, new ModelTimer { TimeStart = DateTime.Now });
+            App.CacheService.Put("SaveTimerResendCodeReg" + PhoneNumber, new ModelTimer { TimeStart = DateTime.Now, Token = TokenComfirmPhone });
             await BlockedResendCode();
         }
 
