@@ -631,6 +631,8 @@ namespace Jalnerel.Mobile.ViewModels.Account
 			}
 
 			IsBusy = true;
+            try
+            {
             await Task.Factory.StartNew(() =>
             {
                 // Phone is copied from PhoneNumber and sent as MobilePhone at registration.
@@ -650,10 +652,15 @@ namespace Jalnerel.Mobile.ViewModels.Account
                     userSocialData = SocialInfo;
                 }
 
-                // IsBusy is cleared only after the partner data has been fetched.
+                // IsBusy is cleared after the partner data has been fetched, or when loading fails.
                 this.PartnerData = App.AccountService.GetPartnerData();
                 this.IsBusy = false;
             });
+            }
+            finally
+            {
+                IsBusy = false;
+            }
 		}
 	}
 }
