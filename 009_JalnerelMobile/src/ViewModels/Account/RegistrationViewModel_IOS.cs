@@ -702,7 +702,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 		{
 			// Names must be Cyrillic letters only. Spaces, hyphens and Latin letters fail.
 			if (String.IsNullOrEmpty(FirstName) || !new NameValidator().IsValid(FirstName) ||
-				!Regex.IsMatch( FirstName, @"^[А-Яа-я]+$"))
+				!Regex.IsMatch( FirstName, @"^[А-Яа-яЁё]+$"))
 			{
 				FirstNameError = AppResources.ErrorNoLessThan2;
 				FirstNameState = true;
@@ -713,7 +713,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 				FirstNameState = false;
 			}
 
-			if ((String.IsNullOrEmpty(LastName) || !new NameValidator().IsValid(LastName) || !Regex.IsMatch( LastName, @"^[А-Яа-я]+$")) && IsFromCard)
+			if ((String.IsNullOrEmpty(LastName) || !new NameValidator().IsValid(LastName) || !Regex.IsMatch( LastName, @"^[А-Яа-яЁё]+$")) && IsFromCard)
 			{
 				LastNameError = AppResources.ErrorNoLessThan2;
 				LastNameState = true;
@@ -723,7 +723,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 				LastNameError = String.Empty;
 				LastNameState = false;
 			}
-			if (String.IsNullOrEmpty(MiddleName) || !new NameValidator().IsValid(MiddleName) || !Regex.IsMatch( MiddleName, @"^[А-Яа-я]+$"))
+			if (String.IsNullOrEmpty(MiddleName) || !new NameValidator().IsValid(MiddleName) || !Regex.IsMatch( MiddleName, @"^[А-Яа-яЁё]+$"))
 			{
 				MiddleNameError = AppResources.ErrorNoLessThan2;
 				MiddleNameState = true;
