@@ -80,8 +80,8 @@ namespace Jalnerel.Mobile.ViewModels
     public override void Clear()
     {
       IsInitialized = false;
-      _productDetailModelCol.Clear();
-      ArticleGroupListModelList.Clear();
+      _productDetailModelCol?.Clear();
+      ArticleGroupListModelList?.Clear();
     }
 
     /// <summary>
