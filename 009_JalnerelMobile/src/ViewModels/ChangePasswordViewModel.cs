@@ -37,10 +37,11 @@ namespace Jalnerel.Mobile.ViewModels
                     {
                         try
                         {
-                            // A success message appears only if UpdatePassword returns without
-                            // throwing. Any exception is caught here, and no message is shown.
-                            App.AccountService.UpdatePassword(this.OldPassword, this.NewPassword);
-                            DialogService.ShowSuccess(AppResources.TextPasswordChanged);
+                            // A success message appears only if UpdatePassword reports success; a
+                            // failed request has already shown its error. Any exception is caught
+                            // here, and no message is shown.
+                            if (App.AccountService.UpdatePassword(this.OldPassword, this.NewPassword))
+                                DialogService.ShowSuccess(AppResources.TextPasswordChanged);
                         }
                         catch (Exception)
                         {
