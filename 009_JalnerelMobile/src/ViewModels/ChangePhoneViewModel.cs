@@ -48,7 +48,7 @@ namespace Jalnerel.Mobile.ViewModels
                 {
                     if (!CodeSent)
                     {
-                        // Request failures are swallowed with no message. CodeSent stays false, so
+                        // Request failures show the error message. CodeSent stays false, so
                         // the next press requests a code again.
                         try
                         {
@@ -60,7 +60,10 @@ namespace Jalnerel.Mobile.ViewModels
                             // kept for ConfirmMobilePhone.
                             CodeSent = true;
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            Helpers.BaseViewModelShare.HandleError(ex, true);
+                        }
                     }
                     else
                     {
