@@ -77,10 +77,10 @@ namespace Jalnerel.Mobile.ViewModels.Feedbacks
                 if (CheckField())
                 {
                     // Single throws unless exactly one entry holds the selected id. CheckField has
-                    // already ruled out 0 and Guid.Empty, but a region id missing from
-                    // RegionItemDictionary would still throw here.
+                    // already ruled out 0 and Guid.Empty. A region id missing from
+                    // RegionItemDictionary gives a null region name here.
                     var subject = SubjectItemDictionary.Single(o => o.Value.Equals(SelectedSubjectId)).Key;
-                    var region = RegionItemDictionary.Single(o => o.Value.Equals(SelectedRegionId)).Key;
+                    var region = RegionItemDictionary.SingleOrDefault(o => o.Value.Equals(SelectedRegionId)).Key;
 
                     await Navigation.PopAsync();
                 }
@@ -314,9 +314,9 @@ namespace Jalnerel.Mobile.ViewModels.Feedbacks
                 FirstName = App.AccountService.CurrentContact.FirstName;
                 LastName = App.AccountService.CurrentContact.LastName;
                 MiddleName = App.AccountService.CurrentContact.MiddleName;
-                // Substring(2) drops the first two characters of the stored mobile number and
-                // throws if it is null or shorter than two characters.
-                Phone = App.AccountService.CurrentContact.MobilePhone.Substring(2);
+                // Substring(2) drops the first two characters of the stored mobile number; a null
+                // or shorter number is kept as it is.
+                Phone = App.AccountService.CurrentContact.MobilePhone?.Length >= 2 ? App.AccountService.CurrentContact.MobilePhone.Substring(2) : App.AccountService.CurrentContact.MobilePhone;
                 Email = App.AccountService.CurrentContact.EmailAddress;
             }
 
