@@ -279,10 +279,15 @@ namespace Jalnerel.Mobile.ViewModels
                 RegistrationQuestionnaireViewModel.SocialInfo = null;
 
                 Jalnerel.Mobile.App.AccountService.AddNotificationByRegistration = null;
-                this.PartnerData = Jalnerel.Mobile.App.AccountService.GetPartnerData();
-                
-                // If GetPartnerData throws, IsBusy stays true and later loads return early.
-                this.IsBusy = false;
+                try
+                {
+                    this.PartnerData = Jalnerel.Mobile.App.AccountService.GetPartnerData();
+                }
+                finally
+                {
+                    // IsBusy is cleared even if GetPartnerData throws.
+                    this.IsBusy = false;
+                }
             }).ConfigureAwait(false);
         }
 
@@ -359,7 +364,8 @@ namespace Jalnerel.Mobile.ViewModels
                 DialogService.HideLoading();
             }
 			catch(Exception yy) {
-                
+                DialogService.HideLoading();
+                App.GlobalExceptionHandler(yy);
             }
 		};
 
