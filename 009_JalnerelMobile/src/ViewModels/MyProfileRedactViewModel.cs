@@ -493,9 +493,10 @@ namespace Jalnerel.Mobile.ViewModels
 				var cityList = App.RegionService.GetCities().ToObservableCollection();
 
 					// Cities with a null name are dropped because they cannot be dictionary keys.
-					// Two cities with the same name would make ToDictionary throw.
+					// When two cities share a name, only the first one is kept.
 					CityItemDictionary = cityList.Where(o => o.Name!=null)
-					.ToDictionary(key => key.Name, val => val.Id);
+					.GroupBy(o => o.Name)
+					.ToDictionary(key => key.Key, val => val.First().Id);
 
 					// On the UI thread, so that each picker has its items before its value: items that
 					// come later make the picker write an empty value back.
