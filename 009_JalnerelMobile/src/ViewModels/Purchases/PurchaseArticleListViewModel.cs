@@ -69,8 +69,9 @@ namespace Jalnerel.Mobile.ViewModels.Purchases
 					if (Helpers.AccountPurchareCache.IsCachePurchase(App.AccountService, Item.Id))
 					{
 						// The article is looked up in the current results; if the list changed
-						// meanwhile this can be null and the next line throws.
-						var article = ArticleList.FirstOrDefault(w => w.Id.Equals(id));
+						// meanwhile this can be null and nothing is added.
+						var article = ArticleList?.FirstOrDefault(w => w.Id.Equals(id));
+						if (article == null) { return; }
 
 						AccountPurchareCache.CacheAddArticle(App.AccountService, new ArticleUserDetailModel()
 						{
