@@ -33,6 +33,7 @@ namespace Jalnerel.Mobile.ViewModels.Purchases
             {
                 IsBusy = true;
                 await GetArticles();
+                IsBusy = false;
             });
             ButtonCommand = new Command(id =>
             {
@@ -119,6 +120,7 @@ namespace Jalnerel.Mobile.ViewModels.Purchases
                 {
                     IsBusy = true;
                     GetArticles().Wait();
+                    IsBusy = false;
 
                 }
 
