@@ -55,8 +55,7 @@ namespace Jalnerel.Mobile.ViewModels
                 }
                 MessagingCenter.Send(AppResources.TextShopNoCoords, "DISPLAY_ALERT");
             });
-            // The handler is attached per instance and nothing in this class detaches it, so every
-            // detail view model created stays subscribed to the shared geolocator.
+            // The handler is attached per instance; Clear detaches it and loading attaches it again.
             CrossGeolocator.Current.PositionChanged += Current_PositionChanged;
             // Desired accuracy is set in metres and applies to the shared geolocator, so it
             // affects every listener, not just this screen.
@@ -214,6 +213,8 @@ namespace Jalnerel.Mobile.ViewModels
             // Loading runs off the UI thread; the properties set there raise change notifications
             // from a worker thread. StartNew with an async delegate yields a nested task, so this
             // await completes once the load reaches its first await, not when it finishes.
+            CrossGeolocator.Current.PositionChanged -= Current_PositionChanged;
+            CrossGeolocator.Current.PositionChanged += Current_PositionChanged;
             await Task.Factory.StartNew(BaseLoadCommand);
         }
 
@@ -255,6 +256,7 @@ namespace Jalnerel.Mobile.ViewModels
         public override void Clear()
         {
             // ItemList is assumed non-null here; Clear runs before base.Clear.
+            CrossGeolocator.Current.PositionChanged -= Current_PositionChanged;
             ItemList.Clear();
             ServicesList?.Clear();
             base.Clear();
