@@ -107,10 +107,10 @@ namespace Jalnerel.Mobile.ViewModels
                         // RegionId is cleared before SetResult so the region override does not
                         // carry into the next load.
                         RegionId = null;
-                        // SetResult throws if the task was already completed, so a second tap
-                        // before the pop would fail; a new TaskCompletionSource is needed for each
-                        // selection.
-                        TaskAwait.SetResult(id);
+                        // Only the first result is kept if the task was already completed, so a
+                        // second tap before the pop is ignored; a new TaskCompletionSource is
+                        // needed for each selection.
+                        TaskAwait.TrySetResult(id);
                     }
                     Navigation.PopAsync();
                 });
@@ -145,7 +145,7 @@ namespace Jalnerel.Mobile.ViewModels
                     id = ((ShopDetail)o).Id;
                 }
                 if (TaskAwait != null)
-                    TaskAwait.SetResult(id);
+                    TaskAwait.TrySetResult(id);
                 await Navigation.PopAsync();
             };
         }
@@ -289,7 +289,7 @@ namespace Jalnerel.Mobile.ViewModels
                 IsRefreshing = false;
                 return;
             }
-            // Runs on a worker thread, so the bound properties below are set off the UI thread.
+            // Fetches on a worker thread; the bound collections below are updated on the UI thread.
             await Task.Factory.StartNew(() =>
             {
                 IsLoading = true;
@@ -314,6 +314,8 @@ namespace Jalnerel.Mobile.ViewModels
                 else
                     _itemListFromService = App.ShopsService.GetAll((Guid)regionId, filter, App.IsConnected);
 
+                Device.BeginInvokeOnMainThread(() =>
+                {
                 if (MapItems != null)
                     MapItems.Clear();
                 if (ItemList != null) ItemList.Clear();
@@ -349,6 +351,7 @@ namespace Jalnerel.Mobile.ViewModels
                 IsBusy = false;
                 IsRefreshing = false;
                 IsLoading = false;
+                });
             });
         }
 
