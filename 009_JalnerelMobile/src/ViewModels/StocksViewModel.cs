@@ -176,6 +176,8 @@ namespace Jalnerel.Mobile.ViewModels
             // continues on a background thread. The flags set inside it change from that thread.
             Task.Factory.StartNew(() =>
             {
+                try
+                {
                 var contactPartnerId = AccountService.CurrentContact?.PartnerId;
                 var partnerData = AccountService.GetPartnerData();
                 if (partnerData != null)
@@ -214,10 +216,18 @@ namespace Jalnerel.Mobile.ViewModels
 
                 }
 
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                }
+                finally
+                {
                 newsIsBuzy = false;
-                // Clears the loading flags only after NewsList and the partner data have been
-                // assigned.
+                // Clears the loading flags once loading has finished, whether or not it
+                // succeeded.
                 IsLoading = IsRefreshing = IsBusy = newsIsBuzy;
+                }
             });
         }
         #endregion
