@@ -17,6 +17,9 @@ namespace Jalnerel.Mobile.Droid.Renderers
             
             base.OnElementChanged(e);
 
+            if (e.NewElement == null || Control == null)
+                return;
+
             switch (e.NewElement.FontAttributes)
             {
                 case FontAttributes.Bold:
@@ -39,7 +42,7 @@ namespace Jalnerel.Mobile.Droid.Renderers
                     break;
                 case "Roboto-Bold":
                     Control.Typeface = Android.Graphics.Typeface.CreateFromAsset(Xamarin.Forms.Forms.Context.Assets,
-                       "Roboto-Regular.ttf");
+                       "Roboto-Bold.ttf");
                     break;
                 // Any other family name, including null, keeps the face chosen above.
                 default:
