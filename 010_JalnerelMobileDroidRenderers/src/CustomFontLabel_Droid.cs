@@ -16,6 +16,8 @@ namespace Jalnerel.Mobile.Droid.Renderers
         protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
         {
             base.OnElementChanged(e);
+            if (e.NewElement == null || Control == null)
+                return;
             switch (e.NewElement.FontAttributes)
             {
                 case FontAttributes.Bold:
@@ -39,7 +41,7 @@ namespace Jalnerel.Mobile.Droid.Renderers
                     break;
                 case "Roboto-Bold":
                     Control.Typeface = Typeface.CreateFromAsset(Xamarin.Forms.Forms.Context.Assets, 
-                        "Roboto-Regular.ttf");
+                        "Roboto-Bold.ttf");
                     break;
                 // Unknown or null family names keep the face picked by the attributes.
                 default:
