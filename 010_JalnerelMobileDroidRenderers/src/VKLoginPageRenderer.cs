@@ -27,6 +27,8 @@ namespace Jalnerel.Mobile.Droid.Renderers
         protected override void OnElementChanged(ElementChangedEventArgs<Page> e)
         {
             base.OnElementChanged(e);
+            if (e.NewElement == null)
+                return;
             var activity = this.Context as Android.App.Activity;
             var auth = new OAuth2Authenticator("YOUR_VK_APP_ID", "wall,email,photos", new Uri("https://oauth.vk.com/authorize"), new Uri("https://oauth.vk.com/blank.html")) { AllowCancel = true };
 
