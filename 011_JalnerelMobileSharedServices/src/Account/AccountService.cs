@@ -514,7 +514,7 @@ namespace Jalnerel.Mobile.SharedServices.Account
                     Password = newPassword
                 }));
 
-            if (result.ResultInfo.Status == (int)ResultStatus.Ok)
+            if (result != null && result.ResultInfo.Status == (int)ResultStatus.Ok)
             {
                 SignIn(CurrentContact.MobilePhone, newPassword);
 
@@ -881,8 +881,9 @@ namespace Jalnerel.Mobile.SharedServices.Account
                     SessionId = sessionState.SessionId,
                 });
             }
-            catch
+            catch (Exception e)
             {
+                _cacheService.CacheException(e);
             }
         }
         public void UpdateProductAdditionalCard(Guid cardId, List<ManagedProductGroup> listGroup)
@@ -896,9 +897,9 @@ namespace Jalnerel.Mobile.SharedServices.Account
                     SessionId = sessionState.SessionId
                 });
             }
-            catch(Exception)
+            catch(Exception e)
             {
-                
+                _cacheService.CacheException(e);
             }
         }
 
