@@ -30,13 +30,11 @@ namespace Jalnerel.Mobile.SharedServices.Article
         }
 
         /// <summary>
-        /// Results are cached per keyword and session only; the org unit id is not part of the key,
-        /// so a second call with the same keyword but a different org unit returns the first cached
-        /// list.
+        /// Results are cached per keyword, org unit and session.
         /// </summary>
         public IEnumerable<ArticleModel> GetAllByKeywordAndOrgUnit(string keyword, Guid? orgunitid = null)
         {
-            var cacheKey = String.Format("DataGetArticleServiceGetAllByKeywordAndOrgUnitFormat{0}", $"{keyword}-{sessionState.SessionId}");
+            var cacheKey = String.Format("DataGetArticleServiceGetAllByKeywordAndOrgUnitFormat{0}", $"{keyword}-{orgunitid}-{sessionState.SessionId}");
             // The projection to ArticleModel is lazy, so each enumeration of the returned sequence
             // builds new model objects.
             return _cacheService.GetData<IEnumerable<ArticleModel>>(cacheKey, () => _productCustomerRepository.GetAllByKeywordAndOrgUnit(sessionState.SessionId, keyword, orgunitid).Select(p => new ArticleModel(p))); 
