@@ -91,13 +91,13 @@ namespace Jalnerel.Mobile.SharedServices.Models
       }
       set
       {
-        // The setter accepts only the masculine forms "Чоловічий" and "Мужской" and their feminine
-        // pairs. The Ukrainian picker labels "Чоловіча" and "Жіноча" do not match and set 0.
-        if (value == "Чоловічий" || value == "Мужской")
+        // The setter accepts the masculine forms "Чоловічий" and "Мужской" and their feminine
+        // pairs, and also the Ukrainian picker labels "Чоловіча" and "Жіноча"; anything else sets 0.
+        if (value == "Чоловічий" || value == "Мужской" || value == "Чоловіча")
         {
           GenderCode = 1;
         }
-        else if (value == "Жіночий" || value == "Женский")
+        else if (value == "Жіночий" || value == "Женский" || value == "Жіноча")
         {
           GenderCode = 2;
         }
