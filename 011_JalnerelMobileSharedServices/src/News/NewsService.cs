@@ -35,10 +35,10 @@ namespace Jalnerel.Mobile.SharedServices.News
       if (!_partnerId.HasValue)
         _partnerId = PartnerId;
 
-      // The cache key holds the user id but not the partner id, so lists for different partners
-      // share one cache entry.
+      // The cache key holds the user id and the partner id, so lists for different partners
+      // use separate cache entries.
       IEnumerable<Contracts.Shared.Campaign> campgains = _cacheService.GetData(
-        String.Format("DataGetNewsFormat{0}", sessionState.UserId),
+        String.Format("DataGetNewsFormat{0}_{1}", sessionState.UserId, _partnerId.Value),
         () => _campaignCustomerRepository.GetAllByPartner(sessionState.SessionId, _partnerId.Value, true),
         refresh, Enumerable.Empty<Contracts.Shared.Campaign>(), false);
 
