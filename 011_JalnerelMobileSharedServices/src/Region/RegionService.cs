@@ -36,14 +36,14 @@ namespace Jalnerel.Mobile.SharedServices.Region
         }
 
         /// <summary>
-        /// Areas are type 2 but use the same "DataGetRegions" key as GetCities, so whichever runs
-        /// first can fill the cache entry the other then reads.
+        /// Areas are type 2 and use their own "DataGetAreas" key, separate from the
+        /// "DataGetRegions" key used by GetCities.
         /// </summary>
         public IEnumerable<Jalnerel.Data.Models.Region> GetAreas()
         {
             IEnumerable<Jalnerel.Data.Models.Region> result = _cacheService.GetData<IEnumerable<Jalnerel.Data.Models.Region>>(
             
-                   "DataGetRegions",
+                   "DataGetAreas",
                     () => _regionRepository.GetAllByType(sessionState.SessionId, 2).Select(p => new Jalnerel.Data.Models.Region(p)),
                     true, new[] { CommonConstants.DefaultRegion }, true);
 
