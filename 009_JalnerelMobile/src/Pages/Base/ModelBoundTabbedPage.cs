@@ -18,13 +18,15 @@ namespace Jalnerel.Mobile.Pages.Base
             // A login or region change reloads the page while it stays visible.
             MessagingCenter.Subscribe<string>(this, "AUTHENTICATED", (sender) =>
             {
-                ViewModel.IsInitialized = false;
+                if (ViewModel != null)
+                    ViewModel.IsInitialized = false;
                 OnAppearing();
             }, null);
 
             MessagingCenter.Subscribe<string>(this, "REGION_CHANGED", (sender) =>
             {
-                ViewModel.IsInitialized = false;
+                if (ViewModel != null)
+                    ViewModel.IsInitialized = false;
                 OnAppearing();
             }, null);
         }
