@@ -502,7 +502,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                 FirstNameState = (int)InputErrorState.Error;
                 counter++;
             }
-            else if (!new NameValidator().IsValid(FirstName) || !Regex.IsMatch(FirstName, "^[А-Яа-я]+$"))
+            else if (!new NameValidator().IsValid(FirstName) || !Regex.IsMatch(FirstName, "^[А-Яа-яЁё]+$"))
             {
                 FirstNameError = AppResources.ErrorNoLessThan2;
                 FirstNameState = (int)InputErrorState.Error;
@@ -528,7 +528,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
                 // Both NameValidator and the pattern must pass. The pattern accepts only Cyrillic
                 // letters from А to я. "Ё"/"ё", spaces and hyphens fall outside that range, so
                 // names containing them are rejected.
-                if ((!new NameValidator().IsValid(LastName) || !Regex.IsMatch(LastName, "^[А-Яа-я]+$")) && IsFromCard)
+                if ((!new NameValidator().IsValid(LastName) || !Regex.IsMatch(LastName, "^[А-Яа-яЁё]+$")) && IsFromCard)
                 {
                     LastNameError = AppResources.ErrorNoLessThan2;
                     LastNameState = (int)InputErrorState.Error;
@@ -551,7 +551,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
             }
             else
             {
-                if (!new NameValidator().IsValid(MiddleName) || !Regex.IsMatch(MiddleName, "^[А-Яа-я]+$"))
+                if (!new NameValidator().IsValid(MiddleName) || !Regex.IsMatch(MiddleName, "^[А-Яа-яЁё]+$"))
                 {
                     MiddleNameError = AppResources.ErrorNoLessThan2;
                     MiddleNameState = (int)InputErrorState.Error;
