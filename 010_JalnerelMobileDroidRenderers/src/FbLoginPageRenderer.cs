@@ -22,6 +22,8 @@ namespace Jalnerel.Mobile.Droid.Renderers
 			global::Xamarin.Forms.Platform.Android.ElementChangedEventArgs<global::Xamarin.Forms.Page> e)
 		{
 			base.OnElementChanged(e);
+			if (e.NewElement == null)
+				return;
             var activity = Context as Android.App.Activity;
 			var auth = new OAuth2Authenticator(
 				clientId: "YOUR_FACEBOOK_APP_ID",
