@@ -29,6 +29,9 @@ namespace Jalnerel.Mobile.Droid.Renderers
                 e.OldElement.PropertyChanged -= ElementOnPropertyChanged;
             }
 
+            if (e.NewElement == null)
+                return;
+
             if (Control == null)
             {
                 var radButton = new AppCompatRadioButton(Context);
