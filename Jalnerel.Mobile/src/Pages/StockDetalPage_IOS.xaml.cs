@@ -1,22 +1,26 @@
-using Jalnerel.Mobile.Pages.Base;
-using Jalnerel.Mobile.ViewModels;
-using Jalnerel.Mobile.FormsControls;
-using Jalnerel.Mobile.Resources;
 using Xamarin.Forms;
-using Jalnerel.Mobile.Controls;
-using Jalnerel.Mobile.Extensions;
-using Jalnerel.Mobile.Helper;
+using Jalnerel.Mobile.SharedServices.Models;
+using Jalnerel.Mobile.ViewModels;
+using Jalnerel.Mobile.ToolbarItems;
 
 namespace Jalnerel.Mobile.Pages
 {
-    /// <summary>
-    /// Abstract base that ties the page to StockDetailViewModel.
-    /// </summary>
-    public abstract class StockDetalPage_IOSXaml : ModelBoundContentPage<StockDetailViewModel>
-    {
-        protected StockDetalPage_IOSXaml()
+    public partial class StockDetalPage_IOS : StockDetalPage_IOSXaml
+	{
+		StockDetailViewModel viewModel;
+
+		/// <summary>
+		/// The view model gets the model and this page's Navigation.
+		/// </summary>
+		public StockDetalPage_IOS (NewModel model)
 		{
-		
+			InitializeComponent ();
+
+			viewModel = new StockDetailViewModel (model, this.Navigation);
+			this.BindingContext = viewModel;
+
+            // The toolbar item is added after the binding context is set.
+            this.ToolbarItems.Add(new StockDetail(this.ViewModel, Navigation, this));
 		}
-    }
+	}
 }

@@ -1,15 +1,27 @@
-using Jalnerel.Mobile.Pages.Base;
+using Acr.UserDialogs;
+using Jalnerel.Data;
+using Jalnerel.Mobile.Localize;
+using Jalnerel.Mobile.Models;
+using Jalnerel.Mobile.SharedServices;
 using Jalnerel.Mobile.ViewModels.Account;
+using Jalnerel.Mobile.ViewModels.Wallets;
+using Xamarin.Forms;
 
 namespace Jalnerel.Mobile.Pages.Account
 {
-    /// <summary>
-    /// Non-generic base so the XAML page can bind to the questionnaire view model type.
-    /// </summary>
-    public abstract class RegistrationQuestionnairePageXaml : ModelBoundContentPage<RegistrationQuestionnaireViewModel>
+    public partial class RegistrationQuestionnairePage : RegistrationQuestionnairePageXaml
     {
-        protected RegistrationQuestionnairePageXaml()
+        readonly RegistrationPhoneViewModel _viewModel;
+
+        public
+            RegistrationQuestionnairePage(SocialData data = null)
         {
+            InitializeComponent();
+
+            // Set after InitializeComponent, overriding any XAML title.
+            Title = AppResources.TextRegistration;
+            // The view model gets this page's Navigation to drive page changes itself.
+            BindingContext = new RegistrationQuestionnaireViewModel(Navigation);
         }
     }
 }

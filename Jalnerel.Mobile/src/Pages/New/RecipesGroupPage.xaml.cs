@@ -1,17 +1,17 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using Jalnerel.Mobile.Pages.Base;
 using Jalnerel.Mobile.ViewModels.New;
+using Xamarin.Forms;
 
 namespace Jalnerel.Mobile.Pages.New
 {
-	/// <summary>
-	/// Abstract base binding the recipe-group tabs to RecipesGroupVewModel.
-	/// </summary>
-	public abstract class RecipesGroupPageXaml : ModelBoundTabbedPage<RecipesGroupVewModel>
+	public partial class RecipesGroupPage : RecipesGroupPageXaml
 	{
-		protected RecipesGroupPageXaml()
+		public RecipesGroupPage()
 		{
+			InitializeComponent();
+			// The view model receives this page's Navigation, so it can navigate itself.
+			BindingContext = new RecipesGroupVewModel(Navigation);
 		}
+
+		void Handle_PagesChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) {}
 	}
 }
