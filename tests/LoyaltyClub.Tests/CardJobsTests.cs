@@ -21,7 +21,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J8_MyCardShowsTheNumberAndBlocksIt()
+        public void MyCardShowsTheNumberAndBlocksIt()
         {
             s.StartSignedIn();
             s.OpenMenu("Моя карта");
@@ -33,7 +33,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J10_MyOfficeShowsNameCardAndBalancesAndTakesAPhoto()
+        public void MyOfficeShowsNameCardAndBalancesAndTakesAPhoto()
         {
             s.StartSignedIn();
             s.OpenMenu("Личный кабинет");
@@ -48,7 +48,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J11_ChequesListAndRating()
+        public void ChequesListAndRating()
         {
             s.StartSignedIn();
             s.OpenMenu("Чеки");
@@ -58,7 +58,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J12_ChequeLinesAndANewListFromThem()
+        public void ChequeLinesAndANewListFromThem()
         {
             s.StartSignedIn();
             s.OpenMenu("Чеки");
@@ -69,7 +69,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J13_BonusAccrualOpensItsChequeLines()
+        public void BonusAccrualOpensItsChequeLines()
         {
             s.StartSignedIn();
             s.OpenMenu("Чеки");
@@ -80,7 +80,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J9_BindACardWithItsCodeWord()
+        public void BindACardWithItsCodeWord()
         {
             s.State.Cards.Single(c => c.Number == "2600000000017").ContactId = null;
             s.State.Contacts[0].DefaultCardId = null;
@@ -108,7 +108,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J28_AddAnAdditionalCardWithTheCode()
+        public void AddAnAdditionalCardWithTheCode()
         {
             AddCard();
             Assert.Contains("[MasterAccountPage]", s.Screen);
@@ -117,7 +117,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J27_AnAddedCardsStatusLimitsAndCheques()
+        public void AnAddedCardsStatusLimitsAndCheques()
         {
             AddCard();
             var card = s.State.Cards.Single(c => c.Number == "2600000000031");
@@ -144,7 +144,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J21_MessagesAndAMessageDetail()
+        public void MessagesAndAMessageDetail()
         {
             s.StartSignedIn();
             s.OpenMenu("Личный кабинет");

@@ -18,7 +18,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J1_APromotionOpensFromTheHomePage()
+        public void APromotionOpensFromTheHomePage()
         {
             s.StartSignedIn();
             s.Run("tap " + s.Line("tap: Свежая выпечка"));
@@ -27,7 +27,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J2_TheFaqTabsShowThePartnersTexts()
+        public void TheFaqTabsShowThePartnersTexts()
         {
             s.StartSignedIn();
             s.OpenMenu("Вопросы и ответы");
@@ -37,7 +37,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J16_ShopsSortByPositionShowOnTheMapAndFilterByCity()
+        public void ShopsSortByPositionShowOnTheMapAndFilterByCity()
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
@@ -55,7 +55,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J17_DirectionsGoFromThePositionToTheShop()
+        public void DirectionsGoFromThePositionToTheShop()
         {
             s.StartSignedIn();
             s.OpenMenu("Магазины");
@@ -64,7 +64,7 @@ namespace LoyaltyClub.Tests
             Assert.Equal("maps: route 48,42,34,99 -> 48,4203,34,9897", Host.Platform.Notes.Last());
         }
         [Fact]
-        public void J18_ARatingWithAPhotoReachesTheServer()
+        public void ARatingWithAPhotoReachesTheServer()
         {
             var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rate-shop-test.jpg");
             System.IO.File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
@@ -80,7 +80,7 @@ namespace LoyaltyClub.Tests
         }
 
         [Fact]
-        public void J19_ACouponShowsItsBarcodeAndTheHistoryItsUsedCoupons()
+        public void ACouponShowsItsBarcodeAndTheHistoryItsUsedCoupons()
         {
             s.StartSignedIn();
             s.OpenMenu("Мои купоны");
