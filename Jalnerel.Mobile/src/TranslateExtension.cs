@@ -38,8 +38,8 @@ namespace Jalnerel.Mobile
 				return string.Empty;
 			}
 
-			var temp = new ResourceManager (ResourceId, typeof(TranslateExtension).GetTypeInfo ().Assembly);
-			var translation = temp.GetString (Text, ci);
+			var resourceManager = new ResourceManager (ResourceId, typeof(TranslateExtension).GetTypeInfo ().Assembly);
+			var translation = resourceManager.GetString (Text, ci);
 			// An untranslated key shows the key text itself.
 			if (translation == null) {
 				translation = Text;

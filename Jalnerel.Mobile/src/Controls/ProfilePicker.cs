@@ -15,7 +15,7 @@ namespace Jalnerel.Mobile.Controls
 	/// </summary>
 	public class ProfilePicker : Grid
 	{
-		private readonly Label _shopLabel;
+		private readonly Label _label;
 		private readonly Image _image;
 		private readonly ICommand _command;
 
@@ -33,7 +33,7 @@ namespace Jalnerel.Mobile.Controls
 			BindableProperty.Create<ProfilePicker, string>(p => p.Title, string.Empty, BindingMode.OneWay, propertyChanged: (bindable, value, newValue) =>
 			{
 				var view = (ProfilePicker)bindable;
-				view._shopLabel.Text = newValue;
+				view._label.Text = newValue;
 			});
 
 		/// <summary>
@@ -46,21 +46,21 @@ namespace Jalnerel.Mobile.Controls
 		public static readonly BindableProperty SelectedItemProperty =
 			BindableProperty.Create<ProfilePicker, Guid>(p => p.SelectedItem, Guid.Empty, BindingMode.OneWay, null, null, (bindable, oldValue, newValue) =>
 			{
-				var md = (ProfilePicker)bindable;
+				var picker = (ProfilePicker)bindable;
 				// Guid.Empty puts the title back. A Guid that is not in ItemsSource leaves the
 				// current text unchanged.
 				if (newValue == Guid.Empty)
 				{
-					md._shopLabel.Text = md.Title;
+					picker._label.Text = picker.Title;
 				}
-				if (md.ItemsSource != null)
+				if (picker.ItemsSource != null)
 				{
-					var pairList = md.ItemsSource.Where(o => o.Value.Equals(newValue));
+					var pairList = picker.ItemsSource.Where(o => o.Value.Equals(newValue));
 					if (pairList.Count() != 0)
 					{
 						// Single throws if two names map to the same Guid, so values in
 						// ItemsSource must be unique.
-						md._shopLabel.Text = pairList.Single().Key;
+						picker._label.Text = pairList.Single().Key;
 					}
 				}
 			});
@@ -68,15 +68,15 @@ namespace Jalnerel.Mobile.Controls
 		public static readonly BindableProperty HorizontalTextAlignmentProperty =
 			BindableProperty.Create<ProfilePicker, TextAlignment>(p => p.HorizontalTextAlignment, TextAlignment.Start, BindingMode.OneWay, null, (bindable, value, newValue) =>
 			{				
-				var md = (ProfilePicker)bindable;
-				md._shopLabel.HorizontalTextAlignment = newValue;
+				var picker = (ProfilePicker)bindable;
+				picker._label.HorizontalTextAlignment = newValue;
 			});
 
 		public static readonly BindableProperty TextColorProperty =
 			BindableProperty.Create<ProfilePicker, Color>(p => p.TextColor, Color.Black, BindingMode.OneWay, null, (bindable, value, newValue) =>
 			{				
-				var md = (ProfilePicker)bindable;
-				md._shopLabel.TextColor = newValue;
+				var picker = (ProfilePicker)bindable;
+				picker._label.TextColor = newValue;
 			});
 
 		public ProfilePicker()
@@ -100,7 +100,7 @@ namespace Jalnerel.Mobile.Controls
 
 					if (newShopText != null && !newShopText.Equals(oldShopText))
 					{
-						_shopLabel.Text = newShopText;
+						_label.Text = newShopText;
 						// The name comes from ItemsSource.Keys, so the indexer finds it.
 						SelectedItem = ItemsSource[newShopText];					
 					}
@@ -125,7 +125,7 @@ namespace Jalnerel.Mobile.Controls
 				}
 			};
 
-			_shopLabel = new Label
+			_label = new Label
 			{
 				FontSize = 14,
 				TextColor = Color.Black,
@@ -134,7 +134,7 @@ namespace Jalnerel.Mobile.Controls
 			GestureRecognizers.Insert(0, tapGestureRecognizer);
 			// The label fills the star column and the arrow takes the auto-sized column at its
 			// right.
-			Children.Add(this._shopLabel, 0, 0);
+			Children.Add(this._label, 0, 0);
 
 			_image = new Image
 			{

@@ -12,7 +12,7 @@ namespace Jalnerel.Mobile.Controls
     /// </summary>
     public class ProfilePickerInt : Grid
     {
-        private readonly Label _shopLabel;
+        private readonly Label _label;
         private readonly Image _image;
         private readonly ICommand _command;
 
@@ -21,7 +21,7 @@ namespace Jalnerel.Mobile.Controls
         /// <summary>
         /// Title and SelectedItem both write the label, so it shows whichever was set last.
         /// </summary>
-        public static readonly BindableProperty TitleProperty = BindableProperty.Create<ProfilePickerInt, string>(p => p.Title, string.Empty, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._shopLabel.Text = newValue; });
+        public static readonly BindableProperty TitleProperty = BindableProperty.Create<ProfilePickerInt, string>(p => p.Title, string.Empty, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._label.Text = newValue; });
         public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create<ProfilePickerInt, Dictionary<string, int>>(p => p.ItemsSource, new Dictionary<string, int>(), BindingMode.TwoWay);
         /// <summary>
         /// This runs as the changing callback, before the value is stored, so it reads newValue
@@ -30,18 +30,18 @@ namespace Jalnerel.Mobile.Controls
         /// </summary>
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create<ProfilePickerInt, int>(p => p.SelectedItem, 0, BindingMode.TwoWay, null, null, (bindable, oldValue, newValue) =>
         {
-            var ship = (ProfilePickerInt)bindable;
-            if (ship.ItemsSource != null)
+            var picker = (ProfilePickerInt)bindable;
+            if (picker.ItemsSource != null)
             {
-                var resultItem = ship.ItemsSource.Where(o => o.Value.Equals(newValue));
+                var resultItem = picker.ItemsSource.Where(o => o.Value.Equals(newValue));
 
                 if (resultItem.Count() != 0)
-                    ship._shopLabel.Text = resultItem.Single().Key;
+                    picker._label.Text = resultItem.Single().Key;
             }
         });
 
-        public static readonly BindableProperty HorizontalTextAlignmentProperty = BindableProperty.Create<ProfilePickerInt, TextAlignment>(p => p.HorizontalTextAlignment, TextAlignment.Start, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._shopLabel.HorizontalTextAlignment = newValue; });
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create<ProfilePickerInt, Color>(p => p.TextColor, Color.Black, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._shopLabel.TextColor = newValue; });
+        public static readonly BindableProperty HorizontalTextAlignmentProperty = BindableProperty.Create<ProfilePickerInt, TextAlignment>(p => p.HorizontalTextAlignment, TextAlignment.Start, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._label.HorizontalTextAlignment = newValue; });
+        public static readonly BindableProperty TextColorProperty = BindableProperty.Create<ProfilePickerInt, Color>(p => p.TextColor, Color.Black, BindingMode.TwoWay, null, (bindable, value, newValue) => { var c = (ProfilePickerInt)bindable; c._label.TextColor = newValue; });
 
 
         public ProfilePickerInt()
@@ -72,7 +72,7 @@ namespace Jalnerel.Mobile.Controls
                     // is treated as cancel.
                     if (res != null && !res.Equals(cancelT))
                     {
-                        _shopLabel.Text = res;
+                        _label.Text = res;
                         SelectedItem = ItemsSource[res];
                     }
                 }
@@ -95,9 +95,9 @@ namespace Jalnerel.Mobile.Controls
                     _command.Execute(sender);
             };
 
-            _shopLabel = new Label { FontSize = 14, TextColor = Color.Black, HorizontalOptions = LayoutOptions.FillAndExpand };
+            _label = new Label { FontSize = 14, TextColor = Color.Black, HorizontalOptions = LayoutOptions.FillAndExpand };
             GestureRecognizers.Insert(0, tapGestureRecognizer);
-            Children.Add(_shopLabel, 0, 0);
+            Children.Add(_label, 0, 0);
             _image = new Image { HeightRequest = 10, WidthRequest = 10, Source = "vector_smart.png", IsVisible = false };
             Children.Add(_image, 1, 0);
         }

@@ -44,17 +44,17 @@ namespace Jalnerel.Mobile.Helpers
                     error = "100314";
                     try
                     {
-                        var ss = string.Empty;
+                        var suffix = string.Empty;
                         // Error "100314" makes the loop retry with a numbered suffix: "Title",
                         // then "Title Копия 1", "Title Копия 2", until the server accepts a name.
                         while (!newPurchareId.HasValue && error == "100314")
                         {
                             if (numbered > 0)
                             {
-                                ss = string.Format(" Копия {0}", numbered);
+                                suffix = string.Format(" Копия {0}", numbered);
                             }
                             newPurchareId = App.PurchaseService.Add(purchareModel.IconUrl,
-                                                                     string.Format("{0}{1}", purchareModel.Title, ss),
+                                                                     string.Format("{0}{1}", purchareModel.Title, suffix),
                                                                     purchareModel.OrgUnitId, out error);
                             numbered = numbered + 1;
                             // Any other error stops the whole upload, so later lists stay cached

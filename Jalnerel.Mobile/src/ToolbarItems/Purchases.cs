@@ -244,7 +244,7 @@ namespace Jalnerel.Mobile.ToolbarItems
                         await PurchaseListUi.Show(_viewModel, _currentPage, dict,
                             id =>
                             {
-                                var test = concat.FirstOrDefault(f => f.Id.Equals(id));
+                                var source = concat.FirstOrDefault(f => f.Id.Equals(id));
                                 // The copy is stored in the account cache with an empty Id, and
                                 // the id it receives comes back as newId. For example, a list
                                 // titled "Weekly" produces a copy titled "Weekly Copy" with a
@@ -254,10 +254,10 @@ namespace Jalnerel.Mobile.ToolbarItems
                                     DateCreated = DateTime.Now,
                                     DateModified = DateTime.Now,
                                     Favorite = false,
-                                    IconUrl = test.IconUrl,
+                                    IconUrl = source.IconUrl,
                                     Id = Guid.Empty,
-                                    Title = string.Format("{0} Copy", test.Title),
-                                    OrgUnitId = test.OrgUnitId,
+                                    Title = string.Format("{0} Copy", source.Title),
+                                    OrgUnitId = source.OrgUnitId,
                                     PurchaseCount = 0
                                 });
                                 IEnumerable<ArticleUserDetailModel> articleList = new List<ArticleUserDetailModel>();

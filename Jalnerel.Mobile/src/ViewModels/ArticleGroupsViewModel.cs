@@ -120,17 +120,17 @@ namespace Jalnerel.Mobile.ViewModels
       var productGroup = o as ProductGroup;
       // This query is deferred. The page re-enumerates it, but it returns the same Product objects
       // updated in the loop below.
-      var pm = _productDetailModelCol
+      var products = _productDetailModelCol
         .Where(w => w.GroupExternalId.Equals(productGroup.GroupExternalId))
         .AsEnumerable();
-      foreach (var model in pm)
+      foreach (var model in products)
       {
         // The period comes from the catalog dates. For example, 1 March to 15 April gives "01.03 -
         // 15.04".
         model.PeriodString = $"{_item.StartDate:dd.MM} - {_item.EndDate:dd.MM}";
         model.ImgUrl = IsUrlEmply(model.ImgUrl) ? model.GroupIconUrl : model.ImgUrl;
       }
-      Navigation.PushAsync(PlatfromPageFactory.GetArticleListPage(pm));
+      Navigation.PushAsync(PlatfromPageFactory.GetArticleListPage(products));
     }
 
     /// <summary>

@@ -354,18 +354,18 @@ namespace Jalnerel.Mobile.ViewModels
 		                App.GlobalExceptionHandler(ex);
                     }
 		        }
-	            catch (Exception ghh) 
+	            catch (Exception ex) 
                 {
-                    App.GlobalExceptionHandler(ghh);
+                    App.GlobalExceptionHandler(ex);
                 }
                 
                 // This hides the loading dialog on every path of the inner try, including the
                 // error branches.
                 DialogService.HideLoading();
             }
-			catch(Exception yy) {
+			catch(Exception ex) {
                 DialogService.HideLoading();
-                App.GlobalExceptionHandler(yy);
+                App.GlobalExceptionHandler(ex);
             }
 		};
 
