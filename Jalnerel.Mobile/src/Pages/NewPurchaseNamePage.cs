@@ -18,9 +18,9 @@ namespace Jalnerel.Mobile.Pages.Purchases
     /// Minimal view model that only lets this page satisfy the ModelBoundContentPage type argument;
     /// loading does nothing but yield.
     /// </summary>
-    public class Test : BaseViewModel
+    public class NewPurchaseNameViewModel : BaseViewModel
     {
-        public Test():base(null)
+        public NewPurchaseNameViewModel():base(null)
         {
         }
         public override async Task ExecuteLoadCommand(bool refresh)
@@ -29,7 +29,7 @@ namespace Jalnerel.Mobile.Pages.Purchases
         }
     }
 
-	public class NewPurchaseNamePage : ModelBoundContentPage<Test>
+	public class NewPurchaseNamePage : ModelBoundContentPage<NewPurchaseNameViewModel>
 	{
 		readonly TaskCompletionSource<string> _taskCompletionSource;
 		readonly INavigation _navigation;
@@ -46,7 +46,7 @@ namespace Jalnerel.Mobile.Pages.Purchases
 		    _navigation = navigation;
 
 		    Title = AppResources.TextListCreation;
-		    BindingContext = new Test();
+		    BindingContext = new NewPurchaseNameViewModel();
 
 		    _entry = new RegistrationEntryView
 		    {
