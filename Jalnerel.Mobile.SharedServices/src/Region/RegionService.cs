@@ -3,6 +3,7 @@ using System.Linq;
 using Interfaces.Customer;
 using Jalnerel.Mobile.SharedServices.Account;
 using Jalnerel.Mobile.SharedServices.Cache;
+using Jalnerel.Mobile.SharedServices.Enums;
 using Jalnerel.Data.Models;
 
 namespace Jalnerel.Mobile.SharedServices.Region
@@ -28,7 +29,7 @@ namespace Jalnerel.Mobile.SharedServices.Region
             IEnumerable<Jalnerel.Data.Models.Region> result = _cacheService.GetData<IEnumerable<Jalnerel.Data.Models.Region>>(
             
                    "DataGetRegions",
-                    () => _regionRepository.GetAllByType(sessionState.SessionId, 1).Select(p => new Jalnerel.Data.Models.Region(p)),
+                    () => _regionRepository.GetAllByType(sessionState.SessionId, (int)TypeCodes.City).Select(p => new Jalnerel.Data.Models.Region(p)),
                     true, new[] { CommonConstants.DefaultRegion }, true);
 
             return result;
@@ -44,7 +45,7 @@ namespace Jalnerel.Mobile.SharedServices.Region
             IEnumerable<Jalnerel.Data.Models.Region> result = _cacheService.GetData<IEnumerable<Jalnerel.Data.Models.Region>>(
             
                    "DataGetAreas",
-                    () => _regionRepository.GetAllByType(sessionState.SessionId, 2).Select(p => new Jalnerel.Data.Models.Region(p)),
+                    () => _regionRepository.GetAllByType(sessionState.SessionId, (int)TypeCodes.Area).Select(p => new Jalnerel.Data.Models.Region(p)),
                     true, new[] { CommonConstants.DefaultRegion }, true);
 
             return result;

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Jalnerel.Mobile.Localize;
+using Jalnerel.Mobile.SharedServices.Enums;
 using Jalnerel.Mobile.ViewModels.Base;
 using Xamarin.Forms;
 
@@ -30,7 +31,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 			{
 				// With no active card this access throws, so the catch keeps IsDisableCard true
 				// and IsBlockedCard stays false.
-				IsBlockedCard = App.AccountService.ActiveCard.StatusCode == 3;
+				IsBlockedCard = App.AccountService.ActiveCard.StatusCode == (int)CardStatus.Blocked;
 			}
 			catch
 			{
@@ -142,8 +143,7 @@ namespace Jalnerel.Mobile.ViewModels.Account
 		{
 			IsRegUser = !App.AccountService.NeedToSignIn;
 			IsDisableCard = App.AccountService.ActiveCard == null;
-			// Status code 3 counts as blocked here.
-			IsBlockedCard = App.AccountService.ActiveCard != null && App.AccountService.ActiveCard.StatusCode == 3;
+			IsBlockedCard = App.AccountService.ActiveCard != null && App.AccountService.ActiveCard.StatusCode == (int)CardStatus.Blocked;
 			_isBlockedCard = IsBlockedCard;
 			// Depends on the two flags set above, so it must follow them.
 			IsRegHasCard = IsRegUser && !IsDisableCard;
