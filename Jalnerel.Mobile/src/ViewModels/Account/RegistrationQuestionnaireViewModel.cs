@@ -652,13 +652,12 @@ namespace Jalnerel.Mobile.ViewModels.Account
                     userSocialData = SocialInfo;
                 }
 
-                // IsBusy is cleared after the partner data has been fetched, or when loading fails.
                 this.PartnerData = App.AccountService.GetPartnerData();
-                this.IsBusy = false;
             });
             }
             finally
             {
+                // IsBusy is cleared after the partner data has been fetched, or when loading fails.
                 IsBusy = false;
             }
 		}
