@@ -124,9 +124,13 @@ namespace LoyaltyClub.Tests
             s.Run("tap " + s.Line("2600000000031"));
             Assert.Contains("[MasterAccountDetailPage]", s.Screen);
             Assert.Contains("2600000000031", s.Screen);
+            // An accrual-only card (type 1) opens with accrual off and reduction on, and no error.
+            card.CollaborationType = 1;
             s.Run("tap " + s.Line("Статус карты"));
+            Assert.Contains(s.Line("Начисление бонусов") + 1 + ". switch: off", s.Screen);
+            Assert.Contains(s.Line("Списание бонусов") + 1 + ". switch: on", s.Screen);
             s.Run("tap " + (s.Line("Начисление бонусов") + 1), "back");
-            Assert.NotEqual(0, card.CollaborationType);
+            Assert.Equal(3, card.CollaborationType);
             s.Run("tap " + s.Line("Ограничения"));
             s.Run("tap " + s.Line("Табачные изделия"));
             s.Run("tap " + s.Line("Сохранить"));

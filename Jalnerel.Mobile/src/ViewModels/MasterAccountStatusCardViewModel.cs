@@ -110,8 +110,9 @@ namespace Jalnerel.Mobile.ViewModels
                 }
                 else if (Card.CollaborationType == (int)AllowedAdditionalCardTypes.Accrual)
                 {
-                    SwitchOnlyBonusAccrual = false;
+                    // Reduction goes on first, so turning accrual off leaves one switch on.
                     SwitchOnlyBonusReduction = true;
+                    SwitchOnlyBonusAccrual = false;
                 }
                 // AllowMoneyWriteOff must have a value here; .Value on an empty nullable throws.
                 SwitchCurrencyBoth = Card.AllowMoneyWriteOff.Value;
