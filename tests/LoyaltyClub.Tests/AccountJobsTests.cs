@@ -84,6 +84,9 @@ namespace LoyaltyClub.Tests
         [Fact]
         public void ProfileSettingsAreSavedAndSocialSwitchesDoNotCrash()
         {
+            // A contact without a communication method and a child without a birth date (no age) still load.
+            Member.CommunicationMethod = null;
+            s.State.Children.Add(new Contracts.Customer.Child { Id = Guid.NewGuid(), ContactId = Member.Id, Name = "Маша" });
             OpenProfile();
             Assert.Contains("olga@example.com", s.Screen);
             s.Run("tap " + (s.Line("Уведомления по SMS") + 1), "tap " + (s.Line("Уведомления по электронной почте") + 1), "tap " + (s.Line("Связь по SMS") + 1));
