@@ -1043,9 +1043,8 @@ namespace Jalnerel.Mobile.ViewModels
                 var year = string.Empty;
                 foreach (var child in childList)
                 {
-                    // Age.Value is read before the zero check, so an Age with no value throws
-                    // here.
-                    var j = child.Age.Value % 10;
+                    // An Age with no value gives no last digit and takes TextYears below.
+                    var j = child.Age % 10;
                     if (child.Age == 0)
                     {
                         tmp += child.Name + " - " + AppResources.TextBaby + "\n";
@@ -1114,8 +1113,8 @@ namespace Jalnerel.Mobile.ViewModels
             FullName = FirstName + " " + MiddleName + " " + LastName;
             Gender = CurrentContact.GenderCode;
             ChildrenString = GetChildrenString(App.AccountService.ChildrenGetAllByContact());
-            // Value throws if the contact has no communication method.
-            CommunicationMethod = CurrentContact.CommunicationMethod.Value;
+            // A contact without a communication method reads as 0, which turns both switches off.
+            CommunicationMethod = CurrentContact.CommunicationMethod ?? 0;
             CodeWord = CurrentContact.CodeWord;
             AllowSms = CurrentContact.AllowSms;
 
