@@ -33,10 +33,9 @@ namespace Jalnerel.Mobile.Pages
             // Not awaited. Detail is still null here, so this call sets it through
             // SetDetailIfNull.
             this.NavigateAsync(MenuType.Stocks);
-            // Builds the other menu pages into the cache on a thread-pool task. Stocks, Coupons
-            // and MyCoupons are built only on demand.
-            Task taskse = new Task(()=> { SettingsPage();});
-            taskse.Start();
+            // Builds the other menu pages into the cache once the UI thread is free, where the
+            // menu's NavigateAsync also uses it. Stocks, Coupons and MyCoupons are built only on demand.
+            Device.BeginInvokeOnMainThread(SettingsPage);
         }
 
         public Page PreviousePage { get; set; }
@@ -207,7 +206,7 @@ namespace Jalnerel.Mobile.Pages
         }
 
         /// <summary>
-        /// Runs off the UI thread. Types already cached by NavigateAsync are skipped, so a page is
+        /// Runs on the UI thread. Types already cached by NavigateAsync are skipped, so a page is
         /// never added twice for the same key.
         /// </summary>
         private void SettingsPage()
