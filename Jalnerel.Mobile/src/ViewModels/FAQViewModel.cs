@@ -72,15 +72,21 @@ namespace Jalnerel.Mobile.ViewModels
                 // that worker thread.
                 await Task.Factory.StartNew(() =>
                 {
-                    Partner = App.AccountService.GetPartner();
-                    // A null partner leaves the three sources as they were, empty on first load.
-                    // Partner itself still becomes null.
-                    if (Partner != null) { 
-                        SpendSource = new HtmlWebViewSource { Html = Partner.SpendHtml };
-                        AccumulateSource = new HtmlWebViewSource { Html = Partner.AccumulateHtml };
-                        FaqSource = new HtmlWebViewSource { Html = Partner.FaqHtml };
+                    try
+                    {
+                        Partner = App.AccountService.GetPartner();
+                        // A null partner leaves the three sources as they were, empty on first load.
+                        // Partner itself still becomes null.
+                        if (Partner != null) { 
+                            SpendSource = new HtmlWebViewSource { Html = Partner.SpendHtml };
+                            AccumulateSource = new HtmlWebViewSource { Html = Partner.AccumulateHtml };
+                            FaqSource = new HtmlWebViewSource { Html = Partner.FaqHtml };
+                        }
                     }
-                    IsBusy = false;
+                    finally
+                    {
+                        IsBusy = false;
+                    }
                 });
             }
         }
