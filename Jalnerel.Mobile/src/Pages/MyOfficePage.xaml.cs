@@ -23,6 +23,7 @@ namespace Jalnerel.Mobile.Pages
 		{
 			MessagingCenter.Subscribe<MessageCenter.DisplayAlertParams>(this, "DISPLAY_SHEET", async (sender) =>
 			{
+				DisplayActionSheetAction(sender);
 				if (Application.Current.Properties.ContainsKey(MessageCenter.ConstMessages.OPEN_CHAT_REQUEST))
 				{
 				    // The request flag is removed before the wait, so a second DISPLAY_SHEET
