@@ -151,7 +151,11 @@ namespace Jalnerel.Mobile.Controls.Account {
 			_gridButtons.IsVisible = _gridInfo.IsVisible = _labelInfo.IsVisible = _button.IsVisible = false;
 
 			//Отображаем кнопки регистрации и входа
-			_gridButtons.IsVisible = true;
+			if (App.AccountService.NeedToSignIn)
+				_gridButtons.IsVisible = true;
+			// Signed in without an active card: the add-card button and the steps, if IsVisibleBindCard.
+			else if (App.AccountService.ActiveCard == null && IsVisibleBindCard)
+				_button.IsVisible = _gridInfo.IsVisible = true;
 
 			// TextInfo and IsVisibleInfo are read only here. Changing either alone does not update
 			// the label until the next refresh.
