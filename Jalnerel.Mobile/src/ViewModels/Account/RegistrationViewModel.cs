@@ -339,7 +339,20 @@ namespace Jalnerel.Mobile.ViewModels.Account
                     // Only a null error Code counts as success and opens the confirmation step.
                     // Any non-null code keeps the form open, so a new server code falls into the
                     // generic branch and shows its message.
-                    var error = RegistrationSequenceSteRequestToken(new AdvancedPhoneEmailRegistrationInputParameter());
+                    var error = RegistrationSequenceSteRequestToken(new AdvancedPhoneEmailRegistrationInputParameter
+                    {
+                        CardNumber = CardNumber,
+                        FirstName = FirstName,
+                        LastName = LastName,
+                        MiddleName = MiddleName,
+                        MobilePhone = NormilizePhoneNumber(Phone),
+                        EmailAddress = Email,
+                        Password = Password,
+                        GenderCode = Gender,
+                        BirthDate = stateBirthday ? Birthday : (DateTime?)null,
+                        AgreeToTerms = AgreeToTerms,
+                        AllowNotification = AllowNotification
+                    });
 
                     if (error?.Code != null)
                     {
@@ -526,8 +539,8 @@ namespace Jalnerel.Mobile.ViewModels.Account
             else
             {
                 // Both NameValidator and the pattern must pass. The pattern accepts only Cyrillic
-                // letters from А to я. "Ё"/"ё", spaces and hyphens fall outside that range, so
-                // names containing them are rejected.
+                // letters, А to я and Ё/ё. Spaces and hyphens fall outside it, so names containing
+                // them are rejected.
                 if ((!new NameValidator().IsValid(LastName) || !Regex.IsMatch(LastName, "^[А-Яа-яЁё]+$")) && IsFromCard)
                 {
                     LastNameError = AppResources.ErrorNoLessThan2;
